@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public class FightingMultiUI : UIBase
+public partial class FightingMultiUI : UIBase
 {
 
 	public override void OnCallBackResult(int nValue, UnityEngine.Object pObject)
@@ -696,7 +696,7 @@ public class FightingMultiUI : UIBase
 		//レベルアップ演出の確認
 		if (m_pMyChar.m_flagLevelUp)
 		{
-			m_wTutorialPhase = (short)TUTORIAL_PHASE.TUTORIAL_LEVEL_UP;
+			m_wTutorialPhase = (ushort)TUTORIAL_PHASE.TUTORIAL_LEVEL_UP;
 			OnTutorial(true, 17);
 			m_pMyChar.m_flagLevelUp = false;
 		}

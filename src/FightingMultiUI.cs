@@ -238,7 +238,6 @@ public partial class FightingMultiUI : UIBase
     private ushort m_wBigFishRate;
 
     //[메뉴=위에껍데기]
-    private GameObject m_pTopUI;
     private GameObject m_pPauseButton;
     private UISprite m_pMenuIcon;
     private UIButton m_pButtonMenuIcon;

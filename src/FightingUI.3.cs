@@ -881,7 +881,8 @@ public partial class FightingUI : UIBase
                         m_pCameraAni.Stop("Shake_LR");
                         m_pCameraAni.Play("CastDrug");
 
-                        GlobalData.CreateTimeSchedule(ENUM_TIMESCHEDULE.FishingUI_MENU, null, OnCallBackResult, m_pCameraAni["CastDrug"].length);
+                        // The schedule value is an int, as in every other CreateTimeSchedule call.
+                        GlobalData.CreateTimeSchedule((int)ENUM_TIMESCHEDULE.FishingUI_MENU, null, OnCallBackResult, m_pCameraAni["CastDrug"].length);
                         m_flagCheckCastDrug = true;
                         ViewHook(false);
                         GlobalData.OnLoopFXStop((ushort)SOUND_TYPE.BGM_fish_failed);

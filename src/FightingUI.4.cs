@@ -8,7 +8,9 @@ public partial class FightingUI : UIBase
 	/// Single dispatcher for every tap on this screen, keyed on the tapped GameObject's name, so
 	/// renaming a button in the scene silently disconnects it from its case here. After the switch
 	/// a click sound plays and the base handler runs, except the Pause_btn secret-exit branch,
-	/// which returns early and skips both.
+	/// which returns early and skips both. Popups go through this screen's own overrides
+	/// (this.uiBasePopup, this.uiBaseSelectPopup, this.uibaseBuffSelectPopup), which record the
+	/// popup, select type and buff type that Update and Select_OK_btn act on.
 	/// </summary>
 	public override void OnUIEventResult(GameObject pGameObject)
 	{
@@ -55,7 +57,7 @@ public partial class FightingUI : UIBase
 			}
 			else
 			{
-				base.uiBasePopup(GlobalData.g_MessageTemplateMgr.GetTemplate(9, SingleTon.MyChar.m_wLanguage), false, 0, false, false, false, false, false, false, false);
+				this.uiBasePopup(GlobalData.g_MessageTemplateMgr.GetTemplate(9, SingleTon.MyChar.m_wLanguage), false, 0, false, false, false, false, false, false, false);
 			}
 			break;
 		case "google_rank_btn":
@@ -282,7 +284,7 @@ public partial class FightingUI : UIBase
 						this.m_pMyChar.m_wSecretOpenEndTimestamp = UnbiasedTime.Instance.Now().AddSeconds(600.0);
 						this.m_pMyChar.SaveFlagOpenSecret();
 						this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(48);
-						base.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], 7);
+						this.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], 7);
 						GlobalData.QuestCountUp(6, 0);
 						this.QuestStateCheck();
 					}
@@ -298,7 +300,7 @@ public partial class FightingUI : UIBase
 							this.m_pMyChar.SaveMoney();
 							this.SetTopUI();
 							this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(4);
-							base.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num, false, false, false, false, false, false, false);
+							this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num, false, false, false, false, false, false, false);
 						}
 						else
 						{
@@ -320,7 +322,7 @@ public partial class FightingUI : UIBase
 							GlobalData.g_AquaSlotTemplateMgr.m_FishFood += num2;
 							GlobalData.g_AquaSlotTemplateMgr.OnDataSave();
 							this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(27);
-							base.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num2, true, false, false, false, false, false, false);
+							this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num2, true, false, false, false, false, false, false);
 						}
 					}
 				}
@@ -331,7 +333,7 @@ public partial class FightingUI : UIBase
 					this.m_pMyChar.SaveMoney();
 					this.SetTopUI();
 					this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(4);
-					base.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num3, false, false, false, false, false, false, false);
+					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num3, false, false, false, false, false, false, false);
 				}
 				else
 				{
@@ -351,7 +353,7 @@ public partial class FightingUI : UIBase
 					GlobalData.g_AquaSlotTemplateMgr.m_FishFood += num4;
 					GlobalData.g_AquaSlotTemplateMgr.OnDataSave();
 					this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(27);
-					base.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num4, true, false, false, false, false, false, false);
+					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num4, true, false, false, false, false, false, false);
 				}
 				// The reward button is greyed and disabled after claiming; the click counter is
 				// saved so the growing secret chance survives restarts.
@@ -386,7 +388,7 @@ public partial class FightingUI : UIBase
 						this.m_pMyChar.m_wSecretOpenEndTimestamp = UnbiasedTime.Instance.Now().AddSeconds(600.0);
 						this.m_pMyChar.SaveFlagOpenSecret();
 						this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(48);
-						base.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], 7);
+						this.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], 7);
 						GlobalData.QuestCountUp(6, 0);
 						this.QuestStateCheck();
 					}
@@ -401,7 +403,7 @@ public partial class FightingUI : UIBase
 							this.m_pMyChar.SaveMoney();
 							this.SetTopUI();
 							this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(4);
-							base.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num6, false, false, false, false, false, false, false);
+							this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num6, false, false, false, false, false, false, false);
 						}
 						else
 						{
@@ -422,7 +424,7 @@ public partial class FightingUI : UIBase
 							GlobalData.g_AquaSlotTemplateMgr.m_FishFood += num7;
 							GlobalData.g_AquaSlotTemplateMgr.OnDataSave();
 							this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(27);
-							base.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num7, true, false, false, false, false, false, false);
+							this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num7, true, false, false, false, false, false, false);
 						}
 					}
 				}
@@ -434,7 +436,7 @@ public partial class FightingUI : UIBase
 					this.m_pMyChar.SaveMoney();
 					this.SetTopUI();
 					this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(4);
-					base.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num8, false, false, false, false, false, false, false);
+					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num8, false, false, false, false, false, false, false);
 				}
 				else
 				{
@@ -455,7 +457,7 @@ public partial class FightingUI : UIBase
 					GlobalData.g_AquaSlotTemplateMgr.m_FishFood += num9;
 					GlobalData.g_AquaSlotTemplateMgr.OnDataSave();
 					this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(27);
-					base.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num9, true, false, false, false, false, false, false);
+					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num9, true, false, false, false, false, false, false);
 				}
 				this.m_pRewardButtonOff.SetActive(true);
 				this.m_pRewardButtonSpriteCoin.SetActive(false);
@@ -468,7 +470,7 @@ public partial class FightingUI : UIBase
 			}
 			else
 			{
-				base.uiBasePopup("未达到领取奖励条件", false, 0, true, false, false, false, false, false, false);
+				this.uiBasePopup("未达到领取奖励条件", false, 0, true, false, false, false, false, false, false);
 			}
 			break;
 		case "Ad_shop_btn":
@@ -492,7 +494,7 @@ public partial class FightingUI : UIBase
 			if (this.m_nPhase > 0)
 			{
 				this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(8);
-				base.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], 1);
+				this.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], 1);
 			}
 			else
 			{
@@ -512,7 +514,7 @@ public partial class FightingUI : UIBase
 			if (this.m_nPhase > 0)
 			{
 				this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(8);
-				base.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], 1);
+				this.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], 1);
 			}
 			else
 			{
@@ -575,8 +577,8 @@ public partial class FightingUI : UIBase
 				Singleton<FHADs>.Instance.m_AdCombine.Combine_Show(AD_TYPE.BANNER, ADMOB_TYPE.BAND, false);
 				this.m_pMyChar.SecretMode = false;
 				// Mapping: 1 MapSelect, 2 and 5 Shop, 3 FishBook, 4 Aqua_select, 6 Treasure_Book,
-				// 7 Language. Any other value changes no scene but still resets the challenge
-				// state below.
+				// 7 Language, 8 Lobby. Any other value changes no scene but still resets the
+				// challenge state below.
 				if (base.uiBaseChangeSceneNumber == 1UL)
 				{
 					GlobalData.OnNextScene("MapSelect", false, "Fishing");
@@ -604,6 +606,10 @@ public partial class FightingUI : UIBase
 				else if (base.uiBaseChangeSceneNumber == 7UL)
 				{
 					GlobalData.OnNextScene("Language", false, "Fishing");
+				}
+				else if (base.uiBaseChangeSceneNumber == 8UL)
+				{
+					GlobalData.OnNextScene("Lobby", false, string.Empty);
 				}
 				this.m_pMyChar.m_flagChallenge = false;
 				this.m_pMyChar.m_wChallengeCount = 1;
@@ -671,7 +677,7 @@ public partial class FightingUI : UIBase
 				{
 					this.CloseSelectPopup();
 					this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(9);
-					base.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
+					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
 				}
 			}
 			else if (this.m_wSelectType == 99UL)
@@ -885,16 +891,16 @@ public partial class FightingUI : UIBase
 			{
 				if (this.m_pSpriteSTKBuff.fillAmount == 0f)
 				{
-					base.uibaseBuffSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(79, this.m_pMyChar.m_wLanguage), GlobalData.g_UITemplateMgr.GetTemplate(101, this.m_pMyChar.m_wLanguage), 101, 502);
+					this.uibaseBuffSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(79, this.m_pMyChar.m_wLanguage), GlobalData.g_UITemplateMgr.GetTemplate(101, this.m_pMyChar.m_wLanguage), 101, 502);
 				}
 				else
 				{
-					base.uibaseBuffSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(80, this.m_pMyChar.m_wLanguage), GlobalData.g_UITemplateMgr.GetTemplate(101, this.m_pMyChar.m_wLanguage), 101, 501);
+					this.uibaseBuffSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(80, this.m_pMyChar.m_wLanguage), GlobalData.g_UITemplateMgr.GetTemplate(101, this.m_pMyChar.m_wLanguage), 101, 501);
 				}
 			}
 			else
 			{
-				base.uibaseBuffSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(2, this.m_pMyChar.m_wLanguage), GlobalData.g_UITemplateMgr.GetTemplate(101, this.m_pMyChar.m_wLanguage), 101, 500);
+				this.uibaseBuffSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(2, this.m_pMyChar.m_wLanguage), GlobalData.g_UITemplateMgr.GetTemplate(101, this.m_pMyChar.m_wLanguage), 101, 500);
 			}
 			break;
 		case "xp_buff":
@@ -908,16 +914,16 @@ public partial class FightingUI : UIBase
 			{
 				if (this.m_pSpriteXPBuff.fillAmount == 0f)
 				{
-					base.uibaseBuffSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(79, this.m_pMyChar.m_wLanguage), GlobalData.g_UITemplateMgr.GetTemplate(102, this.m_pMyChar.m_wLanguage), 102, 502);
+					this.uibaseBuffSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(79, this.m_pMyChar.m_wLanguage), GlobalData.g_UITemplateMgr.GetTemplate(102, this.m_pMyChar.m_wLanguage), 102, 502);
 				}
 				else
 				{
-					base.uibaseBuffSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(80, this.m_pMyChar.m_wLanguage), GlobalData.g_UITemplateMgr.GetTemplate(102, this.m_pMyChar.m_wLanguage), 102, 501);
+					this.uibaseBuffSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(80, this.m_pMyChar.m_wLanguage), GlobalData.g_UITemplateMgr.GetTemplate(102, this.m_pMyChar.m_wLanguage), 102, 501);
 				}
 			}
 			else
 			{
-				base.uibaseBuffSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(2, this.m_pMyChar.m_wLanguage), GlobalData.g_UITemplateMgr.GetTemplate(102, this.m_pMyChar.m_wLanguage), 102, 500);
+				this.uibaseBuffSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(2, this.m_pMyChar.m_wLanguage), GlobalData.g_UITemplateMgr.GetTemplate(102, this.m_pMyChar.m_wLanguage), 102, 500);
 			}
 			break;
 		case "coin_buff":
@@ -932,16 +938,16 @@ public partial class FightingUI : UIBase
 			{
 				if (this.m_pSpriteCoinBuff.fillAmount == 0f)
 				{
-					base.uibaseBuffSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(79, this.m_pMyChar.m_wLanguage), GlobalData.g_UITemplateMgr.GetTemplate(103, this.m_pMyChar.m_wLanguage), 103, 502);
+					this.uibaseBuffSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(79, this.m_pMyChar.m_wLanguage), GlobalData.g_UITemplateMgr.GetTemplate(103, this.m_pMyChar.m_wLanguage), 103, 502);
 				}
 				else
 				{
-					base.uibaseBuffSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(80, this.m_pMyChar.m_wLanguage), GlobalData.g_UITemplateMgr.GetTemplate(103, this.m_pMyChar.m_wLanguage), 103, 501);
+					this.uibaseBuffSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(80, this.m_pMyChar.m_wLanguage), GlobalData.g_UITemplateMgr.GetTemplate(103, this.m_pMyChar.m_wLanguage), 103, 501);
 				}
 			}
 			else
 			{
-				base.uibaseBuffSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(2, this.m_pMyChar.m_wLanguage), GlobalData.g_UITemplateMgr.GetTemplate(103, this.m_pMyChar.m_wLanguage), 103, 500);
+				this.uibaseBuffSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(2, this.m_pMyChar.m_wLanguage), GlobalData.g_UITemplateMgr.GetTemplate(103, this.m_pMyChar.m_wLanguage), 103, 500);
 			}
 			break;
 		case "LureBuffBtn":
@@ -999,7 +1005,7 @@ public partial class FightingUI : UIBase
 			switch (rewardType)
 			{
 			case 0:
-				base.uiBasePopup(string.Concat(new object[]
+				this.uiBasePopup(string.Concat(new object[]
 				{
 					this.m_pQuestTemplate.szName[(int)this.m_pMyChar.m_wLanguage],
 					" (",
@@ -1010,7 +1016,7 @@ public partial class FightingUI : UIBase
 				}), true, amount, false, false, false, false, false, false, false);
 				break;
 			case 1:
-				base.uiBasePopup(string.Concat(new object[]
+				this.uiBasePopup(string.Concat(new object[]
 				{
 					this.m_pQuestTemplate.szName[(int)this.m_pMyChar.m_wLanguage],
 					" (",
@@ -1021,7 +1027,7 @@ public partial class FightingUI : UIBase
 				}), true, amount, false, true, false, false, false, false, false);
 				break;
 			case 2:
-				base.uiBasePopup(string.Concat(new object[]
+				this.uiBasePopup(string.Concat(new object[]
 				{
 					this.m_pQuestTemplate.szName[(int)this.m_pMyChar.m_wLanguage],
 					" (",
@@ -1032,7 +1038,7 @@ public partial class FightingUI : UIBase
 				}), true, amount, true, false, false, false, false, false, false);
 				break;
 			case 3:
-				base.uiBasePopup(string.Concat(new object[]
+				this.uiBasePopup(string.Concat(new object[]
 				{
 					this.m_pQuestTemplate.szName[(int)this.m_pMyChar.m_wLanguage],
 					" (",
@@ -1043,7 +1049,7 @@ public partial class FightingUI : UIBase
 				}), true, amount, false, false, true, false, false, false, false);
 				break;
 			case 4:
-				base.uiBasePopup(string.Concat(new object[]
+				this.uiBasePopup(string.Concat(new object[]
 				{
 					this.m_pQuestTemplate.szName[(int)this.m_pMyChar.m_wLanguage],
 					" (",
@@ -1054,7 +1060,7 @@ public partial class FightingUI : UIBase
 				}), false, amount, false, false, false, true, false, false, false);
 				break;
 			case 5:
-				base.uiBasePopup(string.Concat(new object[]
+				this.uiBasePopup(string.Concat(new object[]
 				{
 					this.m_pQuestTemplate.szName[(int)this.m_pMyChar.m_wLanguage],
 					" (",
@@ -1065,7 +1071,7 @@ public partial class FightingUI : UIBase
 				}), false, amount, false, false, false, true, true, false, false);
 				break;
 			case 6:
-				base.uiBasePopup(string.Concat(new object[]
+				this.uiBasePopup(string.Concat(new object[]
 				{
 					this.m_pQuestTemplate.szName[(int)this.m_pMyChar.m_wLanguage],
 					" (",
@@ -1104,13 +1110,13 @@ public partial class FightingUI : UIBase
 				else
 				{
 					this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(9);
-					base.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)SingleTon.MyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
+					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)SingleTon.MyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
 				}
 			}
 			else
 			{
 				this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(41);
-				base.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)SingleTon.MyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
+				this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)SingleTon.MyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
 			}
 			break;
 		case "Secret_btn":
@@ -1137,11 +1143,13 @@ public partial class FightingUI : UIBase
 			}
 			break;
 		case "Main":
-			base.uiBaseChangeSceneNumber = 5;
+			// 8 is the Lobby, the scene this button goes to when idle; 5 is the menu's Home, which
+			// goes to the Shop.
+			base.uiBaseChangeSceneNumber = 8;
 			if (this.m_nPhase > 0)
 			{
 				this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(8);
-				base.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], 1);
+				this.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], 1);
 				GlobalData.g_IsLobbyMenu = false;
 			}
 			else
@@ -1162,7 +1170,7 @@ public partial class FightingUI : UIBase
 			if (this.m_nPhase > 0)
 			{
 				this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(8);
-				base.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], 1);
+				this.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], 1);
 			}
 			else
 			{
@@ -1215,11 +1223,11 @@ public partial class FightingUI : UIBase
 			// closes the popups.
 			if (SingleTon.MyChar.OneChanceOpenCount >= 5)
 			{
-				base.uiBaseSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(76, SingleTon.MyChar.m_wLanguage), 100);
+				this.uiBaseSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(76, SingleTon.MyChar.m_wLanguage), 100);
 			}
 			else
 			{
-				base.uiBaseSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(70, SingleTon.MyChar.m_wLanguage), 100);
+				this.uiBaseSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(70, SingleTon.MyChar.m_wLanguage), 100);
 			}
 			break;
 		case "Buff_line":
@@ -1269,7 +1277,7 @@ public partial class FightingUI : UIBase
 				else
 				{
 					this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(7);
-					base.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
+					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
 				}
 			}
 			break;
@@ -1297,8 +1305,9 @@ public partial class FightingUI : UIBase
 			this.m_pMyChar.m_flagTutorial = true;
 			this.m_pMyChar.SaveTutorial();
 			this.OnTutorial(false, 0);
-			// Finishing tutorial step 11 opens the trial panel after granting 1000 coins.
-			if (this.nowTutorialTextNum == 11)
+			// Finishing tutorial step 11 opens the trial panel after granting 1000 coins. The text
+			// number is static, so it is read through the class, not through this.
+			if (FightingUI.nowTutorialTextNum == 11)
 			{
 				this.m_Probation.SetActive(true);
 			}

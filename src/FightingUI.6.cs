@@ -325,18 +325,19 @@ public partial class FightingUI : UIBase
             }
 
             // The special-fish flag shares mark 2 with rarity-5 boss fish. The flag chooses the
-            // sprite and tint, and it wins when both apply.
+            // sprite and tint, and it wins when both apply. The tints are 0-255 values, so they are
+            // given as Color32, as CastingPhase does.
             if (m_pFish.GetFishTemplate().m_bRarity == 5 || m_pMyChar.m_isSpecialFish)
             {
                 if ( m_pMyChar.m_isSpecialFish )
                 {
                     m_pMark[2].GetComponent<UISprite>().spriteName = "IC_mk_special";
-                    m_pMark[2].GetComponent<TweenColor>().to = new Color(252, 193, 255);
+                    m_pMark[2].GetComponent<TweenColor>().to = new Color32(252, 193, 255, 255);
                 }
                 else
                 {
                     m_pMark[2].GetComponent<UISprite>().spriteName = "IC_mk_boss";
-                    m_pMark[2].GetComponent<TweenColor>().to = new Color(255, 199, 100);
+                    m_pMark[2].GetComponent<TweenColor>().to = new Color32(255, 199, 100, 255);
                 }
                 m_pMark[2].SetActive(true);
             }

@@ -713,4 +713,19 @@ public partial class FightingUI : UIBase
 
     // 현재 튜토리얼 텍스트 번호 저장
     public static int nowTutorialTextNum;
+
+    // 현재 맵 (1-based, copied from the save data when the screen opens)
+    private ushort m_wMapID;
+    // 지금 낚는 물고기 (1-based fish id)
+    private ushort m_wFishID;
+    // 캐스팅 핀 속도: degrees per 60-fps frame; CastingPhase flips its sign at each end of the swing
+    private float m_fCastingPinValue = 1.0f;
+    // 챌린지 시간 (초)
+    private float m_fChallengeTime;
+    // 비밀어장에서 나갈 수 있음 (set while no cast is out)
+    private bool canOut;
+    // 비밀어장 일반 드롭 아이템 종류 (coin flip made when the screen opens: true coins, false food)
+    private bool SelectSecretItem;
+    // 스크린샷 공유 중
+    private bool share;
 }

@@ -107,6 +107,11 @@ public class LogoUI : UIBase
     /// </summary>
     bool m_VerCheck = true;
 
+    /// <summary>
+    /// The package name GetMarketVersion looks up on the store.
+    /// </summary>
+    private string _appVersionUrl { get { return Application.identifier; } }
+
     private bool Permission_Storage = false;
     private bool Permission_Button = false;
     /// <summary>
@@ -307,8 +312,9 @@ public class LogoUI : UIBase
     {
         // The fade tween is rewound so every call replays it from the start. isShowMovie stays
         // false until Complete_Movie runs.
-        Page_Movie.GetComponentInChildren<TweenAlpha>().ResetToBeginning();
-        Page_Movie.GetComponentInChildren<TweenAlpha>().enabled = true;
+        // The page is still inactive here (Awake hid it), so inactive children are searched too.
+        Page_Movie.GetComponentInChildren<TweenAlpha>(true).ResetToBeginning();
+        Page_Movie.GetComponentInChildren<TweenAlpha>(true).enabled = true;
         isShowMovie = false;
         Page_Movie.SetActive(true);
     }
@@ -553,7 +559,7 @@ public class LogoUI : UIBase
                         Destroy(m_pPopup);
                         GlobalData.OnFXSoundPlay(6, this.gameObject, 1.0f);
                         // A successful load reloads the Logo scene so startup runs again. After a
-                        // failure, OnStartTouch only waits 0.3 s.
+                        // failure, OnStartTouch goes on to the next scene after 0.3 s.
                         if (Singleton<FHPlatform>.Instance.mCloudLoad == true && Singleton<FHPlatform>.Instance.mCloudFail == false)
                         {
                             Singleton<FHPlatform>.Instance.mCloudLoad = false;
@@ -906,6 +912,8 @@ public class LogoUI : UIBase
     IEnumerator OnStartTouch(float _Time)
     {        
         yield return new WaitForSeconds(_Time);
+        // After the failed cloud load's popup, start-up goes on to the game.
+        NextScene();
     }
 
     public void NextSceneLoad()

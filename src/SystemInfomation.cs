@@ -23,7 +23,7 @@ public class SystemInfomation
         // OS codes: 1 Windows, 2 Android, 3 iPhone, 4 OSX editor, 5 XBOX360, 6 PS3.
         OnCheckPlatForm();
         m_szOS = SystemInfo.operatingSystem;
-        m_nGraphicsMemorySize = SystemInfo.systemMemorySize;
+        m_nGraphicsMemorySize = SystemInfo.graphicsMemorySize;
         m_nSystemMemorySize = SystemInfo.systemMemorySize;
         m_szProcessorType = SystemInfo.processorType;
         m_nShaderLevel = SystemInfo.graphicsShaderLevel;

@@ -16,12 +16,13 @@ public class TreasureBookCell : UIReuseScrollViewCell
     public override void UpdateData(IReuseCellData CellData)
     {
         m_pCellData = CellData as TreasureBookCellData;
-        m_pItemTemplate = m_pCellData.m_pItemTemplate;        
 
+        // Data of another kind (or none) is ignored; the check comes before the first use.
         if (m_pCellData == null)
         {
             return;
         }
+        m_pItemTemplate = m_pCellData.m_pItemTemplate;        
 
         // Maps RefID to a treasure slot. Example: 6003 gives index 2.
         if (m_pItemTemplate.m_wRefID > 6000)

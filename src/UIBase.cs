@@ -52,6 +52,8 @@ public class UIBase : MonoBehaviour
 
     // Level UP
     GameObject m_pLevelUpPopup = null;
+    // Global popup (uiBasePopup)
+    GameObject m_pGlobalPopup = null;
     public bool m_bFlagLevelUpPopup = false;
 
     // Quest
@@ -271,6 +273,8 @@ public class UIBase : MonoBehaviour
     protected virtual void Awake()
     {
         Application.targetFrameRate = 600;
+        // The store page the update and rating popups open, the page GetMarketVersion reads.
+        _appMarketUrl = "https://play.google.com/store/apps/details?id=" + Application.identifier;
         m_pUIGameObject = GameObject.Find("UI Root");
         GlobalData.SetUIBase(this);
         if (m_pUIGameObject != null)
@@ -332,6 +336,8 @@ public class UIBase : MonoBehaviour
 
         m_pMyChar = SingleTon.MyChar;
         m_pMyChar.Init();
+        // The current screen, whose top bar DailyReward refreshes after a reward.
+        m_pMyChar.m_pUI = this;
         SceneName_Value = SceneManager.GetActiveScene().name;
 
         if (SceneName_Value == "Lobby" || SceneName_Value == "Fishing")
@@ -551,6 +557,15 @@ public class UIBase : MonoBehaviour
             MenuUID_ID_Label = GetUIGameObject("UID_ID_Label").GetComponent<UILabel>();
             MenuUID_Name_Label = GetUIGameObject("UID_Name_Label").GetComponent<UILabel>();
 
+            // The login button is optional; GoogleLoginRealTime greys these once the login is done.
+            if (GetUIGameObject("GoogleLoginBtn") != null)
+            {
+                GoogleLoginBtn_BoxCollider = GetUIGameObject("GoogleLoginBtn").GetComponent<BoxCollider>();
+                GoogleLoginBtn_Bg = GetUIGameObject("GoogleLoginBtn_Bg").GetComponent<UISprite>();
+                GoogleLoginBtn_Icon = GetUIGameObject("GoogleLoginBtn_Icon").GetComponent<UISprite>();
+                GoogleLoginBtn_Label = GetUIGameObject("GoogleLoginBtn_Label").GetComponent<UILabel>();
+            }
+
             MenuFishBookBtn_Label.text = GlobalData.g_UITemplateMgr.GetTemplate(29, SingleTon.MyChar.m_wLanguage);
             MenuHomeBtn_Label.text = GlobalData.g_UITemplateMgr.GetTemplate(11, SingleTon.MyChar.m_wLanguage);
             MenuTreasureBookBtn_Label.text = GlobalData.g_UITemplateMgr.GetTemplate(119, SingleTon.MyChar.m_wLanguage);
@@ -658,6 +673,14 @@ public class UIBase : MonoBehaviour
         FHTimeServer.GetDeltaTime();
 
         
+
+        // The global popup closes on the next tap, as on the Logo screen.
+        if (m_pGlobalPopup != null && Input.GetMouseButtonDown(0))
+        {
+            Destroy(m_pGlobalPopup);
+            m_pGlobalPopup = null;
+            GlobalData.OnFXSoundPlay(6, this.gameObject, 1.0f);
+        }
 
         // Unity reports the Android back button as KeyCode.Escape. Subclasses handle it by
         // overriding BackButtonInput.
@@ -1826,11 +1849,12 @@ public class UIBase : MonoBehaviour
                 }
             }
             Time.timeScale = 0;
-            MenuGroup.SetActive(true);
 
             // 배너 광고 노출
             Singleton<FHADs>.Instance.m_AdCombine.Combine_Show(AD_TYPE.BANNER, ADMOB_TYPE.BAND, true);
         }
+        // Every screen with the menu opens it here (FightingUI's pause button toggles it).
+        MenuGroup.SetActive(true);
     }
     public void uiDailyReward()
     {
@@ -1853,13 +1877,13 @@ public class UIBase : MonoBehaviour
                     sounds[i].Play();
                 }
             }
-            MenuGroup.SetActive(false);
             // Unfreezes the game. The menu's timeScale 0 affects the whole app.
             Time.timeScale = 1;
             GlobalData.g_IsLobbyMenu = false;
 			// 배너 광고
 			Singleton<FHADs>.Instance.m_AdCombine.Combine_Show(AD_TYPE.BANNER, ADMOB_TYPE.BAND, false);
         }
+        MenuGroup.SetActive(false);
     }
     /// <summary>
     /// Restores audio like uiBaseOffMenu, but leaves Time.timeScale alone.
@@ -2013,9 +2037,10 @@ public class UIBase : MonoBehaviour
         else
         {
             GlobalData.OnLoopFXAllStop();
-            if (m_pMain != null)
+            // Stops the screen's own music source (the one uiBaseOnMenu pauses), not a new one.
+            if (m_pMain != null && m_pMain.gameObject.GetComponent<AudioSource>() != null)
             {
-                m_pMain.gameObject.AddComponent<AudioSource>().Stop();
+                m_pMain.gameObject.GetComponent<AudioSource>().Stop();
             }
             SoundOnBtn_Bg.color = Color.gray;
             SoundOffBtn_Bg.color = Color.white;
@@ -2095,19 +2120,93 @@ public class UIBase : MonoBehaviour
     }
 
     /// <summary>
-    /// The base popups do nothing. Screens that show popups override them.
+    /// Shows the global popup prefab as LogoUI.OnPopup does, under the UI camera's first child
+    /// like the level-up popup. With flagMoney the amount is shown on "Sprite_Money". Update closes
+    /// it on the next tap. Screens with their own popup handling override these.
     /// </summary>
     public virtual void uiBasePopup(string szMessage, bool flagMoney = false, int nFishMoney = 0, bool isFood = false, bool isMCoin = false, bool isNeedle = false, bool isXPCapsule = false, bool isCoinCapsule = false, bool isStrikingCapsule = false, bool _isTreasure = false)
     {
+        if (m_pGlobalPopup != null)
+        {
+            Destroy(m_pGlobalPopup);
+        }
+        m_pGlobalPopup = (GameObject)Instantiate(Resources.Load("Prefabs/Panel_GlobalPopup"));
+        m_pGlobalPopup.transform.parent = m_pUICamera.transform.GetChild(0);
+        m_pGlobalPopup.transform.localPosition = new Vector3(0, 0, -1000);
+        m_pGlobalPopup.transform.localScale = Vector3.one;
+
+        m_pGlobalPopup.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<UILabel>().text = szMessage;
+        m_pGlobalPopup.transform.GetChild(0).GetChild(0).GetChild(1).GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)172, m_pMyChar.m_wLanguage);
+        GameObject pMoney = m_pGlobalPopup.transform.Find("general pop-up").Find("Sprite_Money").gameObject;
+        pMoney.SetActive(flagMoney);
+        if (flagMoney == true)
+        {
+            pMoney.GetComponentInChildren<UILabel>().text = nFishMoney.ToString("#,0");
+        }
+        m_pGlobalPopup.transform.Find("Serect_reward_popup").gameObject.SetActive(false);
     }
 
+    /// <summary>
+    /// Shows the scene's "Select_Popup" as LogoUI.OnSelectPopup does. The OK and cancel buttons
+    /// reach the screen's OnUIEventResult, which acts on the type it recorded.
+    /// </summary>
     public virtual void uiBaseSelectPopup(string szMessage, ushort wType)
     {
+        GameObject pSelectPopup = GetUIGameObject("Select_Popup");
+        // Ignored while a select popup is already open.
+        if (pSelectPopup.activeSelf)
+            return;
 
+        GetUIGameObject("Label_SelectPopup").GetComponent<UILabel>().text = szMessage;
+        pSelectPopup.SetActive(true);
+
+        GameObject pSelectPopupChild = GetUIGameObject("Popup");
+        pSelectPopupChild.GetComponent<TweenScale>().PlayForward();
+        pSelectPopupChild.transform.localPosition = Vector3.zero;
+        GetUIGameObject("Label_OK").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)44).m_szDesc[(int)m_pMyChar.m_wLanguage];
+        GetUIGameObject("Label_Cancel").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)45).m_szDesc[(int)m_pMyChar.m_wLanguage];
     }
+
+    /// <summary>
+    /// Shows the scene's "Select_Buff_Popup" for a capsule buff (101 strike time, 102 exp, 103
+    /// coin). Type 500 offers buying 10 charges for 8 B-coins, so only then the price is shown,
+    /// white when affordable. 501 and 502 switch the buff on and off.
+    /// </summary>
+    public virtual void uibaseBuffSelectPopup(string szMessage, string szTitle, ushort wBuffType, ushort wType)
+    {
+        GameObject pBuffSelectPopup = GetUIGameObject("Select_Buff_Popup");
+        if (pBuffSelectPopup.activeSelf)
+            return;
+
+        GetUIGameObject("info_Label").GetComponent<UILabel>().text = szMessage;
+        GetUIGameObject("buff_Label").GetComponent<UILabel>().text = szTitle;
+        if (wBuffType == 101)
+            GetUIGameObject("buff_count_Label").GetComponent<UILabel>().text = m_pMyChar.CapsuleItemSTime.ToString();
+        else if (wBuffType == 102)
+            GetUIGameObject("buff_count_Label").GetComponent<UILabel>().text = m_pMyChar.CapsuleItemXP.ToString();
+        else if (wBuffType == 103)
+            GetUIGameObject("buff_count_Label").GetComponent<UILabel>().text = m_pMyChar.CapsuleItemCoin.ToString();
+
+        GetUIGameObject("BuyGroup").SetActive(wType == 500);
+        if (wType == 500)
+        {
+            UILabel pBuyPrice = GetUIGameObject("BuyPrice_Label").GetComponent<UILabel>();
+            pBuyPrice.text = "8";
+            pBuyPrice.color = (m_pMyChar.m_dwMultiMoney >= 8) ? Color.white : Color.gray;
+        }
+        GetUIGameObject("Buff_Label_OK").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)44, m_pMyChar.m_wLanguage);
+        GetUIGameObject("Buff_Label_Cancel").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)45, m_pMyChar.m_wLanguage);
+
+        pBuffSelectPopup.SetActive(true);
+        uiBaseOnBlur(2);
+    }
+
+    /// <summary>
+    /// Opens the settings popup bound in Awake; its toggles are handled in OnUIEventResult.
+    /// </summary>
     public virtual void uiBaseSettingPopup(ushort wType)
     {
-
+        SettingGroup.SetActive(true);
     }
     public virtual void uiBaseCsPopup()
     {
@@ -2462,7 +2561,9 @@ public class UIBase : MonoBehaviour
                 m_pMyChar.m_wNeedleTime = (ushort)((Mathf.Abs((float)timeElapsed1.TotalSeconds)) % 600.0f);
                 m_pMyChar.m_wNeedleTime = (ushort)(600.0f - m_pMyChar.m_wNeedleTime);
 
-                m_pMyChar.m_wNeedleEndTimestamp = UnbiasedTime.Instance.Now();
+                // The reference point moves to the start of the running interval, so the seconds
+                // already spent toward the next hook are kept for the next recompute.
+                m_pMyChar.m_wNeedleEndTimestamp = UnbiasedTime.Instance.Now().AddSeconds(-(600 - m_pMyChar.m_wNeedleTime));
                 timeElapsed1 = UnbiasedTime.Instance.Now() - m_pMyChar.m_wNeedleEndTimestamp;
 
             }

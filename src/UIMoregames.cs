@@ -62,10 +62,10 @@ public class UIMoregames : MonoBehaviour
             for(int j = 0 ; j<nBtnliney[nScreenSize];j++)
             {
                 
-				// Pivot is centred, so half the image width is added. With layout 0 and w=1000,
-				// column j sits at 30+159·j+70.
+				// Pivot is centred, so half the image width (and height, a share of h like every y
+				// term) is added. With layout 0 and w=1000, column j sits at 30+159·j+70.
 				float fPosx = (w*fBgPosx[nScreenSize]) + (w*fImgPosx[nScreenSize]) + (w*fSizex[nScreenSize]*j) + (w*fImgSizex[nScreenSize]*0.5f);
-				float fPosy = (h*fBtnPosy[nScreenSize]) + (h*fImgPosy[nScreenSize]) + (h*fSizey[nScreenSize]*i) + (w*fImgSizey[nScreenSize]*0.5f);
+				float fPosy = (h*fBtnPosy[nScreenSize]) + (h*fImgPosy[nScreenSize]) + (h*fSizey[nScreenSize]*i) + (h*fImgSizey[nScreenSize]*0.5f);
                     
 				loadTextureFromFile(ref _moreBtns[nIndex]._imgShadow,_Etcimginfo.strBtnbackfile);
 				_moreBtns[nIndex]._imgShadow.SetNativeSize();

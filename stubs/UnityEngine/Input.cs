@@ -1,0 +1,60 @@
+// Stand-in for the Unity engine: Input (keys pressed through Engine.PressKey; no mouse buttons, no touches) with Touch and TouchPhase.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum TouchPhase
+	{
+		Began = 0,
+		Moved = 1,
+		Stationary = 2,
+		Ended = 3,
+		Canceled = 4,
+	}
+
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public TouchPhase phase { get; set; }
+		public int tapCount { get; set; }
+	}
+
+	public static class Input
+	{
+		static readonly HashSet<KeyCode> s_pressed = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> s_thisFrame = new HashSet<KeyCode>();
+
+		// A pressed key goes down and comes up within the next frame.
+		public static bool GetKeyDown(KeyCode key) { return s_thisFrame.Contains(key); }
+		public static bool GetKey(KeyCode key) { return s_thisFrame.Contains(key); }
+		public static bool GetKeyUp(KeyCode key) { return s_thisFrame.Contains(key); }
+
+		public static bool GetMouseButtonDown(int button) { return false; }
+		public static bool GetMouseButton(int button) { return false; }
+		public static bool GetMouseButtonUp(int button) { return false; }
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
+
+		public static int touchCount { get { return 0; } }
+		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
+
+		internal static void Press(KeyCode key) { s_pressed.Add(key); }
+
+		internal static void BeginFrame()
+		{
+			s_thisFrame.Clear();
+			s_thisFrame.UnionWith(s_pressed);
+			s_pressed.Clear();
+		}
+
+		internal static void EndFrame() { s_thisFrame.Clear(); }
+
+		internal static void Reset()
+		{
+			s_pressed.Clear();
+			s_thisFrame.Clear();
+		}
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine: SocialPlatforms.ISocialPlatform, a game service.
+namespace UnityEngine.SocialPlatforms
+{
+	public interface ISocialPlatform
+	{
+		ILocalUser localUser { get; }
+	}
+}

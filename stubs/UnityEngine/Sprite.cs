@@ -1,0 +1,17 @@
+// Stand-in for the Unity engine: Sprite, a rectangle of a texture for the UI.
+namespace UnityEngine
+{
+	public class Sprite : Object
+	{
+		public Texture2D texture { get; private set; }
+		public Rect rect { get; private set; }
+
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+		{
+			Sprite sprite = new Sprite();
+			sprite.texture = texture;
+			sprite.rect = rect;
+			return sprite;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in for the Unity engine: UI.Text, a UI element that shows a text.
+namespace UnityEngine.UI
+{
+	public class Text : Graphic
+	{
+		public string text { get; set; } = "";
+	}
+}
