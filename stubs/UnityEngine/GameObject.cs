@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: GameObject, a named, taggable, activatable holder of components.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -73,6 +74,14 @@ namespace UnityEngine
 			try { c = (Component)Activator.CreateInstance(type, true); }
 			finally { s_constructingOwner = previous; }
 			c.m_gameObject = this;
+			// As the engine's serializer does for a new component: a serialized field of a serializable
+			// class (a UnityEvent, a list) starts as a new instance and a string as "", not null.
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsInitOnly && f.FieldType.IsSerializable && f.GetValue(c) == null)
+				{
+					if (f.FieldType == typeof(string)) f.SetValue(c, "");
+					else if (f.FieldType.IsClass && f.FieldType.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+				}
 			m_components.Add(c);
 			return c;
 		}

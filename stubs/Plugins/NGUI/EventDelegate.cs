@@ -101,7 +101,11 @@ public class EventDelegate
 	{
 		if (list == null || ev == null)
 			return;
-		list.Add(ev);
+		// The list gets a copy holding the parameters as they are now, so the caller may reuse the
+		// delegate with other parameters for another widget.
+		EventDelegate copy = (EventDelegate)ev.MemberwiseClone();
+		copy.m_pParameters = (Parameter[])ev.m_pParameters.Clone();
+		list.Add(copy);
 	}
 
 	/// <summary>

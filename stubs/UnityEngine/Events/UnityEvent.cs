@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
+	[System.Serializable]
 	public class UnityEvent
 	{
 		readonly List<UnityAction> m_listeners = new List<UnityAction>();

@@ -5,6 +5,7 @@ namespace UnityEngine.UI
 {
 	public class Button : MonoBehaviour
 	{
+		[System.Serializable]
 		public class ButtonClickedEvent : UnityEvent
 		{
 		}

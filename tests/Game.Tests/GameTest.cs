@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The game keeps static state (singletons, instances, the engine's objects), so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from an empty engine and a new PlayerPrefs file, with the host's scene table
+/// answering scene loads; log lines are collected.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+	static bool s_installed;
+	readonly string m_prefsPath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+	protected readonly List<string> Logs = new List<string>();
+
+	protected GameTest()
+	{
+		if (!s_installed)
+		{
+			Program.Install();
+			s_installed = true;
+		}
+		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", m_prefsPath);
+		Engine.Reset();
+		PlayerPrefs.DeleteAll();
+		Application.logMessageReceived += OnLog;
+	}
+
+	void OnLog(string condition, string stackTrace, LogType type) { Logs.Add(condition); }
+
+	/// <summary>Runs frames of the given length; returns the seconds run.</summary>
+	protected static float Run(int frames, float step)
+	{
+		for (int i = 0; i < frames; i++) Engine.Frame(step);
+		return frames * step;
+	}
+
+	public virtual void Dispose()
+	{
+		Application.logMessageReceived -= OnLog;
+		Engine.Reset();
+		File.Delete(m_prefsPath);
+	}
+}
