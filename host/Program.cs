@@ -16,6 +16,11 @@ public static class Program
 	public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>
 	{
 		{ "Title", () => new GameObject("TitleLogo").AddComponent<TitleLogo>() },
+		{ "Logo", CreateLogo },
+		{ "MapSelect", () => new GameObject("MapSelectMain").AddComponent<MapSelectMain>() },
+		{ "Treasure_Book", () => new GameObject("TreasureBookMain").AddComponent<TreasureBookMain>() },
+		{ "Fishing", () => new GameObject("FightingMain").AddComponent<FightingMain>() },
+		{ "Fishing_multi", () => new GameObject("FightingMultiMain").AddComponent<FightingMultiMain>() },
 	};
 
 	static string s_lastLog;
@@ -75,6 +80,16 @@ public static class Program
 		};
 	}
 
+	// LogoMain with its UIScript, a LogoUI, on the same object; the screen wakes before its main.
+	static void CreateLogo()
+	{
+		GameObject logo = new GameObject("LogoMain");
+		logo.SetActive(false);
+		LogoUI ui = logo.AddComponent<LogoUI>();
+		logo.AddComponent<LogoMain>().UIScript = ui;
+		logo.SetActive(true);
+	}
+
 	// The empty NGUI frame every screen looks for: "UI Root" holding the UI camera, and "MainCamera".
 	public static void CreateFrame()
 	{
@@ -131,7 +146,15 @@ public static class Program
 		{
 			if (IsMain(behaviour.GetType()))
 			{
-				behaviour.GetType().GetMethod("OnUIEventResult", new[] { typeof(GameObject) }).Invoke(behaviour, new object[] { target });
+				try
+				{
+					behaviour.GetType().GetMethod("OnUIEventResult", new[] { typeof(GameObject) }).Invoke(behaviour, new object[] { target });
+				}
+				catch (System.Reflection.TargetInvocationException e)
+				{
+					// As the engine does for a button's handler: logged, and the frames go on.
+					Debug.LogException(e.InnerException);
+				}
 				return;
 			}
 		}
@@ -151,6 +174,13 @@ public static class Program
 	static void OnLog(string condition, string stackTrace, LogType type)
 	{
 		string text = type == LogType.Exception || type == LogType.Error ? type + ": " + condition : condition;
+		if (type == LogType.Exception && stackTrace.Length > 0)
+		{
+			// Where the game stopped: the innermost frame, as the engine's console shows it.
+			string frame = stackTrace.Split('\n')[0].Trim();
+			int file = frame.LastIndexOfAny(new[] { '/', '\\' });
+			text += " " + (file >= 0 && frame.Contains(" in ") ? frame.Substring(0, frame.IndexOf(" in ")) + " (" + frame.Substring(file + 1) + ")" : frame);
+		}
 		if (text == s_lastLog)
 		{
 			s_repeat++;

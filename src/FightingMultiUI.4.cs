@@ -1362,7 +1362,7 @@ public partial class FightingMultiUI : UIBase
 	}
 
 	//--------------------------------------[[--[) POPUP (](--]]]-------------------------------------
-	// 메세지 팝업: UIBase's global popup, closed by the next tap; isFood marks the amount as fish food
+	// 메세지 팝업: UIBase's global popup (the amount on it with flagMoney), closed by the next tap
 	public void OnPopup(string szMessage, bool flagMoney, int nMoney, bool isFood = false)
 	{
 		uiBasePopup(szMessage, flagMoney, nMoney, isFood);
