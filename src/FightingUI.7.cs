@@ -127,12 +127,12 @@ public partial class FightingUI : UIBase
 
         m_SecretBackBg.SetActive(m_pMyChar.SecretMode);
 
-        //비밀어장 버튼
+        //비밀어장 버튼 (the stage timer is hidden outside the ground, so inactive labels are looked up too)
         m_pSecretBtn = GetUIGameObject("Secret_btn");
         m_pSecretOffBtn = GetUIGameObject("Secret_off_btn");
-        m_pUILabelSecretBtnTime = m_pSecretBtn.GetComponentInChildren<UILabel>();
-        m_pUILabelSecretStageTime = m_pSecretStageTime.GetComponentInChildren<UILabel>();
-        SecretCount_Label = m_pSecretOffBtn.GetComponentInChildren<UILabel>();
+        m_pUILabelSecretBtnTime = m_pSecretBtn.GetComponentInChildren<UILabel>(true);
+        m_pUILabelSecretStageTime = m_pSecretStageTime.GetComponentInChildren<UILabel>(true);
+        SecretCount_Label = m_pSecretOffBtn.GetComponentInChildren<UILabel>(true);
         SetSecretButton();
 
         //퀘스트, 버프

@@ -98,6 +98,9 @@ public class FishObject : MonoBehaviour
 			if (!m_flagDie)
 			{
 				float fDamage = (10.0f + SingleTon.MyChar.m_wItemData[0] * 0.1f) * fStrikeRate;
+				// In a match the cast's grade (Cool 100 %, Perfect 200 %) scales the damage.
+				if (m_pUI is FightingMultiUI)
+					fDamage *= SingleTon.MyChar.m_MultiAddDamage / 100.0f;
 				m_fHP -= fDamage * fDeltaTime;
 
 				if (m_pUI.m_flagStriking)
@@ -182,8 +185,8 @@ public class FishObject : MonoBehaviour
 	{
 		m_pFishTemplate = pFishTemplate;
 
-		// Strength grows with the size (m_fLength is in 1/100 cm) and the rarity.
-		m_fMaxHP = m_pFishTemplate.m_fLength / 100.0f * m_pFishTemplate.m_bRarity;
+		// Strength grows with the size (m_fLength is in 1/100 cm: a tenth of the centimetres) and the rarity.
+		m_fMaxHP = m_pFishTemplate.m_fLength / 1000.0f * m_pFishTemplate.m_bRarity;
 		if (m_fMaxHP < 1.0f)
 			m_fMaxHP = 1.0f;
 		m_fHP = m_fMaxHP;

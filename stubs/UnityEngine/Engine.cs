@@ -70,7 +70,7 @@ namespace UnityEngine
 			HasQuit = true;
 		}
 
-		/// <summary>Destroys every object at once and resets time, scene and pending work (sceneLoaded subscribers stay).</summary>
+		/// <summary>Destroys every object at once and resets time, random numbers, scene and pending work (sceneLoaded subscribers stay).</summary>
 		public static void Reset()
 		{
 			foreach (GameObject go in s_objects.ToArray())
@@ -80,6 +80,7 @@ namespace UnityEngine
 			Coroutines.Clear();
 			Invokes.Clear();
 			Time.Reset();
+			Random.Reset();
 			Input.Reset();
 			UnityEngine.SceneManagement.SceneManager.Reset();
 			Resources.Reset();

@@ -3,7 +3,10 @@ namespace UnityEngine
 {
 	public static class Random
 	{
-		private static readonly System.Random s_Random = new System.Random();
+		private static System.Random s_Random = new System.Random();
+
+		// Engine.Reset starts the same sequence each time, so a test's run repeats.
+		internal static void Reset() { s_Random = new System.Random(0); }
 
 		/// <summary>An int from min up to but not including max; min when max is not above min.</summary>
 		public static int Range(int min, int max)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -27,6 +28,7 @@ public abstract class GameTest : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", m_prefsPath);
 		Engine.Reset();
 		PlayerPrefs.DeleteAll();
+		Clean();
 		Application.logMessageReceived += OnLog;
 	}
 
@@ -43,6 +45,26 @@ public abstract class GameTest : IDisposable
 	{
 		Application.logMessageReceived -= OnLog;
 		Engine.Reset();
+		Clean();
 		File.Delete(m_prefsPath);
+	}
+
+	// The player's data and the statics the screen and its popups keep start and end fresh, as on
+	// a new install, so other tests find them untouched.
+	static void Clean()
+	{
+		const BindingFlags Static = BindingFlags.NonPublic | BindingFlags.Static;
+		typeof(SingleTon).GetField("m_pMyChar", Static).SetValue(null, null);
+		typeof(ShortcutPopup).GetField("last_appear_time", Static).SetValue(null, -360f);
+		ShortcutPopup.Instance = null;
+		SharePopup.Instance = null;
+		NewcomerPackage.Instance = null;
+		InfiniteFishHook.Instance = null;
+		FightingUI.IsEndOfShiyong = false;
+		FHIPA.TestAnswersPaid = false;
+		GlobalData.g_SuccessFish = 0;
+		GlobalData.ADRetry = GlobalData.ADRetry_complete = GlobalData.ADLureEffect = false;
+		GlobalData.g_OneChancePopup = GlobalData.g_IsOnMenu = false;
+		GlobalData.g_AquaSlotTemplateMgr.RemoveAll();
 	}
 }
