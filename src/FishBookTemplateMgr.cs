@@ -89,10 +89,4 @@ public class FishBookTemplateMgr : MUIBase<FishBookTemplate>
 
 		return null;
 	}
-
-	//메모리 반환
-	public void RemoveAll()
-	{
-		Clear();
-	}
 }

@@ -89,10 +89,4 @@ public class ItemTemplateMgr : MUIBase<ItemTemplate>
 
 		return null;
 	}
-
-	//메모리 반환
-	public void RemoveAll()
-	{
-		Clear();
-	}
 }

@@ -89,10 +89,4 @@ public class QuestTemplateMgr : MUIBase<QuestTemplate>
 
 		return null;
 	}
-
-	//메모리 반환
-	public void RemoveAll()
-	{
-		Clear();
-	}
 }

@@ -104,10 +104,4 @@ public class UITemplateMgr : MUIBase<UITemplate>
 
 		return pTemplate.m_szDesc[wLanguage];
 	}
-
-	//메모리 반환
-	public void RemoveAll()
-	{
-		Clear();
-	}
 }

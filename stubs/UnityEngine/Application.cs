@@ -88,11 +88,7 @@ namespace UnityEngine
 		}
 
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static bool isMobilePlatform { get { return false; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
 		public static string unityVersion { get { return "2017.4.40f1"; } }
-		public static string version { get { return "1.0"; } }
 		public static string identifier { get { return "com.Company.ProductName"; } }
 
 		// These machines have no internet.
@@ -111,18 +107,8 @@ namespace UnityEngine
 		}
 
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
 
 		public static string dataPath { get { return Path.Combine(Directory.GetCurrentDirectory(), "Data"); } }
-		public static string persistentDataPath
-		{
-			get
-			{
-				string path = Path.Combine(Directory.GetCurrentDirectory(), "PersistentData");
-				Directory.CreateDirectory(path);
-				return path;
-			}
-		}
 
 		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Coroutine and the yield instructions (WaitForSeconds, WaitForSecondsRealtime, WaitForEndOfFrame, CustomYieldInstruction).
+// Stand-in for the Unity engine: Coroutine and the yield instructions (WaitForSeconds, WaitForEndOfFrame, CustomYieldInstruction).
 using System.Collections;
 using System.Collections.Generic;
 
@@ -30,23 +30,6 @@ namespace UnityEngine
 	{
 		internal float m_seconds;
 		public WaitForSeconds(float seconds) { m_seconds = seconds; }
-	}
-
-	public class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		float m_until = -1f;
-		public float waitTime { get; set; }
-		public WaitForSecondsRealtime(float time) { waitTime = time; }
-		public override bool keepWaiting
-		{
-			get
-			{
-				if (m_until < 0f) m_until = Time.realtimeSinceStartup + waitTime;
-				if (Time.realtimeSinceStartup < m_until) return true;
-				m_until = -1f;
-				return false;
-			}
-		}
 	}
 
 	public sealed class WaitForEndOfFrame : YieldInstruction

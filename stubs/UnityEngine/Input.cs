@@ -1,25 +1,12 @@
-// Stand-in for the Unity engine: Input (keys pressed through Engine.PressKey; no mouse buttons, no touches) with Touch and TouchPhase.
+// Stand-in for the Unity engine: Input (keys pressed through Engine.PressKey; no mouse buttons, no touches) with Touch.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum TouchPhase
-	{
-		Began = 0,
-		Moved = 1,
-		Stationary = 2,
-		Ended = 3,
-		Canceled = 4,
-	}
-
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
 
 	public static class Input
@@ -29,11 +16,9 @@ namespace UnityEngine
 
 		// A pressed key goes down and comes up within the next frame.
 		public static bool GetKeyDown(KeyCode key) { return s_thisFrame.Contains(key); }
-		public static bool GetKey(KeyCode key) { return s_thisFrame.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return s_thisFrame.Contains(key); }
 
 		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButton(int button) { return false; }
 		public static bool GetMouseButtonUp(int button) { return false; }
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
 

@@ -31,11 +31,6 @@ namespace UnityEngine
 			s_all.RemoveAll(e => e.target == (object)target && (methodName == null || e.methodName == methodName));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour target, string methodName)
-		{
-			return s_all.Exists(e => e.target == (object)target && (methodName == null || e.methodName == methodName));
-		}
-
 		internal static void Run()
 		{
 			foreach (Entry e in s_all.ToArray())

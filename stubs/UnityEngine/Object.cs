@@ -20,8 +20,6 @@ namespace UnityEngine
 			set { m_name = value; }
 		}
 
-		public int GetInstanceID() { return m_instanceId; }
-
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override int GetHashCode() { return m_instanceId; }
 		public override bool Equals(object other)
@@ -49,12 +47,6 @@ namespace UnityEngine
 		{
 			if (IsNull(obj)) return;
 			Engine.QueueDestroy(obj, t);
-		}
-		public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-		{
-			if (IsNull(obj)) return;
-			Engine.DestroyNow(obj);
 		}
 
 		public static void DontDestroyOnLoad(Object target)
@@ -85,7 +77,6 @@ namespace UnityEngine
 			for (int i = 0; i < found.Length; i++) result[i] = (T)found[i];
 			return result;
 		}
-		public static Object[] FindObjectsOfType(Type type) { return Engine.FindLive(type, false); }
 
 		// ---- Instantiate ----
 

@@ -88,7 +88,6 @@ namespace UnityEngine
 		}
 		public static void SetInt(string key, int value) { Set(key, 'i', value.ToString(CultureInfo.InvariantCulture)); }
 
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
 		public static float GetFloat(string key, float defaultValue)
 		{
 			string v = Get(key, 'f');
@@ -96,7 +95,6 @@ namespace UnityEngine
 		}
 		public static void SetFloat(string key, float value) { Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture)); }
 
-		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue)
 		{
 			string v = Get(key, 's');
@@ -108,12 +106,6 @@ namespace UnityEngine
 		{
 			EnsureLoaded();
 			return s_values.ContainsKey(key);
-		}
-
-		public static void DeleteKey(string key)
-		{
-			EnsureLoaded();
-			s_values.Remove(key);
 		}
 
 		public static void DeleteAll()

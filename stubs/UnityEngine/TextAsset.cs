@@ -21,7 +21,6 @@ namespace UnityEngine
 		}
 
 		public string text { get { return m_text; } }
-		public byte[] bytes { get { return m_bytes; } }
 
 		public override string ToString() { return m_text; }
 	}

@@ -28,16 +28,6 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		public Transform root
-		{
-			get
-			{
-				Transform t = this;
-				while (t.m_parent != null) t = t.m_parent;
-				return t;
-			}
-		}
-
 		public int childCount { get { return m_children.Count; } }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
@@ -103,11 +93,6 @@ namespace UnityEngine
 			return t;
 		}
 
-		public void DetachChildren()
-		{
-			foreach (Transform child in m_children.ToArray()) child.SetParent(null, true);
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			for (int i = 0; i < m_children.Count; i++) yield return m_children[i];
@@ -149,10 +134,6 @@ namespace UnityEngine
 			get { return m_parent != null ? Vector3.Scale(m_parent.lossyScale, m_localScale) : m_localScale; }
 		}
 
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-
 		internal Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 v = m_localRotation * Vector3.Scale(m_localScale, p) + m_localPosition;
@@ -168,13 +149,6 @@ namespace UnityEngine
 
 		// ---- Moving ----
 
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			position += relativeTo == Space.World ? translation : rotation * translation;
-		}
-
-		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
 		public void Rotate(Vector3 eulers, Space relativeTo)
 		{
 			Quaternion q = Quaternion.Euler(eulers);
@@ -183,7 +157,6 @@ namespace UnityEngine
 		}
 		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self); }
 
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
 		{

@@ -16,7 +16,6 @@ namespace UnityEngine
 		public bool isDone { get { return true; } }
 		public string error { get { return "Cannot resolve destination host"; } }
 		public string text { get { return ""; } }
-		public byte[] bytes { get { return new byte[0]; } }
 
 		public override bool keepWaiting { get { return !isDone; } }
 

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: WWWForm, the fields of a web form to post.
 using System.Collections.Generic;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -12,8 +11,5 @@ namespace UnityEngine
 		{
 			m_fields.Add(System.Uri.EscapeDataString(fieldName) + "=" + System.Uri.EscapeDataString(value ?? ""));
 		}
-
-		/// <summary>The form as it would be posted (url-encoded).</summary>
-		public byte[] data { get { return Encoding.UTF8.GetBytes(string.Join("&", m_fields)); } }
 	}
 }

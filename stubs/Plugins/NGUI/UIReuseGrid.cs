@@ -48,16 +48,6 @@ public class UIReuseGrid : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Empties the list; the cells are hidden and kept for reuse.
-	/// </summary>
-	public void ClearItem()
-	{
-		m_listData.Clear();
-		foreach (UIReuseScrollViewCell pCell in m_listCell)
-			pCell.gameObject.SetActive(false);
-	}
-
-	/// <summary>
 	/// Shows every item's data again in its cell (after the data changed).
 	/// </summary>
 	public void UpdateAllCellData()

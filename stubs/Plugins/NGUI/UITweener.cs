@@ -25,23 +25,9 @@ public abstract class UITweener : MonoBehaviour
 	private bool m_flagStarted = false;
 	private float m_fDelayLeft = 0f;
 
-	/// <summary>
-	/// How far along the tween is, 0 at "from" and 1 at "to". Setting it shows that point.
-	/// </summary>
-	public float tweenFactor
-	{
-		get { return m_fFactor; }
-		set { m_fFactor = Mathf.Clamp01(value); Sample(m_fFactor); }
-	}
-
 	public void PlayForward()
 	{
 		Play(true);
-	}
-
-	public void PlayReverse()
-	{
-		Play(false);
 	}
 
 	public void Play(bool forward)

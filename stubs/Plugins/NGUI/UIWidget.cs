@@ -27,18 +27,6 @@ public class UIWidget : MonoBehaviour
 		set { m_nDepth = value; }
 	}
 
-	public int width
-	{
-		get { return m_nWidth; }
-		set { m_nWidth = value; }
-	}
-
-	public int height
-	{
-		get { return m_nHeight; }
-		set { m_nHeight = value; }
-	}
-
 	public void SetDimensions(int w, int h)
 	{
 		m_nWidth = w;

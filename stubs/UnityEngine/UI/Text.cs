@@ -3,6 +3,5 @@ namespace UnityEngine.UI
 {
 	public class Text : Graphic
 	{
-		public string text { get; set; } = "";
 	}
 }
