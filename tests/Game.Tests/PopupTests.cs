@@ -4,30 +4,10 @@ using Xunit;
 // Job 16: the tips, ad, share and shortcut popups, set up as their scene objects are.
 public class PopupTests : GameTest
 {
-	static T Child<T>(GameObject parent, string name) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent.transform, false);
-		return go.AddComponent<T>();
-	}
-
-	static T Popup<T>() where T : Component
-	{
-		GameObject go = new GameObject(typeof(T).Name);
-		go.SetActive(false);
-		T popup = go.AddComponent<T>();
-		foreach (string label in new[] { "title", "content" })
-			typeof(T).GetField(label)?.SetValue(popup, Child<UILabel>(go, label));
-		foreach (string button in new[] { "okBtn", "cancelBtn" })
-			typeof(T).GetField(button)?.SetValue(popup, Child<UIButton>(go, button));
-		go.SetActive(true);
-		return popup;
-	}
-
 	[Fact]
 	public void Tips_runs_its_callback_then_closes_and_keeps_only_the_latest()
 	{
-		TipsPopup tips = Popup<TipsPopup>();
+		TipsPopup tips = SceneWith.Popup<TipsPopup>();
 		Assert.Same(tips, TipsPopup.Instance);
 		Assert.False(tips.gameObject.activeSelf);
 
@@ -48,7 +28,7 @@ public class PopupTests : GameTest
 	[Fact]
 	public void Ad_buttons_run_their_callbacks_and_leave_closing_to_them()
 	{
-		AdPopup ad = Popup<AdPopup>();
+		AdPopup ad = SceneWith.Popup<AdPopup>();
 		Assert.Same(ad, AdPopup.Instance);
 		int oks = 0, cancels = 0;
 		ad.Show("Map", "Watch 0/2", () => oks++, () => { cancels++; AdPopup.Instance.Show(false); });
@@ -66,7 +46,7 @@ public class PopupTests : GameTest
 	[Fact]
 	public void Share_logs_and_stays_open_until_cancelled()
 	{
-		SharePopup share = Popup<SharePopup>();
+		SharePopup share = SceneWith.Popup<SharePopup>();
 		SharePopup.Instance.Show(true);
 		share.Share();
 		Assert.Contains(Logs, l => l.Contains("Share Complete"));
@@ -78,7 +58,7 @@ public class PopupTests : GameTest
 	[Fact]
 	public void Shortcut_shows_at_launch_then_at_most_once_per_five_minutes_of_unscaled_time()
 	{
-		ShortcutPopup shortcut = Popup<ShortcutPopup>();
+		ShortcutPopup shortcut = SceneWith.Popup<ShortcutPopup>();
 		ShortcutPopup.Instance.Show(true);
 		Assert.True(shortcut.gameObject.activeSelf);
 		shortcut.Cancel();
