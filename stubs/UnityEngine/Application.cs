@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Application (platform, language, network state, paths, log event, OpenURL, Quit) with RuntimePlatform, SystemLanguage and NetworkReachability.
+// Stand-in for the Unity engine: Application (platform, language and network state from settings, paths, log event, OpenURL, Quit) with RuntimePlatform, SystemLanguage and NetworkReachability.
 using System;
 using System.IO;
 
@@ -91,8 +91,17 @@ namespace UnityEngine
 		public static string unityVersion { get { return "2017.4.40f1"; } }
 		public static string identifier { get { return "com.Company.ProductName"; } }
 
-		// These machines have no internet.
-		public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
+		// From the UNITY_INTERNET_REACHABILITY setting (a NetworkReachability name); a phone on Wi-Fi if unset.
+		public static NetworkReachability internetReachability
+		{
+			get
+			{
+				string s = Environment.GetEnvironmentVariable("UNITY_INTERNET_REACHABILITY");
+				NetworkReachability reach;
+				if (!string.IsNullOrEmpty(s) && Enum.TryParse(s, true, out reach)) return reach;
+				return NetworkReachability.ReachableViaLocalAreaNetwork;
+			}
+		}
 
 		// From the UNITY_SYSTEM_LANGUAGE setting (a SystemLanguage name); English if unset.
 		public static SystemLanguage systemLanguage

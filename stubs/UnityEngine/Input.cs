@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Input (keys pressed through Engine.PressKey; no mouse buttons, no touches) with Touch.
+// Stand-in for the Unity engine: Input (keys pressed through Engine.PressKey; mouse button 0 is KeyCode.Mouse0, as a touch on the phone counts; no multi-touch) with Touch.
 using System;
 using System.Collections.Generic;
 
@@ -18,8 +18,10 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return s_thisFrame.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return s_thisFrame.Contains(key); }
 
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
+		// Mouse button N is KeyCode.Mouse0 + N: down in its frame, up as the key is.
+		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
+		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
+		// The touch is at the screen's lower left corner.
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
 
 		public static int touchCount { get { return 0; } }

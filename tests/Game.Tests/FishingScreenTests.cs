@@ -144,10 +144,8 @@ public class FishingScreenTests : FishingTest
 		Assert.Equal(800u, My.m_dwMoney);
 		Assert.Equal(5, My.m_wNeedle);
 		Assert.False(Active("LevelUp"));
-		// Hooks by video need the network, which this machine has not.
 		Program.Tap("Button_HookAds");
-		Assert.Equal(5, My.m_wNeedle);
-		Assert.Equal(GlobalData.g_MessageTemplateMgr.GetTemplate(7).m_szDesc[My.m_wLanguage], PopupText());
+		Assert.Equal(5 + 3, My.m_wNeedle);
 
 		Program.Tap("AdBoat_Btn");
 		Assert.Equal(800u + 200u, My.m_dwMoney);

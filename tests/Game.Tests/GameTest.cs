@@ -26,6 +26,7 @@ public abstract class GameTest : IDisposable
 			s_installed = true;
 		}
 		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", m_prefsPath);
+		Environment.SetEnvironmentVariable("UNITY_INTERNET_REACHABILITY", null);
 		Engine.Reset();
 		PlayerPrefs.DeleteAll();
 		Clean();

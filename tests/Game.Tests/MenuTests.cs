@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -124,6 +125,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void Login_support_and_cloud_sync_offline_show_the_offline_message()
 	{
+		Environment.SetEnvironmentVariable("UNITY_INTERNET_REACHABILITY", "NotReachable");
 		UIBase ui = Load();
 		foreach (string button in new[] { "GoogleLoginBtn", "CsBtn", "SyncSaveBtn", "SyncLoadBtn" })
 		{
