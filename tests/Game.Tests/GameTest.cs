@@ -42,6 +42,13 @@ public abstract class GameTest : IDisposable
 		return frames * step;
 	}
 
+	/// <summary>A touch on the screen (mouse button 0) in one frame.</summary>
+	protected static void Touch()
+	{
+		Engine.PressKey(KeyCode.Mouse0);
+		Engine.Frame(Program.FrameStep);
+	}
+
 	public virtual void Dispose()
 	{
 		Application.logMessageReceived -= OnLog;
