@@ -139,9 +139,29 @@ public static class Program
 	}
 
 	// As the scene's button would: the scene's main object gets OnUIEventResult for the object so named.
+	// A button of the scene that is not shown or is disabled sends nothing.
 	public static void Tap(string name)
 	{
-		GameObject target = GameObject.Find(name) ?? new GameObject(name);
+		GameObject target = GameObject.Find(name);
+		if (target == null)
+		{
+			foreach (GameObject go in Resources.FindObjectsOfTypeAll<GameObject>())
+				if (IsAt(go.transform, name)) target = go;
+		}
+		if (target == null)
+		{
+			target = new GameObject(name);
+		}
+		else if (!target.activeInHierarchy)
+		{
+			Debug.Log("tap " + name + ": not shown, nothing sent.");
+			return;
+		}
+		else if ((target.GetComponent<UIButton>() != null && !target.GetComponent<UIButton>().enabled) || (target.GetComponent<Collider>() != null && !target.GetComponent<Collider>().enabled))
+		{
+			Debug.Log("tap " + name + ": the button is disabled, nothing sent.");
+			return;
+		}
 		foreach (MonoBehaviour behaviour in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
 		{
 			if (IsMain(behaviour.GetType()))
@@ -159,6 +179,15 @@ public static class Program
 			}
 		}
 		Debug.Log("tap " + name + ": this scene has no main object.");
+	}
+
+	// The object's name, or its path "a/b/c" up its parents.
+	static bool IsAt(Transform t, string path)
+	{
+		string[] parts = path.Split('/');
+		for (int i = parts.Length - 1; i >= 0; i--, t = t.parent)
+			if (t == null || t.name != parts[i]) return false;
+		return true;
 	}
 
 	static bool IsMain(Type type)

@@ -953,6 +953,7 @@ public class LogoUI : UIBase
         if(Page_Agree.activeSelf == true)
         {
             OnApplicationQuit();
+            PlayerPrefs.Save();
             System.Diagnostics.Process.GetCurrentProcess().Kill();
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: AndroidJavaObject, a Java object on Android. This is not Android: calls are logged and give default values.
+// Stand-in for the Unity engine: AndroidJavaObject, a Java object on Android. This is not Android: calls are logged and give default values (a Java object field: an object like this one).
 namespace UnityEngine
 {
 	public class AndroidJavaObject
@@ -15,10 +15,11 @@ namespace UnityEngine
 			Debug.Log("AndroidJavaObject " + m_className + "." + methodName + ": not on Android");
 		}
 
+		// A Java object field comes back as an object whose calls are logged too.
 		public T GetStatic<T>(string fieldName)
 		{
 			Debug.Log("AndroidJavaObject " + m_className + "." + fieldName + ": not on Android");
-			return default(T);
+			return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(m_className + "." + fieldName, false) : default(T);
 		}
 	}
 }

@@ -116,10 +116,10 @@ namespace UnityEngine
 				if (c.m_started && c.m_enabledState && !c.m_destroyed) Call(c, method);
 		}
 
-		internal static Object[] FindLive(Type type, bool firstOnly)
+		internal static Object[] FindLive(Type type, bool firstOnly, bool includeInactive = false)
 		{
 			List<Object> found = new List<Object>();
-			foreach (GameObject go in LiveObjects())
+			foreach (GameObject go in includeInactive ? s_objects.FindAll(go => !go.m_destroyed).ToArray() : LiveObjects())
 			{
 				if (type.IsInstanceOfType(go)) found.Add(go);
 				else foreach (Component c in go.m_components)

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Resources (files under Resources/ beside the program load as TextAssets; anything else is a blank placeholder of the asked type).
+// Stand-in for the Unity engine: Resources (files under Resources/ beside the program load as TextAssets; anything else is a blank placeholder of the asked type; FindObjectsOfTypeAll finds the scene's objects, inactive ones too).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,6 +21,15 @@ namespace UnityEngine
 			found = Make(path, systemTypeInstance);
 			s_loaded[key] = found;
 			return found;
+		}
+
+		// The objects of the scene (and those kept by DontDestroyOnLoad), inactive ones too.
+		public static T[] FindObjectsOfTypeAll<T>() where T : Object
+		{
+			Object[] found = Engine.FindLive(typeof(T), false, true);
+			T[] result = new T[found.Length];
+			for (int i = 0; i < found.Length; i++) result[i] = (T)found[i];
+			return result;
 		}
 
 		static Object Make(string path, Type type)

@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: Transform, an object's place in the hierarchy and its position, rotation and scale.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,7 +9,7 @@ namespace UnityEngine
 		Self = 1,
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform m_parent;
 		internal readonly List<Transform> m_children = new List<Transform>();
@@ -93,15 +92,9 @@ namespace UnityEngine
 			return t;
 		}
 
-		public IEnumerator GetEnumerator()
-		{
-			for (int i = 0; i < m_children.Count; i++) yield return m_children[i];
-		}
-
 		// ---- Local values ----
 
 		public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
-		public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value; } }
 		public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; } }
 		public Vector3 localEulerAngles
 		{

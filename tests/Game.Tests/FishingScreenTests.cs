@@ -38,7 +38,8 @@ public class FishingScreenTests : FishingTest
 		Assert.Equal(1, My.m_wTreasureCount[0] + My.m_wTreasureCount[1] + My.m_wTreasureCount[2] + My.m_wTreasureCount[3]);
 		Assert.Equal(GlobalData.g_MessageTemplateMgr.GetTemplate(85).m_szDesc[My.m_wLanguage], PopupText());
 
-		UI.ResetFight();
+		Touch();
+		Touch();
 		Program.Tap("Pause_btn");
 		Assert.False(My.SecretMode);
 		WithScene(() => Run(15, Program.FrameStep));
@@ -130,7 +131,7 @@ public class FishingScreenTests : FishingTest
 	}
 
 	[Fact]
-	public void Level_up_reward_refills_hooks_and_pays_coins_and_videos_give_boat_gold_bcoins_and_the_lure()
+	public void Level_up_reward_refills_hooks_and_pays_coins_and_videos_give_hooks_boat_gold_and_the_lure()
 	{
 		My.m_wLevel = 2;
 		My.SaveLevel();
@@ -147,11 +148,10 @@ public class FishingScreenTests : FishingTest
 		Program.Tap("Button_HookAds");
 		Assert.Equal(5 + 3, My.m_wNeedle);
 
+		Run(1, Program.FrameStep);
 		Program.Tap("AdBoat_Btn");
 		Assert.Equal(800u + 200u, My.m_dwMoney);
 		Assert.Equal(1800, My.m_wAdBoatTime);
-		Program.Tap("Button_RandomAds");
-		Assert.Equal(2u, My.m_dwMultiMoney);
 		GlobalData.ADLureEffect = true;
 		Run(1, Program.FrameStep);
 		Assert.True(My.m_wLureEffect);
@@ -167,12 +167,14 @@ public class FishingScreenTests : FishingTest
 		LoadFishing();
 		Assert.Equal("Share your catch (0/1)", Text("Quest_UIText"));
 		Land(8);
+		Result();
 		Program.Tap("Button_Share");
 		Assert.True(Active("ScreenShotLogo"));
 		Assert.True(My.m_finishQuest);
 		Assert.True(W("Sprite_Fin").activeSelf);
 
-		UI.ResetFight();
+		Program.Tap("Button_Release");
+		Touch();
 		Assert.True(Active("Quest_btn"));
 		Program.Tap("Quest_btn");
 		Assert.Equal("Share your catch (1/1)", PopupText());
@@ -210,7 +212,7 @@ public class FishingScreenTests : FishingTest
 	}
 
 	[Fact]
-	public void Player_info_sky_change_and_menu_then_a_scene_button_confirmed_during_a_fight()
+	public void Player_info_sky_change_and_the_menus_scene_button()
 	{
 		LoadFishing();
 		Program.Tap("My_info_btn");
@@ -224,13 +226,9 @@ public class FishingScreenTests : FishingTest
 		Assert.NotNull(GameObject.Find("Sky_02(Clone)"));
 		Assert.Null(GameObject.Find("Sky_01(Clone)"));
 
-		Cast(8);
 		Program.Tap("Pause_btn");
 		Assert.True(Active("MenuGroup"));
 		Program.Tap("Treasure");
-		Assert.True(Active("Select_Popup"));
-		Assert.Equal("Fishing", SceneManager.GetActiveScene().name);
-		Program.Tap("Select_OK_btn");
 		Run(1, Program.FrameStep);
 		Assert.Equal("Treasure_Book", SceneManager.GetActiveScene().name);
 	}

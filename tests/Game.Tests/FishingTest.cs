@@ -193,6 +193,14 @@ public abstract class FishingTest : GameTest
 		UI.OnCallBackResult(1105);
 	}
 
+	/// <summary>Waits for the landed fish's length and touches the screen: the result's buttons wait.</summary>
+	protected void Result()
+	{
+		RunWhile(5, 2f);
+		Touch();
+		Engine.Frame(Program.FrameStep);
+	}
+
 	/// <summary>Hooks FISH and lets the bite go by: the fail panel shows.</summary>
 	protected void MissBite(ushort fish)
 	{

@@ -11,7 +11,9 @@ public class FishingTests : FishingTest
 	public void Perfect_cast_hook_fight_and_land_show_the_result()
 	{
 		LoadFishing();
+		My.m_flagVibration = false;
 		Hook(8, 0f, 0.4f);
+		Assert.DoesNotContain("Handheld.Vibrate", Logs);
 		Assert.True(Active("Casting_Perfect"));
 		Assert.Equal("XP +20%", Text("Label_CastingBuff"));
 		Assert.Equal(4, My.m_wNeedle);
@@ -64,7 +66,10 @@ public class FishingTests : FishingTest
 		Program.Tap("Button_TrebleReward");
 		Assert.Equal("360", Text("Label_CoinValue"));
 		Assert.False(Active("Button_TrebleReward"));
+		Program.Tap("Button_TrebleReward");
+		Assert.Equal("360", Text("Label_CoinValue"));
 
+		Result();
 		Program.Tap("Button_Sell");
 		Assert.Equal(360u, My.m_dwMoney);
 		Assert.Equal(42ul, My.m_biCurrentExp);
@@ -73,7 +78,7 @@ public class FishingTests : FishingTest
 		Assert.True(UI.ActivePopup());
 
 		// Every fish of map 1 is in the book now: its reward comes with the next cast.
-		UI.ResetFight();
+		Touch();
 		Assert.True(Active("BookReward"));
 		Assert.Equal(360u + 1200u, My.m_dwMoney);
 	}
@@ -123,27 +128,35 @@ public class FishingTests : FishingTest
 	{
 		LoadFishing();
 		My.m_wContinuityFishing = 3;
+		My.m_wRewardFishCount = 2;
 		Land(8);
 		Run(120, Program.FrameStep);
 		Assert.Equal(4, My.m_wContinuityFishing);
 		Assert.Equal(4 + 2, My.m_wNeedle);
+		Result();
 		Program.Tap("Button_Sell");
 		Assert.Equal(120u, My.m_dwMoney);
 
-		UI.ResetFight();
+		Touch();
 		Land(8);
 		Run(120, Program.FrameStep);
 		Assert.Equal(120u + 100u, My.m_dwMoney);
-		UI.ResetFight();
+		Result();
+		Program.Tap("Button_Sell");
+		Touch();
 		Land(8);
 		Run(120, Program.FrameStep);
 		Assert.Equal(5u, My.m_dwMultiMoney);
+		Result();
+		Program.Tap("Button_Sell");
+		Touch();
 
-		My.m_wRewardFishCount = 5;
+		Assert.Equal(5, My.m_wRewardFishCount);
 		int food = GlobalData.g_AquaSlotTemplateMgr.m_FishFood;
+		uint money = My.m_dwMoney;
 		Program.Tap("reward_btn");
 		Assert.Equal(0, My.m_wRewardFishCount);
-		Assert.True(My.m_dwMoney > 220u || GlobalData.g_AquaSlotTemplateMgr.m_FishFood > food);
+		Assert.True(My.m_dwMoney > money || GlobalData.g_AquaSlotTemplateMgr.m_FishFood > food);
 	}
 
 	[Fact]
@@ -211,8 +224,7 @@ public class FishingTests : FishingTest
 		Assert.Equal(10, My.m_wRetryFishID);
 		Assert.Equal(GlobalData.g_TutorialTextTemplateMgr.GetTemplate(20).m_szDesc[My.m_wLanguage], Text("Label_Tutorial"));
 
-		UI.OnTutorial(false);
-		UI.ResetFight();
+		Touch();
 		MissBite(10);
 		Program.Tap("Button_GetShiYong");
 		Assert.Equal(new ushort[] { 1026, 2026, 3026, 4026 }, new[] { My.m_wRod, My.m_wReel, My.m_wLure, My.m_wLine });

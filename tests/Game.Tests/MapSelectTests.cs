@@ -61,6 +61,8 @@ public class MapSelectTests : GameTest
 			Assert.Equal(isOpen, Slot(i).GetComponent<UIButton>().enabled);
 			Assert.Equal(i == 2, Slot(i, "Position").activeSelf);
 		}
+		Program.Tap("Map Select_Slot4");
+		Assert.Equal("MapSelect", SceneManager.GetActiveScene().name);
 		Assert.Equal("Recommended  Lv.20", LevelText(3));
 		Assert.Equal("Lv.30", LevelText(4));
 		Assert.Equal("Big River", Widgets.Add("Map_Name_Label_3").GetComponent<UILabel>().text);

@@ -76,27 +76,32 @@ public class MenuTests : GameTest
 
 		Program.Tap("SettingBtn");
 		Assert.True(Shown("Setting_Popup"));
-		foreach (string button in new[] { "VibrationOffBtn", "SoundOffBtn", "UnitOffBtn", "PushOnBtn" }) Program.Tap(button);
-		Assert.Equal(2, Logs.FindAll(l => l == "Vibration: Cancel").Count);
+		foreach (string button in new[] { "VibrationOffBtn", "SoundOffBtn", "UnitOffBtn" }) Program.Tap(button);
+		Assert.DoesNotContain("Handheld.Vibrate", Logs);
 		Assert.Equal(0, PlayerPrefs.GetInt("MyChar_Vibration"));
 		Assert.Equal(0, PlayerPrefs.GetInt("BGMSound"));
 		Assert.Equal(1, PlayerPrefs.GetInt("MyChar_Unit"));
-		Assert.Equal(0, PlayerPrefs.GetInt("PushCheck"));
-		Assert.False(Widgets.Add("Setting_Popup/Push2/PushOnBtn").GetComponent<BoxCollider>().enabled);
+		// The push switch is hidden on every language.
+		Assert.False(Shown("Setting_Popup/Push2"));
 
 		Load();
 		Assert.False(SingleTon.MyChar.m_flagVibration);
 		Assert.False(GlobalData.g_flagFXSound);
 		Assert.True(SingleTon.MyChar.m_flagUSAUnit);
 		Assert.False(Widgets.Add("Setting_Popup/Unit/UnitOffBtn").GetComponent<BoxCollider>().enabled);
+		Program.Tap("SettingBtn");
 		Program.Tap("SoundOnBtn");
 		Assert.True(GlobalData.g_flagBGMSound);
+		// Switched on, the phone shakes once to say so.
+		Program.Tap("VibrationOnBtn");
+		Assert.Single(Logs, "Handheld.Vibrate");
 	}
 
 	[Fact]
 	public void Scene_buttons_ask_first_during_a_fight_and_otherwise_go_with_the_way_back()
 	{
 		UIBase ui = Load();
+		ui.uiBaseOnMenu();
 		ui.m_nPhase = 1;
 		string[] buttons = { "HomeBtn", "MapSelectBtn", "FishBookBtn", "TreasureBookBtn", "LanguageBtn" };
 		int[] numbers = { 5, 1, 3, 0, 7 };

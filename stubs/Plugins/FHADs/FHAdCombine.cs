@@ -17,14 +17,11 @@ public class FHAdCombine
 	/// </summary>
 	public Action onVideoRewarded;
 
-	private GameObject m_pHandler;
-
 	/// <summary>
-	/// Keeps the object that stands for the SDK in the game's scenes.
+	/// Sets the SDK up (logged).
 	/// </summary>
 	public void Combine_Init(GameObject pHandler)
 	{
-		m_pHandler = pHandler;
 		Debug.Log("FHADs: Combine_Init");
 	}
 

@@ -9,6 +9,6 @@ public class TweenRotation : UITweener
 
 	protected override void Sample(float factor)
 	{
-		transform.localRotation = Quaternion.Euler(Vector3.Lerp(from, to, factor));
+		transform.localEulerAngles = Vector3.Lerp(from, to, factor);
 	}
 }
