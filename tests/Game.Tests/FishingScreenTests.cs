@@ -192,6 +192,14 @@ public class FishingScreenTests : FishingTest
 		Assert.Equal(1000u, My.m_dwMoney);
 		Assert.True(My.m_flagTutorial);
 		Assert.False(Active("Tutorial"));
+
+		// The first catch that brings a challenge explains the catch, a touch a page.
+		Land(10);
+		Run(150, Program.FrameStep);
+		Assert.Equal(GlobalData.g_TutorialTextTemplateMgr.GetTemplate(15).m_szDesc[My.m_wLanguage], Text("Label_Tutorial"));
+		Touch();
+		Touch();
+		Assert.False(Active("Tutorial"));
 	}
 
 	[Fact]

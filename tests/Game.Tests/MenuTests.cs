@@ -144,4 +144,16 @@ public class MenuTests : GameTest
 		Assert.False(ui.uiBaseSyncSave);
 		Assert.DoesNotContain("Corutine Start", Logs);
 	}
+
+	[Fact]
+	public void Login_and_cloud_sync_online_go_to_the_platform()
+	{
+		UIBase ui = Load();
+		Program.Tap("GoogleLoginBtn");
+		Assert.Contains("Corutine Start", Logs);
+		Program.Tap("SyncSaveBtn");
+		Assert.True(ui.uiBaseSyncSave);
+		Program.Tap("SyncLoadBtn");
+		Assert.Equal("Load your data from the cloud? Your current progress will be replaced.", Text("Select_Popup/Popup/Label_SelectPopup"));
+	}
 }

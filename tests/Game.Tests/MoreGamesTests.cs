@@ -51,6 +51,9 @@ public class MoreGamesTests : GameTest
 
 		buttons[3].OnClick();
 		Assert.Contains("OpenURL: market://details?id=", Logs);
+		Set(buttons[1], "_type", 1);
+		buttons[1].OnClick();
+		Assert.Contains("More", Logs);
 
 		SingleTon.MyChar.m_szBackSceneName = "Lobby";
 		Engine.PressKey(KeyCode.Escape);
