@@ -169,6 +169,9 @@ public partial class FightingMultiUI : UIBase
 			GlobalData.OnNextScene("Multi_result", false);
 			break;
 		case 0:
+			// Phase -1 is final: a round already lost (the clock ran out after the cast) gets no bite.
+			if (m_nPhase == -1)
+				break;
 			Vibration.Bite();
 			m_nPhase = 2;
 			GameObject pFishObject = (GameObject)Instantiate(m_pFishObject);

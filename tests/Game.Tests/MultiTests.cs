@@ -182,14 +182,22 @@ public class MultiTests : GameTest
 	}
 
 	[Fact]
-	public void The_match_clock_running_out_ends_the_round_as_lost()
+	public void The_match_clock_running_out_after_the_cast_loses_the_round_with_no_bite()
 	{
-		Load(2);
-		Assert.Equal("1", GameObject.Find("multi_time_Label").GetComponent<UILabel>().text);
-		Run(50, Program.FrameStep);
+		Load(6);
+		Assert.Equal("5", GameObject.Find("multi_time_Label").GetComponent<UILabel>().text);
+		Reel(true);
+		Reel(false);
+		for (int i = 0; i < 300 && !SingleTon.MyChar.m_isMultiGameOver; i++) Engine.Frame(Program.FrameStep);
 		Assert.True(SingleTon.MyChar.m_isMultiGameOver);
 		Assert.Equal(-1, m_pUI.m_nPhase);
-		Run(80, Program.FrameStep);
+		// The bite (5 to 7 s after the cast) would fall between the fail and Multi_result: none comes.
+		for (int i = 0; i < 90 && Scene == "Fishing_multi"; i++)
+		{
+			Engine.Frame(Program.FrameStep);
+			Assert.Equal(-1, m_pUI.m_nPhase);
+			Assert.False(Shown("Hook"));
+		}
 		Assert.Equal("Multi_result", Scene);
 		Assert.False(SingleTon.MyChar.m_isMultiGameSuccess);
 		NoExceptions();
