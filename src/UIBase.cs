@@ -955,10 +955,11 @@ public class UIBase : MonoBehaviour
                 m_pMyChar.m_flagChallenge = false;
                 m_pMyChar.m_wChallengeCount = 1;
                 m_fChallengeDeltaTime = 0.0f;
-                // Assumes challenge mode occurs only on FightingUI screens; another subclass
-                // throws InvalidCastException.
-                FightingUI pFightingUI = (FightingUI)this;
-                pFightingUI.CloseChallenge();
+                // Only the Fishing screen (FightingUI) has a challenge panel to close; on other
+                // screens, Fishing_multi among them, the challenge just ends.
+                FightingUI pFightingUI = this as FightingUI;
+                if (pFightingUI != null)
+                    pFightingUI.CloseChallenge();
             }
         }
 

@@ -204,8 +204,11 @@ public class MultiTests : GameTest
 	}
 
 	[Fact]
-	public void Emoticons_show_for_two_seconds_settings_are_saved_and_the_menu_opens_and_closes()
+	public void Emoticons_show_for_two_seconds_a_challenge_brought_along_ends_settings_are_saved_the_menu_opens()
 	{
+		// A challenge from the Fishing screen with a second left.
+		SingleTon.MyChar.m_flagChallenge = true;
+		SingleTon.MyChar.m_wChallengeTime = 1;
 		Load();
 		GameObject.Find("emoticon_02_btn").GetComponent<UISprite>().spriteName = "emoticon_02";
 		Program.Tap("emoticon_02_btn");
@@ -214,6 +217,7 @@ public class MultiTests : GameTest
 		Assert.Contains(Logs, l => l.StartsWith("FHMultiPlay: emoticon 1"));
 		Run(62, Program.FrameStep);
 		Assert.False(Shown("EmotionView"));
+		Assert.False(SingleTon.MyChar.m_flagChallenge);
 
 		Program.Tap("BGM_Off_btn");
 		Program.Tap("Vibration_Off_btn");
