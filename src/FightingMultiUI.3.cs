@@ -710,8 +710,8 @@ public partial class FightingMultiUI : UIBase
 
 		if (m_pMyChar.m_flagFightingCameraAni)
 		{
-			// UI template IDs are offset by one from the map ID.
-			m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)(m_wMapID + 1));
+			// The map's name is the UI template MapSelectUI names its slot with.
+			m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)MapSelectUI.m_MapNameDescIndex[m_wMapID - 1]);
 			m_pUILabelMapName.text = m_pUITemplate.m_szDesc[(int)(m_pMyChar.m_wLanguage)];
 			m_pMapName.SetActive(true);
 			m_pCameraAni.Play("Start");
