@@ -19,11 +19,15 @@ public partial class FightingMultiUI : UIBase
 	private float m_fChallengeTime;
 	// 캐스팅 핀 속도: degrees per 60-fps frame; CastingPhase flips its sign at each end of the swing
 	private float m_fCastingPinValue = 1.0f;
+	// 하늘: 0 낮, 1 노을, 2 저녁, 3 밤, and the map's colour under each (as the Fishing screen's)
+	private const int SKY_COUNT = 4;
+	private static readonly Color[] SKY_MAP_COLOR = { Color.white, new Color(1.0f, 0.85f, 0.75f), new Color(0.75f, 0.75f, 0.9f), new Color(0.45f, 0.45f, 0.65f) };
 
 	//--------------------------------------[[--[) START (](--]]]-------------------------------------
 	/// <summary>
-	/// Finds the widgets the screen uses (the names FightingUI's Awake uses for the same fields)
-	/// and sets their starting state, then opens the match: not over, not won, its clock running.
+	/// Finds the widgets the screen uses (the names FightingUI's Awake uses for the same fields;
+	/// the match's own are named after their fields) and sets their starting state, then opens the
+	/// match: not over, not won, its clock running, counting down.
 	/// </summary>
 	protected override void Awake()
 	{
@@ -297,15 +301,54 @@ public partial class FightingMultiUI : UIBase
 		m_pEmotionBtn = GetUIGameObject("EmotionBtn");
 		m_pEmotionView = GetUIGameObject("EmotionView");
 		m_pEmotionView.SetActive(false);
+
+		//시작 카운트 (Update counts 3, 2, 1 into the fight); 상대 종료 대기, 순위 (FinishWait and the
+		//ranking, which this round does not reach: it ends in "Multi_result")
+		m_pMultiStart = GetUIGameObject("MultiStart");
+		m_pMultiStartCounter = GetUIGameObject("MultiStartCounter");
+		m_pMultiHold = GetUIGameObject("MultiHold");
+		m_pMultiRank = GetUIGameObject("MultiRank");
+		m_pMultiStart.SetActive(true);
+		m_pMultiHold.SetActive(false);
+		m_pMultiRank.SetActive(false);
 	}
 
 	/// <summary>
-	/// Loads the rod and the music as the Fishing screen does, then starts the round as ResetFight
-	/// ends one: the camera intro and value 100, which brings the reel.
+	/// Loads the map, sky, map light, boat, rod and music as the Fishing screen does, then starts
+	/// the round as ResetFight ends one: the camera intro and value 100, which brings the reel.
 	/// </summary>
 	protected override void Start()
 	{
 		base.Start();
+
+		//맵
+		m_pMapObject = Resources.Load("Map/" + GlobalData.g_MapTemplateMgr.GetTemplate(m_wMapID).m_szName);
+		m_pMap = (GameObject)Instantiate(m_pMapObject);
+		m_pMapMaterial = m_pMap.GetComponentsInChildren<MeshRenderer>();
+		m_pMapColor = SKY_MAP_COLOR;
+
+		//하늘 (one sky object per time of day; only the current one is shown)
+		m_nSkyNum = 0;
+		m_nNextSkyNum = 1;
+		m_pSkyObject = new UnityEngine.Object[SKY_COUNT];
+		m_pSky = new GameObject[SKY_COUNT];
+		m_pSkyMaterial = new Material[SKY_COUNT];
+		for (int i = 0; i < SKY_COUNT; ++i)
+		{
+			m_pSkyObject[i] = Resources.Load("Sky/Sky_" + (i + 1).ToString("00"));
+			m_pSky[i] = (GameObject)Instantiate(m_pSkyObject[i]);
+			m_pSkyMaterial[i] = m_pSky[i].GetComponentInChildren<MeshRenderer>().material;
+			m_pSky[i].SetActive(i == m_nSkyNum);
+		}
+
+		//맵 조명 (the night light of this map)
+		m_pMapLightObject = new UnityEngine.Object[MyObject.MAX_MAP];
+		m_pMapLightObject[m_wMapID - 1] = Resources.Load("Map/Light/MapLight_" + m_wMapID.ToString("00"));
+		m_pMapLightMaterial = ((GameObject)m_pMapLightObject[m_wMapID - 1]).GetComponentInChildren<MeshRenderer>().sharedMaterial;
+
+		//배
+		m_pBoatObject = Resources.Load("Boat/" + m_pMyChar.m_wBoat);
+		Instantiate(m_pBoatObject);
 
 		//낚싯대: it stands where ResetFight and the strike put it, and gets the plop for its lure
 		m_pRodObject = Resources.Load("Prefabs/Rod");
@@ -357,9 +400,10 @@ public partial class FightingMultiUI : UIBase
 	//--------------------------------------[[--[) UPDATE (](--]]]------------------------------------
 	/// <summary>
 	/// The round, frame by frame, as FightingUI's Update: the match clock running out ends it as a
-	/// fail; the tutorial taps; -2 waits for the reel to be let go, 0 casts with the pin, 2 gives 3 s
-	/// to set the hook, 3 is the fight on the tension gauge (0.2 to 0.8, outside it fails). The
-	/// landing (1100 from the fish) and the fails go on through OnCallBackResult to "Multi_result".
+	/// fail; the start countdown (3 s) holds it, then the fight state; the tutorial taps; -2 waits
+	/// for the reel to be let go, 0 casts with the pin, 2 gives 3 s to set the hook, 3 is the fight
+	/// on the tension gauge (0.2 to 0.8, outside it fails). The landing (1100 from the fish) and the
+	/// fails go on through OnCallBackResult to "Multi_result".
 	/// </summary>
 	protected override void Update()
 	{
@@ -371,6 +415,19 @@ public partial class FightingMultiUI : UIBase
 			isUpdateMultiResult = true;
 			Fail();
 			return;
+		}
+
+		//시작 카운트: 3, 2, 1 on the counter, then the fight; nothing below runs before it
+		if (m_pMyChar.m_MultiGameState == eMultiGameState.Countdown)
+		{
+			m_fMultiTime += Time.deltaTime;
+			if (m_fMultiTime < 3.0f)
+			{
+				m_pMultiStartCounter.GetComponent<UILabel>().text = (3 - (int)m_fMultiTime).ToString();
+				return;
+			}
+			m_pMultiStart.SetActive(false);
+			m_pMyChar.m_MultiGameState = eMultiGameState.Fighting;
 		}
 
 		if (m_pCameraRTT != null)

@@ -26,7 +26,8 @@ public class MultiTests : GameTest
 		"LCLP/HP/Label_Level,LCLP/HP/Label,LCLP/HP/Sprite 1,MenuGroup,MenuTitleBar_Label,MenuBackBtn_Icon,HomeBtn_Bg,HomeBtn_Icon," +
 		"HomeBtn_Label,MapSelectBtn_Bg,MapSelectBtn_Icon,MapSelectBtn_Label,FishBookBtn_Bg,FishBookBtn_Icon,FishBookBtn_Label," +
 		"TreasureBookBtn_Bg,TreasureBookBtn_Icon,TreasureBookBtn_Label,TreasureBookBtn,TreasureBookBtn_Limite_Icon," +
-		"TreasureBookBtn_Limite_Label,SettingBtn_Bg,SettingBtn_Icon,SettingBtn_Label,UID_ID_Label,UID_Name_Label").Split(',');
+		"TreasureBookBtn_Limite_Label,SettingBtn_Bg,SettingBtn_Icon,SettingBtn_Label,UID_ID_Label,UID_Name_Label,MultiStart," +
+		"MultiStartCounter,MultiHold,MultiRank").Split(',');
 
 	static GameObject Child(GameObject parent, string name)
 	{
@@ -35,7 +36,8 @@ public class MultiTests : GameTest
 		return go;
 	}
 
-	// The art the scene's prefabs carry: the rod with its lure, reel and materials, and the fish of map 1.
+	// The art the scene's prefabs carry: the rod with its lure, reel and materials, the skies and map
+	// lights with their materials, and the fish of map 1.
 	static void Art()
 	{
 		GameObject rod = (GameObject)Resources.Load("Prefabs/Rod");
@@ -54,6 +56,8 @@ public class MultiTests : GameTest
 			fish.AddComponent<Animation>();
 			Child(fish, name).AddComponent<SkinnedMeshRenderer>().sharedMaterial = new Material((Shader)null);
 			Child(fish, "Mouth");
+			foreach (string path in new[] { "Sky/Sky_", "Map/Light/MapLight_" })
+				((GameObject)Resources.Load(path + i.ToString("00"))).AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
 		}
 	}
 
@@ -116,12 +120,19 @@ public class MultiTests : GameTest
 		Engine.Frame(Program.FrameStep);
 	}
 
-	// Pulls the reel down and lets go, then waits for the bite (5 to 7 s later).
-	void CastAndWaitForTheBite()
+	// Waits out the start countdown, pulls the reel down and lets go.
+	void Cast()
 	{
+		for (int i = 0; i < 60 && m_pUI.m_nPhase != 0; i++) Engine.Frame(Program.FrameStep);
 		Reel(true);
 		Reel(false);
 		Assert.Equal(1, m_pUI.m_nPhase);
+	}
+
+	// Casts, then waits for the bite (5 to 7 s later).
+	void CastAndWaitForTheBite()
+	{
+		Cast();
 		for (int i = 0; i < 240 && m_pUI.m_nPhase != 2; i++) Engine.Frame(Program.FrameStep);
 		Assert.Equal(2, m_pUI.m_nPhase);
 		Assert.True(Shown("Hook"));
@@ -133,9 +144,15 @@ public class MultiTests : GameTest
 	public void A_round_cast_hooked_and_landed_goes_to_Multi_result_won()
 	{
 		Load();
-		Assert.Equal(0, m_pUI.m_nPhase);
-		Assert.True(Shown("Sprite_Reel"));
+		// The start countdown (3, 2, 1) holds the reel until the fight.
+		Assert.Equal(-2, m_pUI.m_nPhase);
+		Assert.True(Shown("Sprite_Reel") && Shown("MultiStart"));
+		Assert.Equal("2", GameObject.Find("MultiStartCounter").GetComponent<UILabel>().text);
 		Assert.Equal(eMultiGameState.Countdown, SingleTon.MyChar.m_MultiGameState);
+		Run(60, Program.FrameStep);
+		Assert.Equal(0, m_pUI.m_nPhase);
+		Assert.False(Shown("MultiStart"));
+		Assert.Equal(eMultiGameState.Fighting, SingleTon.MyChar.m_MultiGameState);
 
 		CastAndWaitForTheBite();
 		Assert.True(SingleTon.MyChar.m_flagCasting);
@@ -184,14 +201,21 @@ public class MultiTests : GameTest
 	[Fact]
 	public void The_match_clock_running_out_after_the_cast_loses_the_round_with_no_bite()
 	{
-		Load(6);
-		Assert.Equal("5", GameObject.Find("multi_time_Label").GetComponent<UILabel>().text);
-		Reel(true);
-		Reel(false);
+		// Map 6 as the map select screen leaves it: the map, sky and boat in place, its name on the banner.
+		SingleTon.MyChar.m_wMapID = 6;
+		SingleTon.MyChar.SaveMapID();
+		SingleTon.MyChar.m_flagFightingCameraAni = true;
+		Load(7);
+		Assert.Equal("Coral Reef", GameObject.Find("Label_MapName").GetComponent<UILabel>().text);
+		Assert.True(Shown("Coral Reef(Clone)") && Shown("Sky_01(Clone)") && Shown("5000(Clone)"));
+		Assert.Equal("6", GameObject.Find("multi_time_Label").GetComponent<UILabel>().text);
+		// A 7 s clock runs out just under 5 s after the cast, so the bite (5 to 7 s after it) would
+		// fall in the 2.5 s between the fail and Multi_result.
+		Cast();
 		for (int i = 0; i < 300 && !SingleTon.MyChar.m_isMultiGameOver; i++) Engine.Frame(Program.FrameStep);
 		Assert.True(SingleTon.MyChar.m_isMultiGameOver);
 		Assert.Equal(-1, m_pUI.m_nPhase);
-		// The bite (5 to 7 s after the cast) would fall between the fail and Multi_result: none comes.
+		// None comes: no "Hook", the phase stays -1.
 		for (int i = 0; i < 90 && Scene == "Fishing_multi"; i++)
 		{
 			Engine.Frame(Program.FrameStep);
