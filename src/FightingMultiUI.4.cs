@@ -19,9 +19,6 @@ public partial class FightingMultiUI : UIBase
 	private float m_fChallengeTime;
 	// 캐스팅 핀 속도: degrees per 60-fps frame; CastingPhase flips its sign at each end of the swing
 	private float m_fCastingPinValue = 1.0f;
-	// 하늘: 0 낮, 1 노을, 2 저녁, 3 밤, and the map's colour under each (as the Fishing screen's)
-	private const int SKY_COUNT = 4;
-	private static readonly Color[] SKY_MAP_COLOR = { Color.white, new Color(1.0f, 0.85f, 0.75f), new Color(0.75f, 0.75f, 0.9f), new Color(0.45f, 0.45f, 0.65f) };
 
 	//--------------------------------------[[--[) START (](--]]]-------------------------------------
 	/// <summary>
@@ -325,15 +322,15 @@ public partial class FightingMultiUI : UIBase
 		m_pMapObject = Resources.Load("Map/" + GlobalData.g_MapTemplateMgr.GetTemplate(m_wMapID).m_szName);
 		m_pMap = (GameObject)Instantiate(m_pMapObject);
 		m_pMapMaterial = m_pMap.GetComponentsInChildren<MeshRenderer>();
-		m_pMapColor = SKY_MAP_COLOR;
+		m_pMapColor = FightingUI.SKY_MAP_COLOR;
 
 		//하늘 (one sky object per time of day; only the current one is shown)
 		m_nSkyNum = 0;
 		m_nNextSkyNum = 1;
-		m_pSkyObject = new UnityEngine.Object[SKY_COUNT];
-		m_pSky = new GameObject[SKY_COUNT];
-		m_pSkyMaterial = new Material[SKY_COUNT];
-		for (int i = 0; i < SKY_COUNT; ++i)
+		m_pSkyObject = new UnityEngine.Object[FightingUI.SKY_COUNT];
+		m_pSky = new GameObject[FightingUI.SKY_COUNT];
+		m_pSkyMaterial = new Material[FightingUI.SKY_COUNT];
+		for (int i = 0; i < FightingUI.SKY_COUNT; ++i)
 		{
 			m_pSkyObject[i] = Resources.Load("Sky/Sky_" + (i + 1).ToString("00"));
 			m_pSky[i] = (GameObject)Instantiate(m_pSkyObject[i]);

@@ -6,10 +6,10 @@ public partial class FightingUI : UIBase
 {
     #region Constants
     // 하늘: 0 낮, 1 노을, 2 저녁, 3 밤 (the night brings the map light, and the aurora on map 4)
-    private const int SKY_COUNT = 4;
+    public const int SKY_COUNT = 4;
     private const float SKY_CHANGE_TIME = 3.0f;
     // 하늘별 맵 색
-    private static readonly Color[] SKY_MAP_COLOR = { Color.white, new Color(1.0f, 0.85f, 0.75f), new Color(0.75f, 0.75f, 0.9f), new Color(0.45f, 0.45f, 0.65f) };
+    public static readonly Color[] SKY_MAP_COLOR = { Color.white, new Color(1.0f, 0.85f, 0.75f), new Color(0.75f, 0.75f, 0.9f), new Color(0.45f, 0.45f, 0.65f) };
 
     // 시험 장비 (the champion set InfiniteFishHook also lends)
     private const ushort SHIYONG_ROD = 1026;
