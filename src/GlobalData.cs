@@ -416,6 +416,37 @@ public static class GlobalData
 		pMyChar.SaveQuestCount();
 	}
 
+	//--------------------------------------[[--[) AD (](--]]]---------------------------------------
+	/// <summary>
+	/// A rewarded video shown through the ad SDK was watched (FHAdCombine.onVideoRewarded, joined in
+	/// LogoUI.Complete_LogoAni): pays what the button set up before it and clears its flag; the next
+	/// resume completes the reward (isAdRewarded).
+	/// </summary>
+	public static void OnVideoRewarded()
+	{
+		MyObject pMyChar = SingleTon.MyChar;
+
+		isAdRewarded = true;
+
+		//레벨업 팝업 광고 보너스 코인
+		if (isCoinAdButtonClick)
+		{
+			isCoinAdButtonClick = false;
+			pMyChar.m_dwMoney += g_AdBonusCoin;
+			pMyChar.SaveMoney();
+			g_pUIBase.SetTopUI();
+		}
+
+		//광고 바늘 쿨타임 (바늘 충전 시간 600초)
+		if (isAdShopNeedle)
+		{
+			isAdShopNeedle = false;
+			pMyChar.m_wAdNeedleTime = 600;
+			pMyChar.m_wAdNeedleEndTimestamp = UnbiasedTime.Instance.Now().AddSeconds(600);
+			pMyChar.SaveAdNeedleTime();
+		}
+	}
+
 	//FPS 표시
 	public static void OnDisplayFPS(Camera pCamera)
 	{

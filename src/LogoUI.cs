@@ -451,6 +451,7 @@ public class LogoUI : UIBase
             GlobalData.isAdInit = true;
             FackBookAd_Handle_obj = new GameObject("FaceBookAdHandler");
             Singleton<FHADs>.Instance.m_AdCombine.Combine_Init(FackBookAd_Handle_obj);
+            Singleton<FHADs>.Instance.m_AdCombine.onVideoRewarded = GlobalData.OnVideoRewarded;
         }
         StartCoroutine(Background_Effect());
     }
