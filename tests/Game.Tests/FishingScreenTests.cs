@@ -160,6 +160,45 @@ public class FishingScreenTests : FishingTest
 	}
 
 	[Fact]
+	public void Videos_of_the_ad_SDK_set_up_by_the_logo_pay_the_level_bonus_and_start_the_hook_cool_down_once()
+	{
+		// Every run sets the SDK up at the logo's end before it fishes.
+		SceneWith.Logo();
+		Run(61, Program.FrameStep);
+		My.m_wLevel = 2;
+		My.SaveLevel();
+		My.m_wNeedle = 0;
+		My.SaveNeedle();
+		LoadFishing();
+
+		Program.Tap("Button_CoinAdsBase");
+		Assert.Equal(400u, My.m_dwMoney);
+		Assert.Equal("400", Widgets.Add("LCLP/coin/Label").GetComponent<UILabel>().text);
+
+		// Out of hooks, a drag of the reel offers the hook video.
+		Reel(2);
+		Assert.True(Active("HookAds"));
+		Assert.Equal("+3", Text("HookAds"));
+		Program.Tap("Button_HookAds");
+		Assert.Equal(3, My.m_wNeedle);
+		Assert.Equal(600u, My.LoadAdNeedleTime());
+		My.m_wNeedle = 0;
+		Reel(2);
+		Assert.Equal("10:00", Text("HookAds"));
+		Program.Tap("Button_HookAds");
+		Assert.Equal(0, My.m_wNeedle);
+
+		// Back from the videos, the rewards are completed once.
+		for (int i = 0; i < 2; i++)
+		{
+			Engine.Pause(true);
+			Engine.Pause(false);
+		}
+		Assert.Single(Logs.FindAll(l => l == "FHADs: reward complete"));
+		Assert.Equal(400u, My.m_dwMoney);
+	}
+
+	[Fact]
 	public void Share_counts_the_quest_whose_button_then_shows_it_done()
 	{
 		My.m_QuestID = 4;

@@ -72,6 +72,9 @@ public abstract class GameTest : IDisposable
 		FHIPA.TestAnswersPaid = false;
 		GlobalData.g_SuccessFish = 0;
 		GlobalData.ADRetry = GlobalData.ADRetry_complete = GlobalData.ADLureEffect = false;
+		// The ad SDK is set up again by the next run's logo.
+		GlobalData.isAdInit = GlobalData.isAdRewarded = GlobalData.isCoinAdButtonClick = GlobalData.isAdShopNeedle = false;
+		Singleton<FHADs>.Instance.m_AdCombine.onVideoRewarded = null;
 		GlobalData.g_OneChancePopup = GlobalData.g_IsOnMenu = false;
 		GlobalData.g_AquaSlotTemplateMgr.RemoveAll();
 	}

@@ -20,6 +20,25 @@ static class SceneWith
 		}
 	}
 
+	/// <summary>Loads "Logo" with its widgets and its two tween-finished events.</summary>
+	public static LogoUI Logo()
+	{
+		// "Distort" is the distortion mesh with its material, not an NGUI widget.
+		Load("Logo", () => Widgets.Add("Distort").AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Distort")),
+			new[] { "Label_LoadingText", "Permission_Page/Permission_title_label",
+				"Permission_Page/Permission_discription_label", "Permission_Page/Permission_button_ok",
+				"company_logo", "Agreed_Page/Agreed_title_label", "Agreed_Page/Agreed_discription_label",
+				"Agreed_Page/Agreed_scroll_view", "Agreed_Page/Agreed_button_ok", "Agreed_popup/Label",
+				"Logo_Page/logo", "Logo_Page/title_img", "Logo_Page/game_mark", "Logo_Page/title_bar_touch",
+				"Logo_Page/Sprite_Loading", "Logo_Page/Tocuh Screen_text", "Select_Popup/Popup",
+				"Select_Popup/Label_SelectPopup", "Select_Popup/Label_OK", "Select_Popup/Label_Cancel" });
+		LogoUI ui = UnityEngine.Object.FindObjectOfType<LogoUI>();
+		// The scene's tweens call these when they finish.
+		EventDelegate.Add(ui.GetUIGameObject("company_logo").GetComponent<TweenAlpha>().onFinished, new EventDelegate(ui, "Complete_Movie"));
+		EventDelegate.Add(ui.GetUIGameObject("logo").GetComponent<TweenScale>().onFinished, new EventDelegate(ui, "Complete_LogoAni"));
+		return ui;
+	}
+
 	public static T Child<T>(GameObject parent, string name) where T : Component
 	{
 		GameObject go = new GameObject(name);
