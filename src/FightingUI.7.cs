@@ -1135,12 +1135,12 @@ public partial class FightingUI : UIBase
     }
 
     //--------------------------------[[--[) QUEST (](--]]]---------------------------------
-    // 퀘스트 표시: "name (count/required)"; the quest button shows once it can be claimed
+    // 퀘스트 표시: "name (count/required)"; the quest button shows outside the secret ground
     public void SetQuestLabel()
     {
         m_pQuestTemplate = GlobalData.g_QuestTemplateMgr.GetTemplate(m_pMyChar.m_QuestID);
         m_pQuestLabel.text = m_pQuestTemplate.szName[m_pMyChar.m_wLanguage] + " (" + m_pMyChar.m_QuestCount + "/" + m_pQuestTemplate.Count + ")";
-        m_pQuestBtn.SetActive(m_pMyChar.m_finishQuest && !m_pMyChar.SecretMode);
+        m_pQuestBtn.SetActive(!m_pMyChar.SecretMode);
     }
 
     //--------------------------------[[--[) SKY (](--]]]---------------------------------

@@ -166,6 +166,7 @@ public class FishingScreenTests : FishingTest
 		My.SaveQuest();
 		LoadFishing();
 		Assert.Equal("Share your catch (0/1)", Text("Quest_UIText"));
+		Assert.True(Active("Quest_btn") && Active("Sprite_New"));
 		Land(8);
 		Program.Tap("Button_Share");
 		Assert.True(Active("ScreenShotLogo"));
