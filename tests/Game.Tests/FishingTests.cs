@@ -96,6 +96,7 @@ public class FishingTests : FishingTest
 		Assert.Equal(0ul, My.m_biCurrentExp);
 		Program.Tap("Button_Release");
 		Assert.Equal((ulong)(int)(72 * 1.2f), My.m_biCurrentExp);
+		Assert.Equal("You released the fish.\n\n86 XP", PopupText());
 		Assert.Equal(2, My.m_wChallengeCount);
 		Assert.True(My.m_flagChallenge);
 	}
