@@ -1469,11 +1469,13 @@ public partial class FightingUI : UIBase
                     uiBaseOffBlur();
                     GlobalData.OnFXSoundPlay((ushort)SOUND_TYPE.T_fish_clickopen);
 
-                    // In the secret ground, closing the result returns to the normal Fishing scene
-                    // unless the secret ground is open. If it is open, the reward count goes up
-                    // and a new fight starts.
+                    // In the secret ground, closing the result pays the catch's coins and returns to
+                    // the normal Fishing scene unless the secret ground is open. If it is open, the
+                    // reward count goes up and a new fight starts.
                     if (m_pMyChar.SecretMode)
                     {
+                        m_pMyChar.m_dwMoney += (uint)m_nFishMoney;
+                        m_pMyChar.SaveMoney();
                         if (!m_pMyChar.m_flagOpenSecret)
                         {
                             m_pMyChar.SecretMode = false;

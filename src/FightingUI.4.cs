@@ -283,6 +283,7 @@ public partial class FightingUI : UIBase
 						this.m_pMyChar.m_flagOpenSecret = true;
 						this.m_pMyChar.m_wSecretOpenEndTimestamp = UnbiasedTime.Instance.Now().AddSeconds(600.0);
 						this.m_pMyChar.SaveFlagOpenSecret();
+						this.SetSecretButton();
 						this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(48);
 						this.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], 7);
 						GlobalData.QuestCountUp(6, 0);
@@ -387,6 +388,7 @@ public partial class FightingUI : UIBase
 						this.m_pMyChar.m_flagOpenSecret = true;
 						this.m_pMyChar.m_wSecretOpenEndTimestamp = UnbiasedTime.Instance.Now().AddSeconds(600.0);
 						this.m_pMyChar.SaveFlagOpenSecret();
+						this.SetSecretButton();
 						this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(48);
 						this.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], 7);
 						GlobalData.QuestCountUp(6, 0);

@@ -31,6 +31,7 @@ public partial class FightingUI : UIBase
     private const ushort MSG_GET_MULTI_MONEY = 84;
     private const ushort MSG_GET_TREASURE = 85;
     private const ushort MSG_UPGRADE = 86;
+    private const ushort MSG_SECRET_CLOSED = 87;
     #endregion
 
     //--------------------------------[[--[) START (](--]]]---------------------------------
@@ -193,6 +194,14 @@ public partial class FightingUI : UIBase
         if (m_pMyChar.SecretMode)
         {
             canOut = true;
+        }
+
+        //비밀어장 종료 안내 (the ground's time sent the player back here)
+        if (m_pMyChar.timeCheckMessage)
+        {
+            m_pMyChar.timeCheckMessage = false;
+            m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(MSG_SECRET_CLOSED);
+            uiBasePopup(m_pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], false, 0);
         }
 
         //레벨업
@@ -1710,14 +1719,20 @@ public partial class FightingUI : UIBase
     }
 
     /// <summary>
-    /// Secret ground drop: one of the treasures (Hook, Rod, Reel, Line), up to 5 of each; the
-    /// count is also the treasure's effect level.
+    /// Secret ground drop: one of the treasures (Hook, Rod, Reel, Line) that can still grow, up to
+    /// 5 of each; the count is also the treasure's effect level.
     /// </summary>
     public void GetTreasure()
     {
         m_pDropItem.SetActive(false);
 
-        int nTreasure = UnityEngine.Random.Range(0, (int)eTreasure.Max);
+        List<int> listTreasure = new List<int>();
+        for (int i = 0; i < (int)eTreasure.Max; ++i)
+        {
+            if (m_pMyChar.m_wTreasureCount[i] < 5)
+                listTreasure.Add(i);
+        }
+        int nTreasure = listTreasure.Count > 0 ? listTreasure[UnityEngine.Random.Range(0, listTreasure.Count)] : UnityEngine.Random.Range(0, (int)eTreasure.Max);
         if (m_pMyChar.m_wTreasureCount[nTreasure] < 5)
         {
             m_pMyChar.m_wTreasureCount[nTreasure]++;

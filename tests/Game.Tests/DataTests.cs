@@ -68,7 +68,7 @@ public class DataTests : GameTest
 		int[] counts = Counts();
 		LoadAll();
 		Assert.Equal(counts, Counts());
-		Assert.Equal(new[] { 11, 43, 55, 121, 113, 2, 100, 11, 22, 61, 4, 33 }, counts);
+		Assert.Equal(new[] { 11, 44, 55, 121, 113, 2, 100, 11, 22, 61, 4, 33 }, counts);
 	}
 
 	static int[] Counts()

@@ -47,6 +47,43 @@ public class FishingScreenTests : FishingTest
 	}
 
 	[Fact]
+	public void Chest_opens_the_ground_whose_catch_pays_drops_a_treasure_that_can_grow_and_closing_tells_so()
+	{
+		My.m_wLevel = 10;
+		My.SaveLevel();
+		LoadFishing();
+		// The third chest opening always opens the ground; "Go there now?" is cancelled.
+		My.m_wRewardFishCount = 5;
+		My.m_rewardClickNum = 2;
+		Program.Tap("reward_btn");
+		Program.Tap("Select_Cancel_btn");
+		Assert.True(Active("Secret_btn"));
+		Assert.False(Active("Secret_off_btn"));
+
+		WithScene(() => Program.Tap("Secret_btn"));
+		Run(30, Program.FrameStep);
+		My.m_wTreasureCount[0] = My.m_wTreasureCount[2] = My.m_wTreasureCount[3] = 5;
+		Land(8);
+		Run(90, Program.FrameStep);
+		My.m_wRewardTreasureNum[0] = (ushort)My.m_rewardGetNum;
+		Program.Tap("Drop_item");
+		Assert.Equal(1, My.m_wTreasureCount[1]);
+		Program.Tap("Button_TrebleReward");
+		Assert.Equal("240", Text("Label_CoinValue"));
+
+		// The ground's time runs out during the catch: closing the result pays and goes back.
+		uint coins = My.m_dwMoney;
+		My.m_wSecretOpenEndTimestamp = UnbiasedTime.Instance.Now();
+		Engine.Pause(true);
+		Engine.Pause(false);
+		Touch();
+		WithScene(Touch);
+		Assert.Equal(coins + 240, My.m_dwMoney);
+		Assert.False(My.SecretMode);
+		Assert.Equal(GlobalData.g_MessageTemplateMgr.GetTemplate(87).m_szDesc[My.m_wLanguage], PopupText());
+	}
+
+	[Fact]
 	public void Capsules_bought_with_bcoins_or_a_video_switched_on_and_spent_by_a_cast()
 	{
 		My.m_dwMultiMoney = 8;
