@@ -13,7 +13,7 @@ public class FishObject : MonoBehaviour
 	private const float	WATER_HEIGHT		= -0.5f;	//수면 높이 (the lure lands at this y)
 	private const float	LANDING_DISTANCE	= 1.0f;		//이 거리 안으로 오면 랜딩
 	private const float	DANGER_RATE			= 0.8f;		//최대 거리의 80%부터 위험 표시
-	private const float	REEL_SPEED			= 1.5f;		//감는 속도 (m/s)
+	private const float	REEL_SPEED			= 1.5f;		//감는 속도 (m/s, raised by the reel's speed)
 	private const float	DIE_REEL_SPEED		= 3.0f;		//힘이 빠진 물고기를 감는 속도 (m/s)
 
 	//스트라이크 단계별 보너스 (0 to 4 strike levels: +10%, +20%, +30%, +50%)
@@ -53,6 +53,8 @@ public class FishObject : MonoBehaviour
 	private float			m_fMaxDistance;
 	private float			m_fHP;
 	private float			m_fMaxHP;
+	private float			m_fPower;		//낚싯대 힘 (ATK)
+	private float			m_fSpeed;		//릴 속도
 
 	//--------------------------------------[[--[) METHOD (](--]]]-------------------------------------
 	void Awake()
@@ -97,7 +99,7 @@ public class FishObject : MonoBehaviour
 			// Pulling hurts the fish; a tired (dead) fish comes in twice as fast.
 			if (!m_flagDie)
 			{
-				float fDamage = (10.0f + SingleTon.MyChar.m_wItemData[0] * 0.1f) * fStrikeRate;
+				float fDamage = (10.0f + m_fPower * 0.1f) * fStrikeRate;
 				// In a match the cast's grade (Cool 100 %, Perfect 200 %) scales the damage.
 				if (m_pUI is FightingMultiUI)
 					fDamage *= SingleTon.MyChar.m_MultiAddDamage / 100.0f;
@@ -123,7 +125,8 @@ public class FishObject : MonoBehaviour
 				}
 			}
 
-			m_fDistance -= (m_flagDie ? DIE_REEL_SPEED : REEL_SPEED) * fStrikeRate * fDeltaTime;
+			// The reel's speed adds a hundredth of itself: speed 100 reels twice as fast.
+			m_fDistance -= (m_flagDie ? DIE_REEL_SPEED : REEL_SPEED) * (1.0f + m_fSpeed * 0.01f) * fStrikeRate * fDeltaTime;
 		}
 		else
 		{
@@ -193,11 +196,18 @@ public class FishObject : MonoBehaviour
 
 		m_fDistance = new Vector3(transform.position.x, 0.0f, transform.position.z).magnitude;
 
-		// The line lets out as far as the equipped line reaches, the same sum the fighting screen shows.
+		// The line lets out as far as the equipped line reaches, the same sum the fighting screen shows;
+		// the rod's power and the reel's speed are summed the same way.
 		MyObject pMyChar = SingleTon.MyChar;
 		m_fMaxDistance = pMyChar.GetLineTemplate().m_wData[3] + pMyChar.m_wULine + GlobalData.g_AquaSlotTemplateMgr.m_AquaBuff[3] + pMyChar.m_wTreasureBuff[(int)eTreasure.Line] * 50 + pMyChar.m_LineUpCounter * 1.0f;
+		m_fPower = pMyChar.m_wItemData[0] + GlobalData.g_AquaSlotTemplateMgr.m_AquaBuff[1] + pMyChar.m_wTreasureBuff[(int)eTreasure.Rod] * 50;
+		m_fSpeed = pMyChar.m_wItemData[1] + GlobalData.g_AquaSlotTemplateMgr.m_AquaBuff[2] + pMyChar.m_wTreasureBuff[(int)eTreasure.Reel] * 50;
 		if (pMyChar.m_isSpecialBuff && !pMyChar.SecretMode)
+		{
 			m_fMaxDistance += pMyChar.m_SpecialBuffItem[3];
+			m_fPower += pMyChar.m_SpecialBuffItem[0];
+			m_fSpeed += pMyChar.m_SpecialBuffItem[1];
+		}
 	}
 
 	public FishTemplate GetFishTemplate()

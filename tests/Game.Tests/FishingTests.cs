@@ -79,6 +79,27 @@ public class FishingTests : FishingTest
 	}
 
 	[Fact]
+	public void Rod_power_and_reel_speed_add_the_special_buff_treasures_and_aquarium_buffs()
+	{
+		LoadFishing();
+		My.m_isSpecialBuff = true;
+		My.SetSpecialBuffItem(eSpecialBuff.Rod);
+		My.m_wTreasureBuff[(int)eTreasure.Rod] = My.m_wTreasureBuff[(int)eTreasure.Reel] = 2;
+		GlobalData.g_AquaSlotTemplateMgr.m_AquaBuff[1] = GlobalData.g_AquaSlotTemplateMgr.m_AquaBuff[2] = 50;
+		Hook(8);
+		Reel(1, true);
+		Assert.Equal(3, RunWhile(2, 3f));
+		Reel(1, true);
+		UISprite hp = W("Sprite_HP").GetComponent<UISprite>();
+		float fill = hp.fillAmount, distance = float.Parse(Text("Label_Distance").TrimEnd('m'));
+		Reel(6);
+		// Power 10 + 100 + 2 x 50 + 50 hurts 10 + 26 a second (the Bass has 17.67 HP); speed
+		// 10 + 2 x 50 + 50 reels 1.5 x 2.6 m a second.
+		Assert.Equal(36f * 0.2f / 17.67f, fill - hp.fillAmount, 3);
+		Assert.InRange(distance - float.Parse(Text("Label_Distance").TrimEnd('m')), 0.6f, 0.9f);
+	}
+
+	[Fact]
 	public void A_full_aquarium_keeps_nothing_so_the_fish_is_released_and_the_challenge_goes_on()
 	{
 		LoadFishing();
