@@ -1847,7 +1847,8 @@ public partial class FightingUI : UIBase
 
     /// <summary>
     /// Offers the one-chance upgrade once per level from level 10, at most 5 times: each gear part
-    /// one to three levels up at a 30% discount. Coming back from the shop for coins shows it again.
+    /// one to three levels up at a 30% discount. Coming back from the shop for coins shows the same
+    /// offer again.
     /// </summary>
     void OpenOneChancePopup()
     {
@@ -1867,10 +1868,10 @@ public partial class FightingUI : UIBase
         }
         m_pMyChar.OneChanceBuyCoin = false;
 
-        UpgradeRodNum = OneChanceUpgrade(m_pMyChar.m_wRod, OneChanceNowRod, OneChanceUpgradeRod, OneChanceUpgradeRodGap);
-        UpgradeReelNum = OneChanceUpgrade(m_pMyChar.m_wReel, OneChanceNowReel, OneChanceUpgradeReel, OneChanceUpgradeReelGap);
-        UpgradeLureNum = OneChanceUpgrade(m_pMyChar.m_wLure, OneChanceNowLure, OneChanceUpgradeLure, OneChanceUpgradeLureGap);
-        UpgradeLineNum = OneChanceUpgrade(m_pMyChar.m_wLine, OneChanceNowLine, OneChanceUpgradeLine, OneChanceUpgradeLineGap);
+        UpgradeRodNum = OneChanceUpgrade(m_pMyChar.m_wRod, flagNewLevel ? (ushort)0 : UpgradeRodNum, OneChanceNowRod, OneChanceUpgradeRod, OneChanceUpgradeRodGap);
+        UpgradeReelNum = OneChanceUpgrade(m_pMyChar.m_wReel, flagNewLevel ? (ushort)0 : UpgradeReelNum, OneChanceNowReel, OneChanceUpgradeReel, OneChanceUpgradeReelGap);
+        UpgradeLureNum = OneChanceUpgrade(m_pMyChar.m_wLure, flagNewLevel ? (ushort)0 : UpgradeLureNum, OneChanceNowLure, OneChanceUpgradeLure, OneChanceUpgradeLureGap);
+        UpgradeLineNum = OneChanceUpgrade(m_pMyChar.m_wLine, flagNewLevel ? (ushort)0 : UpgradeLineNum, OneChanceNowLine, OneChanceUpgradeLine, OneChanceUpgradeLineGap);
 
         uint dwTotalPrice = (uint)((UpgradeRodNum - m_pMyChar.m_wRod) + (UpgradeReelNum - m_pMyChar.m_wReel) + (UpgradeLureNum - m_pMyChar.m_wLure) + (UpgradeLineNum - m_pMyChar.m_wLine)) * 3000;
         ChanceBuyPrice = dwTotalPrice * 7 / 10;
@@ -1884,11 +1885,12 @@ public partial class FightingUI : UIBase
         uiBaseOnBlur(2);
     }
 
-    // 원찬스 한 부위: up to three levels, not past level 25 of its kind (id % 1000)
-    ushort OneChanceUpgrade(ushort wNow, UILabel pNowLabel, UILabel pUpgradeLabel, UILabel pGapLabel)
+    // 원찬스 한 부위: up to three levels, not past level 25 of its kind (id % 1000); the offer kept
+    // from before the shop (not 0) comes back as it was
+    ushort OneChanceUpgrade(ushort wNow, ushort wOffer, UILabel pNowLabel, UILabel pUpgradeLabel, UILabel pGapLabel)
     {
         int nLevel = wNow % 1000;
-        int nUpgrade = Math.Min(nLevel + UnityEngine.Random.Range(1, 4), 25);
+        int nUpgrade = wOffer != 0 ? wOffer % 1000 : Math.Min(nLevel + UnityEngine.Random.Range(1, 4), 25);
         if (nUpgrade < nLevel)
             nUpgrade = nLevel;
 

@@ -686,13 +686,13 @@ public partial class FightingUI : UIBase
     //1회권 팝업의 할인된 가격
     private UILabel OneChanceSalePrice;
     //1회권을 통해 결정된 낚시대 레벨
-    private ushort UpgradeRodNum;
+    private static ushort UpgradeRodNum;
     //1회권을 통해 결정된 릴 레벨
-    private ushort UpgradeReelNum;
+    private static ushort UpgradeReelNum;
     //1회권을 통해 결정된 루어 레벨
-    private ushort UpgradeLureNum;
+    private static ushort UpgradeLureNum;
     //1회권을 통해 결정된 라인 레벨
-    private ushort UpgradeLineNum;
+    private static ushort UpgradeLineNum;
 
     /// <summary>
     /// Unsigned, so a price can never be negative. In the default unchecked context, subtracting

@@ -159,11 +159,15 @@ public class FishingScreenTests : FishingTest
 		My.m_wLevel = 11;
 		My.SaveLevel();
 		LoadFishing();
+		string offer = Text("OneChanceUpgradeRod") + Text("OneChanceUpgradeReel") + Text("OneChanceUpgradeLure") + Text("OneChanceUpgradeLine") + Text("OneChanceSalePrice");
 		Program.Tap("PopupUpgradeBtn");
 		Program.Tap("Select_OK_btn");
 		Run(1, Program.FrameStep);
 		Assert.True(My.OneChanceBuyCoin);
 		Assert.Equal("Shop", SceneManager.GetActiveScene().name);
+		LoadFishing();
+		Assert.True(Active("OneChancePopup"));
+		Assert.Equal(offer, Text("OneChanceUpgradeRod") + Text("OneChanceUpgradeReel") + Text("OneChanceUpgradeLure") + Text("OneChanceUpgradeLine") + Text("OneChanceSalePrice"));
 	}
 
 	[Fact]
