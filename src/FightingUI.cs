@@ -21,11 +21,10 @@ public partial class FightingUI : UIBase
 
     #endregion
     /// <summary>
-    /// Static, so one value is shared by every FightingUI and is not reset when a new instance of
-    /// the screen is created. It reads false only until some code sets it, and it keeps that value
-    /// after this screen is gone.
+    /// Kept in PlayerPrefs beside "IsShiyong", so one value is shared by every FightingUI and the
+    /// trial's end stays across a restart.
     /// </summary>
-    public static bool IsEndOfShiyong = false;
+    public static bool IsEndOfShiyong { get { return PlayerPrefs.GetInt("IsEndOfShiyong") == 1; } set { PlayerPrefs.SetInt("IsEndOfShiyong", value ? 1 : 0); } }
     private bool m_bFlagCheck;
 
     private MyObject m_pMyChar;

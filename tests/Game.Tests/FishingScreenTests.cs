@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -246,6 +248,12 @@ public class FishingScreenTests : FishingTest
 		Land(8);
 		Assert.True(FightingUI.IsEndOfShiyong);
 
+		// Quit and start again: the save file is read again and the statics start fresh.
+		SaveTests.NextRun();
+		foreach (FieldInfo f in typeof(FightingUI).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		LoadFishing();
+		Assert.True(Active("ProbationEnd"));
 		Program.Tap("Probation_Close");
 		Assert.Equal(new ushort[] { 1005, 2000, 3000, 4003 }, new[] { My.m_wRod, My.m_wReel, My.m_wLure, My.m_wLine });
 		Assert.Equal(0, PlayerPrefs.GetInt("IsShiyong"));
