@@ -363,7 +363,7 @@ public partial class FightingUI : UIBase
 		// otherwise the camera is placed at the end pose and 100 is sent at once.
 		if (m_pMyChar.m_flagFightingCameraAni)
 		{
-			m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)(m_wMapID + 1));	//맵명 변경
+			m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)MapSelectUI.m_MapNameDescIndex[m_wMapID - 1]);	//맵명 변경
 
 			m_pUILabelMapName.text = m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage];			//맵명 변경
 

@@ -215,7 +215,7 @@ public partial class FightingUI : UIBase
         //카메라 연출 (as ResetFight: 100 after the "Start" clip, or at once)
         if (m_pMyChar.m_flagFightingCameraAni)
         {
-            m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)(m_wMapID + 1));
+            m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)MapSelectUI.m_MapNameDescIndex[m_wMapID - 1]);
             m_pUILabelMapName.text = m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage];
             m_pMapName.SetActive(true);
             m_pCameraAni.Play("Start");

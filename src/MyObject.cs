@@ -250,7 +250,8 @@ public class MyObject
 
 	//--------------------------------------[[--[) METHOD (](--]]]-------------------------------------
 	// Reads every saved value back. UIBase.Awake calls it on each screen after the tables are
-	// loaded; the session fields (challenge, retry, secret mode, scene names...) are left as they are.
+	// loaded; the session fields (challenge, retry, secret mode, rarity scores and map workmanship,
+	// scene names...) are left as they are.
 	public void Init()
 	{
 		//버전
@@ -300,8 +301,6 @@ public class MyObject
 		LoadMapNew();
 		for (int i = 0; i < MAX_MAP; ++i)
 		{
-			m_wMapWorkmanship[i] = GetUShort("MapWorkmanship_" + i, 0);
-			m_wRarityScore[i] = GetUShort("RarityScore_" + i, 0);
 			m_flagBookReward[i] = GetBool("BookReward_" + i, false);
 		}
 

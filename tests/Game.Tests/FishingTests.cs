@@ -190,6 +190,14 @@ public class FishingTests : FishingTest
 		My.m_wRarityScore[0] = 50;
 		UI.PlusRarityScore(5);
 		Assert.Equal(10, My.m_wRarityScore[0]);
+
+		// The score stays on the next screen, whose banner names map 6.
+		My.m_wMapID = 6;
+		My.SaveMapID();
+		My.m_flagFightingCameraAni = true;
+		LoadFishing();
+		Assert.Equal(10, My.m_wRarityScore[0]);
+		Assert.Equal("Coral Reef", Text("Label_MapName"));
 	}
 
 	[Fact]
