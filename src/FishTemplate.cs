@@ -17,7 +17,7 @@ public class FishTemplate
 	public ushort		m_wMapID;
 	//희귀도 (1 ~ 5)
 	public byte			m_bRarity;
-	//기본 길이 (cm)
+	//기본 길이 (1/100 cm)
 	public float		m_fLength;
 	//판매 코인
 	public int			m_nCoin;

@@ -29,7 +29,7 @@ public class MyObject
 	private const ushort SPECIAL_BUFF_VALUE = 100;
 
 	//화면
-	public UIBase		m_pUI;						//현재 화면 (set by the Logo screen)
+	public UIBase		m_pUI;						//현재 화면 (set by UIBase.Awake on every screen)
 	public string		m_szSceneName = string.Empty;		//상점으로 가기 전 장면
 	public string		m_szBackSceneName = string.Empty;	//돌아갈 장면
 	public string		MultiBackScene = string.Empty;		//멀티 후 돌아갈 장면
