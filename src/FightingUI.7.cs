@@ -31,6 +31,7 @@ public partial class FightingUI : UIBase
     private const ushort MSG_GET_MULTI_MONEY = 84;
     private const ushort MSG_GET_TREASURE = 85;
     private const ushort MSG_UPGRADE = 86;
+    private const ushort MSG_SECRET_CLOSED = 87;
     #endregion
 
     //--------------------------------[[--[) START (](--]]]---------------------------------
@@ -195,6 +196,14 @@ public partial class FightingUI : UIBase
             canOut = true;
         }
 
+        //비밀어장 종료 안내 (the ground's time sent the player back here)
+        if (m_pMyChar.timeCheckMessage)
+        {
+            m_pMyChar.timeCheckMessage = false;
+            m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(MSG_SECRET_CLOSED);
+            uiBasePopup(m_pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], false, 0);
+        }
+
         //레벨업
         if (m_pMyChar.m_flagLevelUp)
         {
@@ -206,7 +215,7 @@ public partial class FightingUI : UIBase
         //카메라 연출 (as ResetFight: 100 after the "Start" clip, or at once)
         if (m_pMyChar.m_flagFightingCameraAni)
         {
-            m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)(m_wMapID + 1));
+            m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)MapSelectUI.m_MapNameDescIndex[m_wMapID - 1]);
             m_pUILabelMapName.text = m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage];
             m_pMapName.SetActive(true);
             m_pCameraAni.Play("Start");
@@ -1135,12 +1144,12 @@ public partial class FightingUI : UIBase
     }
 
     //--------------------------------[[--[) QUEST (](--]]]---------------------------------
-    // 퀘스트 표시: "name (count/required)"; the quest button shows once it can be claimed
+    // 퀘스트 표시: "name (count/required)"; the quest button shows outside the secret ground
     public void SetQuestLabel()
     {
         m_pQuestTemplate = GlobalData.g_QuestTemplateMgr.GetTemplate(m_pMyChar.m_QuestID);
         m_pQuestLabel.text = m_pQuestTemplate.szName[m_pMyChar.m_wLanguage] + " (" + m_pMyChar.m_QuestCount + "/" + m_pQuestTemplate.Count + ")";
-        m_pQuestBtn.SetActive(m_pMyChar.m_finishQuest && !m_pMyChar.SecretMode);
+        m_pQuestBtn.SetActive(!m_pMyChar.SecretMode);
     }
 
     //--------------------------------[[--[) SKY (](--]]]---------------------------------
@@ -1710,14 +1719,20 @@ public partial class FightingUI : UIBase
     }
 
     /// <summary>
-    /// Secret ground drop: one of the treasures (Hook, Rod, Reel, Line), up to 5 of each; the
-    /// count is also the treasure's effect level.
+    /// Secret ground drop: one of the treasures (Hook, Rod, Reel, Line) that can still grow, up to
+    /// 5 of each; the count is also the treasure's effect level.
     /// </summary>
     public void GetTreasure()
     {
         m_pDropItem.SetActive(false);
 
-        int nTreasure = UnityEngine.Random.Range(0, (int)eTreasure.Max);
+        List<int> listTreasure = new List<int>();
+        for (int i = 0; i < (int)eTreasure.Max; ++i)
+        {
+            if (m_pMyChar.m_wTreasureCount[i] < 5)
+                listTreasure.Add(i);
+        }
+        int nTreasure = listTreasure.Count > 0 ? listTreasure[UnityEngine.Random.Range(0, listTreasure.Count)] : UnityEngine.Random.Range(0, (int)eTreasure.Max);
         if (m_pMyChar.m_wTreasureCount[nTreasure] < 5)
         {
             m_pMyChar.m_wTreasureCount[nTreasure]++;
@@ -1832,7 +1847,8 @@ public partial class FightingUI : UIBase
 
     /// <summary>
     /// Offers the one-chance upgrade once per level from level 10, at most 5 times: each gear part
-    /// one to three levels up at a 30% discount. Coming back from the shop for coins shows it again.
+    /// one to three levels up at a 30% discount. Coming back from the shop for coins shows the same
+    /// offer again.
     /// </summary>
     void OpenOneChancePopup()
     {
@@ -1852,10 +1868,10 @@ public partial class FightingUI : UIBase
         }
         m_pMyChar.OneChanceBuyCoin = false;
 
-        UpgradeRodNum = OneChanceUpgrade(m_pMyChar.m_wRod, OneChanceNowRod, OneChanceUpgradeRod, OneChanceUpgradeRodGap);
-        UpgradeReelNum = OneChanceUpgrade(m_pMyChar.m_wReel, OneChanceNowReel, OneChanceUpgradeReel, OneChanceUpgradeReelGap);
-        UpgradeLureNum = OneChanceUpgrade(m_pMyChar.m_wLure, OneChanceNowLure, OneChanceUpgradeLure, OneChanceUpgradeLureGap);
-        UpgradeLineNum = OneChanceUpgrade(m_pMyChar.m_wLine, OneChanceNowLine, OneChanceUpgradeLine, OneChanceUpgradeLineGap);
+        UpgradeRodNum = OneChanceUpgrade(m_pMyChar.m_wRod, flagNewLevel ? (ushort)0 : UpgradeRodNum, OneChanceNowRod, OneChanceUpgradeRod, OneChanceUpgradeRodGap);
+        UpgradeReelNum = OneChanceUpgrade(m_pMyChar.m_wReel, flagNewLevel ? (ushort)0 : UpgradeReelNum, OneChanceNowReel, OneChanceUpgradeReel, OneChanceUpgradeReelGap);
+        UpgradeLureNum = OneChanceUpgrade(m_pMyChar.m_wLure, flagNewLevel ? (ushort)0 : UpgradeLureNum, OneChanceNowLure, OneChanceUpgradeLure, OneChanceUpgradeLureGap);
+        UpgradeLineNum = OneChanceUpgrade(m_pMyChar.m_wLine, flagNewLevel ? (ushort)0 : UpgradeLineNum, OneChanceNowLine, OneChanceUpgradeLine, OneChanceUpgradeLineGap);
 
         uint dwTotalPrice = (uint)((UpgradeRodNum - m_pMyChar.m_wRod) + (UpgradeReelNum - m_pMyChar.m_wReel) + (UpgradeLureNum - m_pMyChar.m_wLure) + (UpgradeLineNum - m_pMyChar.m_wLine)) * 3000;
         ChanceBuyPrice = dwTotalPrice * 7 / 10;
@@ -1869,11 +1885,12 @@ public partial class FightingUI : UIBase
         uiBaseOnBlur(2);
     }
 
-    // 원찬스 한 부위: up to three levels, not past level 25 of its kind (id % 1000)
-    ushort OneChanceUpgrade(ushort wNow, UILabel pNowLabel, UILabel pUpgradeLabel, UILabel pGapLabel)
+    // 원찬스 한 부위: up to three levels, not past level 25 of its kind (id % 1000); the offer kept
+    // from before the shop (not 0) comes back as it was
+    ushort OneChanceUpgrade(ushort wNow, ushort wOffer, UILabel pNowLabel, UILabel pUpgradeLabel, UILabel pGapLabel)
     {
         int nLevel = wNow % 1000;
-        int nUpgrade = Math.Min(nLevel + UnityEngine.Random.Range(1, 4), 25);
+        int nUpgrade = wOffer != 0 ? wOffer % 1000 : Math.Min(nLevel + UnityEngine.Random.Range(1, 4), 25);
         if (nUpgrade < nLevel)
             nUpgrade = nLevel;
 

@@ -21,11 +21,10 @@ public partial class FightingUI : UIBase
 
     #endregion
     /// <summary>
-    /// Static, so one value is shared by every FightingUI and is not reset when a new instance of
-    /// the screen is created. It reads false only until some code sets it, and it keeps that value
-    /// after this screen is gone.
+    /// Kept in PlayerPrefs beside "IsShiyong", so one value is shared by every FightingUI and the
+    /// trial's end stays across a restart.
     /// </summary>
-    public static bool IsEndOfShiyong = false;
+    public static bool IsEndOfShiyong { get { return PlayerPrefs.GetInt("IsEndOfShiyong") == 1; } set { PlayerPrefs.SetInt("IsEndOfShiyong", value ? 1 : 0); } }
     private bool m_bFlagCheck;
 
     private MyObject m_pMyChar;
@@ -686,13 +685,13 @@ public partial class FightingUI : UIBase
     //1회권 팝업의 할인된 가격
     private UILabel OneChanceSalePrice;
     //1회권을 통해 결정된 낚시대 레벨
-    private ushort UpgradeRodNum;
+    private static ushort UpgradeRodNum;
     //1회권을 통해 결정된 릴 레벨
-    private ushort UpgradeReelNum;
+    private static ushort UpgradeReelNum;
     //1회권을 통해 결정된 루어 레벨
-    private ushort UpgradeLureNum;
+    private static ushort UpgradeLureNum;
     //1회권을 통해 결정된 라인 레벨
-    private ushort UpgradeLineNum;
+    private static ushort UpgradeLineNum;
 
     /// <summary>
     /// Unsigned, so a price can never be negative. In the default unchecked context, subtracting

@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -45,6 +47,43 @@ public class FishingScreenTests : FishingTest
 		WithScene(() => Run(15, Program.FrameStep));
 		Assert.Equal("Fishing", SceneManager.GetActiveScene().name);
 		Assert.True(Active("Secret_btn"));
+	}
+
+	[Fact]
+	public void Chest_opens_the_ground_whose_catch_pays_drops_a_treasure_that_can_grow_and_closing_tells_so()
+	{
+		My.m_wLevel = 10;
+		My.SaveLevel();
+		LoadFishing();
+		// The third chest opening always opens the ground; "Go there now?" is cancelled.
+		My.m_wRewardFishCount = 5;
+		My.m_rewardClickNum = 2;
+		Program.Tap("reward_btn");
+		Program.Tap("Select_Cancel_btn");
+		Assert.True(Active("Secret_btn"));
+		Assert.False(Active("Secret_off_btn"));
+
+		WithScene(() => Program.Tap("Secret_btn"));
+		Run(30, Program.FrameStep);
+		My.m_wTreasureCount[0] = My.m_wTreasureCount[2] = My.m_wTreasureCount[3] = 5;
+		Land(8);
+		Run(90, Program.FrameStep);
+		My.m_wRewardTreasureNum[0] = (ushort)My.m_rewardGetNum;
+		Program.Tap("Drop_item");
+		Assert.Equal(1, My.m_wTreasureCount[1]);
+		Program.Tap("Button_TrebleReward");
+		Assert.Equal("240", Text("Label_CoinValue"));
+
+		// The ground's time runs out during the catch: closing the result pays and goes back.
+		uint coins = My.m_dwMoney;
+		My.m_wSecretOpenEndTimestamp = UnbiasedTime.Instance.Now();
+		Engine.Pause(true);
+		Engine.Pause(false);
+		Touch();
+		WithScene(Touch);
+		Assert.Equal(coins + 240, My.m_dwMoney);
+		Assert.False(My.SecretMode);
+		Assert.Equal(GlobalData.g_MessageTemplateMgr.GetTemplate(87).m_szDesc[My.m_wLanguage], PopupText());
 	}
 
 	[Fact]
@@ -123,11 +162,15 @@ public class FishingScreenTests : FishingTest
 		My.m_wLevel = 11;
 		My.SaveLevel();
 		LoadFishing();
+		string offer = Text("OneChanceUpgradeRod") + Text("OneChanceUpgradeReel") + Text("OneChanceUpgradeLure") + Text("OneChanceUpgradeLine") + Text("OneChanceSalePrice");
 		Program.Tap("PopupUpgradeBtn");
 		Program.Tap("Select_OK_btn");
 		Run(1, Program.FrameStep);
 		Assert.True(My.OneChanceBuyCoin);
 		Assert.Equal("Shop", SceneManager.GetActiveScene().name);
+		LoadFishing();
+		Assert.True(Active("OneChancePopup"));
+		Assert.Equal(offer, Text("OneChanceUpgradeRod") + Text("OneChanceUpgradeReel") + Text("OneChanceUpgradeLure") + Text("OneChanceUpgradeLine") + Text("OneChanceSalePrice"));
 	}
 
 	[Fact]
@@ -205,6 +248,7 @@ public class FishingScreenTests : FishingTest
 		My.SaveQuest();
 		LoadFishing();
 		Assert.Equal("Share your catch (0/1)", Text("Quest_UIText"));
+		Assert.True(Active("Quest_btn") && Active("Sprite_New"));
 		Land(8);
 		Result();
 		Program.Tap("Button_Share");
@@ -253,6 +297,12 @@ public class FishingScreenTests : FishingTest
 		Land(8);
 		Assert.True(FightingUI.IsEndOfShiyong);
 
+		// Quit and start again: the save file is read again and the statics start fresh.
+		SaveTests.NextRun();
+		foreach (FieldInfo f in typeof(FightingUI).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		LoadFishing();
+		Assert.True(Active("ProbationEnd"));
 		Program.Tap("Probation_Close");
 		Assert.Equal(new ushort[] { 1005, 2000, 3000, 4003 }, new[] { My.m_wRod, My.m_wReel, My.m_wLure, My.m_wLine });
 		Assert.Equal(0, PlayerPrefs.GetInt("IsShiyong"));

@@ -84,6 +84,27 @@ public class FishingTests : FishingTest
 	}
 
 	[Fact]
+	public void Rod_power_and_reel_speed_add_the_special_buff_treasures_and_aquarium_buffs()
+	{
+		LoadFishing();
+		My.m_isSpecialBuff = true;
+		My.SetSpecialBuffItem(eSpecialBuff.Rod);
+		My.m_wTreasureBuff[(int)eTreasure.Rod] = My.m_wTreasureBuff[(int)eTreasure.Reel] = 2;
+		GlobalData.g_AquaSlotTemplateMgr.m_AquaBuff[1] = GlobalData.g_AquaSlotTemplateMgr.m_AquaBuff[2] = 50;
+		Hook(8);
+		Reel(1, true);
+		Assert.Equal(3, RunWhile(2, 3f));
+		Reel(1, true);
+		UISprite hp = W("Sprite_HP").GetComponent<UISprite>();
+		float fill = hp.fillAmount, distance = float.Parse(Text("Label_Distance").TrimEnd('m'));
+		Reel(6);
+		// Power 10 + 100 + 2 x 50 + 50 hurts 10 + 26 a second (the Bass has 17.67 HP); speed
+		// 10 + 2 x 50 + 50 reels 1.5 x 2.6 m a second.
+		Assert.Equal(36f * 0.2f / 17.67f, fill - hp.fillAmount, 3);
+		Assert.InRange(distance - float.Parse(Text("Label_Distance").TrimEnd('m')), 0.6f, 0.9f);
+	}
+
+	[Fact]
 	public void A_full_aquarium_keeps_nothing_so_the_fish_is_released_and_the_challenge_goes_on()
 	{
 		LoadFishing();
@@ -101,6 +122,7 @@ public class FishingTests : FishingTest
 		Assert.Equal(0ul, My.m_biCurrentExp);
 		Program.Tap("Button_Release");
 		Assert.Equal((ulong)(int)(72 * 1.2f), My.m_biCurrentExp);
+		Assert.Equal("You released the fish.\n\n86 XP", PopupText());
 		Assert.Equal(2, My.m_wChallengeCount);
 		Assert.True(My.m_flagChallenge);
 	}
@@ -181,6 +203,14 @@ public class FishingTests : FishingTest
 		My.m_wRarityScore[0] = 50;
 		UI.PlusRarityScore(5);
 		Assert.Equal(10, My.m_wRarityScore[0]);
+
+		// The score stays on the next screen, whose banner names map 6.
+		My.m_wMapID = 6;
+		My.SaveMapID();
+		My.m_flagFightingCameraAni = true;
+		LoadFishing();
+		Assert.Equal(10, My.m_wRarityScore[0]);
+		Assert.Equal("Coral Reef", Text("Label_MapName"));
 	}
 
 	[Fact]
