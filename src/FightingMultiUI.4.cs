@@ -324,24 +324,11 @@ public partial class FightingMultiUI : UIBase
 		m_pMapMaterial = m_pMap.GetComponentsInChildren<MeshRenderer>();
 		m_pMapColor = FightingUI.SKY_MAP_COLOR;
 
-		//하늘 (one sky object per time of day; only the current one is shown)
+		//하늘, 맵 조명 (as the Fishing screen's)
 		m_nSkyNum = 0;
 		m_nNextSkyNum = 1;
-		m_pSkyObject = new UnityEngine.Object[FightingUI.SKY_COUNT];
-		m_pSky = new GameObject[FightingUI.SKY_COUNT];
-		m_pSkyMaterial = new Material[FightingUI.SKY_COUNT];
-		for (int i = 0; i < FightingUI.SKY_COUNT; ++i)
-		{
-			m_pSkyObject[i] = Resources.Load("Sky/Sky_" + (i + 1).ToString("00"));
-			m_pSky[i] = (GameObject)Instantiate(m_pSkyObject[i]);
-			m_pSkyMaterial[i] = m_pSky[i].GetComponentInChildren<MeshRenderer>().material;
-			m_pSky[i].SetActive(i == m_nSkyNum);
-		}
-
-		//맵 조명 (the night light of this map)
-		m_pMapLightObject = new UnityEngine.Object[MyObject.MAX_MAP];
-		m_pMapLightObject[m_wMapID - 1] = Resources.Load("Map/Light/MapLight_" + m_wMapID.ToString("00"));
-		m_pMapLightMaterial = ((GameObject)m_pMapLightObject[m_wMapID - 1]).GetComponentInChildren<MeshRenderer>().sharedMaterial;
+		m_pSky = FightingUI.LoadSky(out m_pSkyObject, out m_pSkyMaterial);
+		m_pMapLightMaterial = FightingUI.LoadMapLight(m_wMapID, out m_pMapLightObject);
 
 		//배
 		m_pBoatObject = Resources.Load("Boat/" + m_pMyChar.m_wBoat);

@@ -6,7 +6,7 @@ public partial class FightingUI : UIBase
 {
     #region Constants
     // 하늘: 0 낮, 1 노을, 2 저녁, 3 밤 (the night brings the map light, and the aurora on map 4)
-    public const int SKY_COUNT = 4;
+    private const int SKY_COUNT = 4;
     private const float SKY_CHANGE_TIME = 3.0f;
     // 하늘별 맵 색
     public static readonly Color[] SKY_MAP_COLOR = { Color.white, new Color(1.0f, 0.85f, 0.75f), new Color(0.75f, 0.75f, 0.9f), new Color(0.45f, 0.45f, 0.65f) };
@@ -63,6 +63,30 @@ public partial class FightingUI : UIBase
         UpdateSecretTime();
     }
 
+    // 하늘: one sky object per time of day; only the first (day) is shown. Fishing_multi loads its own the same way.
+    public static GameObject[] LoadSky(out UnityEngine.Object[] pSkyObject, out Material[] pSkyMaterial)
+    {
+        GameObject[] pSky = new GameObject[SKY_COUNT];
+        pSkyObject = new UnityEngine.Object[SKY_COUNT];
+        pSkyMaterial = new Material[SKY_COUNT];
+        for (int i = 0; i < SKY_COUNT; ++i)
+        {
+            pSkyObject[i] = Resources.Load("Sky/Sky_" + (i + 1).ToString("00"));
+            pSky[i] = (GameObject)Instantiate(pSkyObject[i]);
+            pSkyMaterial[i] = pSky[i].GetComponentInChildren<MeshRenderer>().material;
+            pSky[i].SetActive(i == 0);
+        }
+        return pSky;
+    }
+
+    // 맵 조명: the map's night light, loaded under its map (as Update instantiates it); its material
+    public static Material LoadMapLight(ushort wMapID, out UnityEngine.Object[] pMapLightObject)
+    {
+        pMapLightObject = new UnityEngine.Object[MyObject.MAX_MAP];
+        pMapLightObject[wMapID - 1] = Resources.Load("Map/Light/MapLight_" + wMapID.ToString("00"));
+        return ((GameObject)pMapLightObject[wMapID - 1]).GetComponentInChildren<MeshRenderer>().sharedMaterial;
+    }
+
     void OnLoadResource()
     {
         //맵
@@ -71,24 +95,13 @@ public partial class FightingUI : UIBase
         m_pMapMaterial = m_pMap.GetComponentsInChildren<MeshRenderer>();
         m_pMapColor = SKY_MAP_COLOR;
 
-        //하늘 (one sky object per time of day; only the current one is shown)
+        //하늘
         m_nSkyNum = 0;
         m_nNextSkyNum = 1;
-        m_pSkyObject = new UnityEngine.Object[SKY_COUNT];
-        m_pSky = new GameObject[SKY_COUNT];
-        m_pSkyMaterial = new Material[SKY_COUNT];
-        for (int i = 0; i < SKY_COUNT; ++i)
-        {
-            m_pSkyObject[i] = Resources.Load("Sky/Sky_" + (i + 1).ToString("00"));
-            m_pSky[i] = (GameObject)Instantiate(m_pSkyObject[i]);
-            m_pSkyMaterial[i] = m_pSky[i].GetComponentInChildren<MeshRenderer>().material;
-            m_pSky[i].SetActive(i == m_nSkyNum);
-        }
+        m_pSky = LoadSky(out m_pSkyObject, out m_pSkyMaterial);
 
         //맵 조명 (the night light of this map; Update makes it when the night comes)
-        m_pMapLightObject = new UnityEngine.Object[MyObject.MAX_MAP];
-        m_pMapLightObject[m_wMapID - 1] = Resources.Load("Map/Light/MapLight_" + m_wMapID.ToString("00"));
-        m_pMapLightMaterial = ((GameObject)m_pMapLightObject[m_wMapID - 1]).GetComponentInChildren<MeshRenderer>().sharedMaterial;
+        m_pMapLightMaterial = LoadMapLight(m_wMapID, out m_pMapLightObject);
 
         //배
         m_pBoatObject = Resources.Load("Boat/" + m_pMyChar.m_wBoat);

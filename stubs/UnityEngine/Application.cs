@@ -92,27 +92,16 @@ namespace UnityEngine
 		public static string identifier { get { return "com.Company.ProductName"; } }
 
 		// From the UNITY_INTERNET_REACHABILITY setting (a NetworkReachability name); a phone on Wi-Fi if unset.
-		public static NetworkReachability internetReachability
-		{
-			get
-			{
-				string s = Environment.GetEnvironmentVariable("UNITY_INTERNET_REACHABILITY");
-				NetworkReachability reach;
-				if (!string.IsNullOrEmpty(s) && Enum.TryParse(s, true, out reach)) return reach;
-				return NetworkReachability.ReachableViaLocalAreaNetwork;
-			}
-		}
+		public static NetworkReachability internetReachability { get { return Setting("UNITY_INTERNET_REACHABILITY", NetworkReachability.ReachableViaLocalAreaNetwork); } }
 
 		// From the UNITY_SYSTEM_LANGUAGE setting (a SystemLanguage name); English if unset.
-		public static SystemLanguage systemLanguage
+		public static SystemLanguage systemLanguage { get { return Setting("UNITY_SYSTEM_LANGUAGE", SystemLanguage.English); } }
+
+		static T Setting<T>(string name, T defaultValue) where T : struct
 		{
-			get
-			{
-				string s = Environment.GetEnvironmentVariable("UNITY_SYSTEM_LANGUAGE");
-				SystemLanguage lang;
-				if (!string.IsNullOrEmpty(s) && Enum.TryParse(s, true, out lang)) return lang;
-				return SystemLanguage.English;
-			}
+			string s = Environment.GetEnvironmentVariable(name);
+			T value;
+			return !string.IsNullOrEmpty(s) && Enum.TryParse(s, true, out value) ? value : defaultValue;
 		}
 
 		public static int targetFrameRate { get; set; } = -1;
