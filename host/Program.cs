@@ -146,7 +146,7 @@ public static class Program
 		if (target == null)
 		{
 			foreach (GameObject go in Resources.FindObjectsOfTypeAll<GameObject>())
-				if (IsAt(go.transform, name)) target = go;
+				if (IsAt(go.transform, name)) { target = go; break; }
 		}
 		if (target == null)
 		{

@@ -321,12 +321,8 @@ public partial class FightingMultiUI : UIBase
 		//맵
 		m_pMapObject = Resources.Load("Map/" + GlobalData.g_MapTemplateMgr.GetTemplate(m_wMapID).m_szName);
 		m_pMap = (GameObject)Instantiate(m_pMapObject);
-		m_pMapMaterial = m_pMap.GetComponentsInChildren<MeshRenderer>();
-		m_pMapColor = FightingUI.SKY_MAP_COLOR;
 
-		//하늘, 맵 조명 (as the Fishing screen's)
-		m_nSkyNum = 0;
-		m_nNextSkyNum = 1;
+		//하늘, 맵 조명 (as the Fishing screen's; this round keeps the day sky)
 		m_pSky = FightingUI.LoadSky(out m_pSkyObject, out m_pSkyMaterial);
 		m_pMapLightMaterial = FightingUI.LoadMapLight(m_wMapID, out m_pMapLightObject);
 

@@ -9,7 +9,7 @@ public partial class FightingUI : UIBase
     private const int SKY_COUNT = 4;
     private const float SKY_CHANGE_TIME = 3.0f;
     // 하늘별 맵 색
-    public static readonly Color[] SKY_MAP_COLOR = { Color.white, new Color(1.0f, 0.85f, 0.75f), new Color(0.75f, 0.75f, 0.9f), new Color(0.45f, 0.45f, 0.65f) };
+    private static readonly Color[] SKY_MAP_COLOR = { Color.white, new Color(1.0f, 0.85f, 0.75f), new Color(0.75f, 0.75f, 0.9f), new Color(0.45f, 0.45f, 0.65f) };
 
     // 시험 장비 (the champion set InfiniteFishHook also lends)
     private const ushort SHIYONG_ROD = 1026;
