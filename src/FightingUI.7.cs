@@ -957,8 +957,8 @@ public partial class FightingUI : UIBase
     //--------------------------------[[--[) TUTORIAL (](--]]]---------------------------------
     /// <summary>
     /// Shows tutorial text wTextID with the panels of the current phase (12 level-up, 9 no hooks,
-    /// the end of the first tutorial at text 11), or hides it all and leaves the tutorial phase, so
-    /// Update's taps stop advancing it.
+    /// the end of the first tutorial at text 11, smelting at text 23), or hides it all and leaves
+    /// the tutorial phase, so Update's taps stop advancing it.
     /// </summary>
     public void OnTutorial(bool flagShow, ushort wTextID = 0)
     {
@@ -988,6 +988,9 @@ public partial class FightingUI : UIBase
             //바늘 부족
             m_pHook_Ads.SetActive(m_wTutorialPhase == 9);
 
+            //제련 안내: its tap goes on to Smelting
+            m_pNewArrow.SetActive(wTextID == 23);
+
             //튜토리얼 끝: its reward button pays 1000 coins
             m_pTutorialEnd.SetActive(!m_pMyChar.m_flagTutorial && wTextID == 11);
             if (m_pTutorialEnd.activeSelf)
@@ -1001,6 +1004,7 @@ public partial class FightingUI : UIBase
             m_pLevelUp.SetActive(false);
             m_pHook_Ads.SetActive(false);
             m_pTutorialEnd.SetActive(false);
+            m_pNewArrow.SetActive(false);
             m_wTutorialPhase = 0;
         }
     }

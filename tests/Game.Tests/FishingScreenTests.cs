@@ -283,6 +283,17 @@ public class FishingScreenTests : FishingTest
 		Touch();
 		Touch();
 		Assert.False(Active("Tutorial"));
+
+		// With no base part left, the next start explains smelting; its arrow goes on to the smelting.
+		My.m_wRod = 1005; My.m_wReel = 2003; My.m_wLure = 3002; My.m_wLine = 4003;
+		My.SaveRod(); My.SaveReel(); My.SaveLure(); My.SaveLine();
+		LoadFishing();
+		Assert.Equal(GlobalData.g_TutorialTextTemplateMgr.GetTemplate(23).m_szDesc[My.m_wLanguage], Text("Label_Tutorial"));
+		Program.Tap("Smelting_Tutorial");
+		Assert.False(Active("Smelting_Tutorial"));
+		Assert.Equal(3, PlayerPrefs.GetInt("MyChar_FlagSmelting"));
+		Run(1, Program.FrameStep);
+		Assert.Equal("Smelting", SceneManager.GetActiveScene().name);
 	}
 
 	[Fact]
