@@ -408,6 +408,7 @@ public partial class FightingMultiUI : UIBase
                     // Marks the pending cloud operation as a save. The load path clears it, so the
                     // completion handler can tell the two apart.
                     m_isCloudeSave = true;
+                    m_pMyChar.m_flagPurchase = true;
                     Singleton<FHPlatform>.Instance.AutoSave();
                 }
                 break;
@@ -523,6 +524,7 @@ public partial class FightingMultiUI : UIBase
                     {
                         CloseSelectPopup();
                         m_isCloudeSave = false;
+                        m_pMyChar.m_flagPurchase = true;
                         Singleton<FHPlatform>.Instance.AutoLoad();
                     }
                     else if (m_wSelectType == 5)

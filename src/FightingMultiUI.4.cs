@@ -389,6 +389,16 @@ public partial class FightingMultiUI : UIBase
 	{
 		base.Update();
 
+		//클라우드 결과: shown once as Fishing shows it, save or load told by m_isCloudeSave; UIBase's tap closes it
+		FHPlatform pPlatform = Singleton<FHPlatform>.Instance;
+		if (m_pMyChar.m_flagPurchase && (pPlatform.mCloudSave || pPlatform.mCloudLoad))
+		{
+			TEXT_TYPE eText = pPlatform.mCloudFail ? (m_isCloudeSave ? TEXT_TYPE.M_cloud_success : TEXT_TYPE.M_cloud_load)
+				: (m_isCloudeSave ? TEXT_TYPE.M_cloud_loadfail : TEXT_TYPE.M_Loadfailstart);
+			OnPopup(GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)eText).m_szDesc[m_pMyChar.m_wLanguage], false, 0);
+			m_pMyChar.m_flagPurchase = pPlatform.mCloudSave = pPlatform.mCloudLoad = pPlatform.mCloudFail = false;
+		}
+
 		//통신대전 시간 종료 (UIBase sets the match over at 0); a landing under way still counts
 		if (m_pMyChar.m_isMultiGameOver && !isUpdateMultiResult && m_nPhase < 4)
 		{

@@ -636,6 +636,7 @@ public partial class FightingUI : UIBase
 			{
 				this.CloseSelectPopup();
 				this.uiBaseSyncSave = false;
+				this.m_pMyChar.m_flagPurchase = true;
 				Singleton<FHPlatform>.Instance.AutoLoad();
 			}
 			else if (this.m_wSelectType == 5UL)

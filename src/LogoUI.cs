@@ -514,6 +514,7 @@ public class LogoUI : UIBase
                 if (Application.internetReachability != NetworkReachability.NotReachable && Social.localUser.authenticated)
                 {
                     Debug.Log("!!!!!!!!!!!!! Start Cloud Load !!!!!!!!!!!!!!!!");
+                    SingleTon.MyChar.m_flagPurchase = true;
                     Singleton<FHPlatform>.Instance.AutoLoad();
                 }
                 else
@@ -633,6 +634,7 @@ public class LogoUI : UIBase
                 SingleTon.MyChar.SaveHotItemAmount();
                 SingleTon.MyChar.SaveCurrentVersion();
                 SingleTon.MyChar.m_check = true;
+                SingleTon.MyChar.m_flagPurchase = true;
                 Singleton<FHPlatform>.Instance.AutoSave();
             }
 

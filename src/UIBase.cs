@@ -1291,6 +1291,7 @@ public class UIBase : MonoBehaviour
                 {
                     // Marks that this save was requested from the menu.
                     uiBaseSyncSave = true;
+                    m_pMyChar.m_flagPurchase = true;
                     Singleton<FHPlatform>.Instance.AutoSave();
                 }
                 else

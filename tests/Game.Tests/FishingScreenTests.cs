@@ -320,6 +320,31 @@ public class FishingScreenTests : FishingTest
 	}
 
 	[Fact]
+	public void Cloud_save_and_load_from_the_menu_and_the_new_versions_save_show_their_failure_once()
+	{
+		LoadFishing();
+		Program.Tap("Pause_btn");
+		foreach (string[] taps in new[] { new[] { "SyncSaveBtn", "Cloud save failed." }, new[] { "SyncLoadBtn", "Select_OK_btn", "Cloud load failed." } })
+		{
+			foreach (string tap in taps[..^1]) Program.Tap(tap);
+			Run(3, Program.FrameStep);
+			Assert.Equal(taps[^1], PopupText());
+			Touch();
+			Run(3, Program.FrameStep);
+			Assert.Null(GameObject.Find("Panel_GlobalPopup(Clone)"));
+		}
+		Assert.Equal("Fishing", SceneManager.GetActiveScene().name);
+
+		// A later start saves the new version to the cloud as it leaves the logo; Fishing tells the failure.
+		SecurityPlayerPrefs.SetInt("FirstGameStart", 1);
+		SceneWith.Logo();
+		Run(100, Program.FrameStep);
+		WithScene(() => Singleton<FHPlatform>.Instance.Login());
+		Run(90, Program.FrameStep);
+		Assert.Equal("A cloud error occurred. Please try again later.", PopupText());
+	}
+
+	[Fact]
 	public void Player_info_sky_change_and_the_menus_scene_button()
 	{
 		LoadFishing();

@@ -76,6 +76,8 @@ public abstract class GameTest : IDisposable
 		GlobalData.isAdInit = GlobalData.isAdRewarded = GlobalData.isCoinAdButtonClick = GlobalData.isAdShopNeedle = false;
 		Singleton<FHADs>.Instance.m_AdCombine.onVideoRewarded = null;
 		GlobalData.g_OneChancePopup = GlobalData.g_IsOnMenu = false;
+		// The platform's login and cloud answers start fresh with the run.
+		typeof(Singleton<FHPlatform>).GetField("s_pInstance", Static).SetValue(null, null);
 		GlobalData.g_AquaSlotTemplateMgr.RemoveAll();
 	}
 }

@@ -36,7 +36,7 @@ public class MenuTests : GameTest
 	}
 
 	// The global popup prefab's layout, as UIBase.uiBasePopup reads it.
-	static void PopupPrefab()
+	internal static void PopupPrefab()
 	{
 		Transform prefab = ((GameObject)Resources.Load("Prefabs/Panel_GlobalPopup")).transform;
 		if (prefab.childCount > 0) return;
@@ -58,7 +58,7 @@ public class MenuTests : GameTest
 
 	static bool Shown(string name) { return Widgets.Add(name).activeSelf; }
 	static string Text(string name) { return Widgets.Add(name).GetComponent<UILabel>().text; }
-	static string PopupText() { return GameObject.Find("Panel_GlobalPopup(Clone)").transform.Find("general pop-up/Labels/Message").GetComponent<UILabel>().text; }
+	internal static string PopupText() { return GameObject.Find("Panel_GlobalPopup(Clone)").transform.Find("general pop-up/Labels/Message").GetComponent<UILabel>().text; }
 
 	[Fact]
 	public void Menu_opens_and_closes_and_the_settings_are_saved()

@@ -228,7 +228,7 @@ public class MultiTests : GameTest
 	}
 
 	[Fact]
-	public void Emoticons_show_for_two_seconds_a_challenge_brought_along_ends_settings_are_saved_the_menu_opens()
+	public void Emoticons_show_for_two_seconds_a_challenge_brought_along_ends_settings_are_saved_the_menu_opens_and_tells_the_clouds_answer()
 	{
 		// A challenge from the Fishing screen with a second left.
 		SingleTon.MyChar.m_flagChallenge = true;
@@ -257,6 +257,19 @@ public class MultiTests : GameTest
 
 		Program.Tap("Pause_btn");
 		Assert.True(m_pUI.m_pMenu.activeSelf);
+		// The cloud's answer shows once, a save's or a load's, and a touch closes it.
+		MenuTests.PopupPrefab();
+		Program.Tap("save");
+		Run(3, Program.FrameStep);
+		Assert.Equal("Cloud save failed.", MenuTests.PopupText());
+		Touch();
+		Run(3, Program.FrameStep);
+		Assert.False(Shown("Panel_GlobalPopup(Clone)"));
+		Program.Tap("load");
+		Program.Tap("Select_OK_btn");
+		Run(3, Program.FrameStep);
+		Assert.Equal("Cloud load failed.", MenuTests.PopupText());
+		Touch();
 		Program.Tap("pause_Return To Game");
 		Assert.False(m_pUI.m_pMenu.activeSelf);
 
