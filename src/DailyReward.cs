@@ -100,8 +100,7 @@ public class DailyReward : MonoBehaviour
 
     public void FixedUpdate()
     {
-        // Disabling the button also greys it with a fixed tint. Re-enabling does not restore the
-        // colour.
+        // Disabling the button also greys it with a fixed tint. Re-enabling restores white.
         if (currentTimes >= MAX_TIMES)
         {
             if (dailyRewardBtn.enabled)
@@ -122,6 +121,7 @@ public class DailyReward : MonoBehaviour
             if (!dailyRewardBtn.enabled)
             {
                 dailyRewardBtn.enabled = true;
+                dailyRewardBtn.GetComponent<UITexture>().color = Color.white;
             }
 
             if (durationLabel.gameObject.activeSelf)

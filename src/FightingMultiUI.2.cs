@@ -199,9 +199,10 @@ public partial class FightingMultiUI : UIBase
                         FHTimeServer.m_TimeServerDateTime = FHTimeServer.GetTimeServer();
 
                         // The catch date is formatted as year/MM/DD with zero-padded month and
-                        // day, for example 2/5 becomes "02/05". Now() is read three times, so a
-                        // call spanning midnight could mix two days.
-                        string strTime = (UnbiasedTime.Instance.Now().Year).ToString() + "/" + (UnbiasedTime.Instance.Now().Month).ToString("00") + "/" + (UnbiasedTime.Instance.Now().Day).ToString("00");
+                        // day, for example 2/5 becomes "02/05". Now() is read once, so all three
+                        // come from the same day.
+                        var now = UnbiasedTime.Instance.Now();
+                        string strTime = (now.Year).ToString() + "/" + (now.Month).ToString("00") + "/" + (now.Day).ToString("00");
                         // The slot record stores the sale price, so a kept fish keeps its coin
                         // value.
                         WriteAquaSlotTemplate.SetUp(nSlot, m_pMyChar.m_isSpecialFish, m_wFishID, m_pFish.GetFishTemplate().m_bRarity, m_fFishLength, m_wMapID, strTime, FHTimeServer.m_TimeServerDateTime.ToString(), m_nFishMoney);

@@ -1420,9 +1420,9 @@ public partial class FightingUI : UIBase
                 }
             }
 
-            // The random-ad popup is closed only when no special buff popup is pending, so the two
+            // The random-ad popup is closed only when no special buff popup was pending, so the two
             // never close on one tap.
-            if (m_flagRandomAds && !m_flagPopupSpecialBuff)
+            else if (m_flagRandomAds && !m_flagPopupSpecialBuff)
             {
                 if (Input.GetMouseButtonDown(0))
                 {
@@ -1482,8 +1482,6 @@ public partial class FightingUI : UIBase
                             m_pMyChar.m_flagRetry = false;
                             GlobalData.OnNextScene("Fishing", false, string.Empty);
                             m_pMyChar.timeCheckMessage = true;
-                            m_pMyChar.m_wLanguage = 2;
-                            m_pMyChar.SaveLanguage();
                         }
                         else
                         {

@@ -412,7 +412,8 @@ public partial class FightingUI : UIBase
             m_pUILabelCoinValue.text = m_nFishMoney.ToString();
 
             // The catch date is stored as yyyy/MM/dd from UnbiasedTime, not from the device clock.
-            m_pMyChar.m_szFishDate[m_wFishID - 1] = UnbiasedTime.Instance.Now().Year + "/" + UnbiasedTime.Instance.Now().Month.ToString("00") + "/" + UnbiasedTime.Instance.Now().Day.ToString("00");
+            var now = UnbiasedTime.Instance.Now();
+            m_pMyChar.m_szFishDate[m_wFishID - 1] = now.Year + "/" + now.Month.ToString("00") + "/" + now.Day.ToString("00");
 
               OnCallBackLandingResult(1, null);
         }

@@ -1593,7 +1593,8 @@ public partial class FightingUI : UIBase
 
         AquaSlotTemplate pAquaSlotTemplate = new AquaSlotTemplate();
         FHTimeServer.m_TimeServerDateTime = FHTimeServer.GetTimeServer();
-        string szDate = UnbiasedTime.Instance.Now().Year + "/" + UnbiasedTime.Instance.Now().Month.ToString("00") + "/" + UnbiasedTime.Instance.Now().Day.ToString("00");
+        var now = UnbiasedTime.Instance.Now();
+        string szDate = now.Year + "/" + now.Month.ToString("00") + "/" + now.Day.ToString("00");
         pAquaSlotTemplate.SetUp(nSlot, m_pMyChar.m_isSpecialFish, m_wFishID, m_pFish.GetFishTemplate().m_bRarity, m_fFishLength, m_wMapID, szDate, FHTimeServer.m_TimeServerDateTime.ToString(), m_nFishMoney);
         GlobalData.g_AquaSlotTemplateMgr.AddTemplate(pAquaSlotTemplate);
 

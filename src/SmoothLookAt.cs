@@ -28,6 +28,7 @@ public class SmoothLookAt : MonoBehaviour {
 	{
 		_myTransform = transform;
 		this.m_qStartRot = this.transform.rotation;
+		m_pTargetTransform = target;
 	}
 		
 	// Use this for initialization

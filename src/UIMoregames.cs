@@ -162,7 +162,7 @@ public class UIMoregames : MonoBehaviour
 													new Vector2(0.5f, 0.5f));
 					return true;
 				}else{
-					
+					Destroy(m_Readtexture);
 					return false;
 				}
 			}

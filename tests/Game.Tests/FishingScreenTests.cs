@@ -54,6 +54,8 @@ public class FishingScreenTests : FishingTest
 	{
 		My.m_wLevel = 10;
 		My.SaveLevel();
+		My.m_wLanguage = 0;
+		My.SaveLanguage();
 		LoadFishing();
 		// The third chest opening always opens the ground; "Go there now?" is cancelled.
 		My.m_wRewardFishCount = 5;
@@ -83,7 +85,8 @@ public class FishingScreenTests : FishingTest
 		WithScene(Touch);
 		Assert.Equal(coins + 240, My.m_dwMoney);
 		Assert.False(My.SecretMode);
-		Assert.Equal(GlobalData.g_MessageTemplateMgr.GetTemplate(87).m_szDesc[My.m_wLanguage], PopupText());
+		Assert.Equal("비밀 낚시터가 닫혔습니다.", PopupText());
+		Assert.Equal(0, PlayerPrefs.GetInt("MyChar_Language"));
 	}
 
 	[Fact]

@@ -20,6 +20,14 @@ public class SmallComponentTests : GameTest
 		Assert.InRange(first, 1f, 20f);
 		Run(100, 0.1f);
 		Assert.True(camera.transform.rotation == Quaternion.Euler(10.09776f, 90f, 0f));
+
+		// A target set in the scene, before the camera wakes, is followed with no CheckLookAt.
+		GameObject second = new GameObject("MainCamera");
+		second.SetActive(false);
+		second.AddComponent<SmoothLookAt>().target = target.transform;
+		second.SetActive(true);
+		Run(100, 0.1f);
+		Assert.True(second.transform.rotation == Quaternion.Euler(10.09776f, 90f, 0f));
 	}
 
 	[Fact]
