@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 22: the actor AI (action queue, emergencies, loop and once kinds, idle attacks, shaders).
+// The actor AI (action queue, emergencies, loop and once kinds, idle attacks, shaders).
 public class ActorAITests : GameTest
 {
 	const byte NORMAL = 0, ONCE = 1, LOOP = 2;

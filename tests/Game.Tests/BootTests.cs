@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Job 1: the boot scene hands over to "Logo".
+// The boot scene hands over to "Logo".
 public class BootTests : GameTest
 {
 	[Fact]

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Job 18: every template manager loads its table from Resources/Data through GlobalData, as
+// Every template manager loads its table from Resources/Data through GlobalData, as
 // UIBase.Awake does on each screen, and answers the ids the game asks for; a missing id gives null.
 public class DataTests : GameTest
 {
@@ -107,7 +107,7 @@ public class DataTests : GameTest
 	}
 }
 
-// GlobalData's scene change with its back scene (rule of issue 8), and its timed callbacks (job 20).
+// GlobalData's scene change with its back scene, and its timed callbacks.
 public class GlobalDataTests : GameTest
 {
 	readonly List<int> m_calls = new List<int>();

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Jobs 12 to 14 on the Fishing screen: the secret ground, the boosts, and quests, tutorial, trial
+// The Fishing screen: the secret ground, the boosts, and quests, tutorial, trial
 // rod, player info, sky, menu and the buttons to other scenes. Fish 8 is a Bass (rarity 3).
 public class FishingScreenTests : FishingTest
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Jobs 9 to 11 on the Fishing screen: the fight, the catch, the streaks and the fail panel.
+// The Fishing screen: the fight, the catch, the streaks and the fail panel.
 // Fish 8 is a Bass (rarity 3, 80 coins, 42 XP), 10 a Golden Carp (rarity 4, 138, 72), 11 a Lake
 // Sturgeon (rarity 5, 230, 120).
 public class FishingTests : FishingTest

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Job 2: the Logo start-up, with the Logo scene's widgets and its two tween-finished events.
+// The Logo start-up, with the Logo scene's widgets and its two tween-finished events.
 public class LogoTests : GameTest
 {
 	LogoUI m_ui;

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 7: the map select screen (MapSelectMain, MapSelectUI) loaded as the host loads it.
+// The map select screen (MapSelectMain, MapSelectUI) loaded as the host loads it.
 public class MapSelectTests : GameTest
 {
 	static readonly string[] Slots = MapWidgets();

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Job 4: UIBase's menu and settings, on a screen with the top bar, the menu and the settings popup
+// UIBase's menu and settings, on a screen with the top bar, the menu and the settings popup
 // (the lobby's layout: the lobby belongs to the larger game, so its start is a plain MainBase here).
 public class MenuTests : GameTest
 {

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 17: the more-games page (UIMoregames) and its buttons (MoreButton), set up as the page's
+// The more-games page (UIMoregames) and its buttons (MoreButton), set up as the page's
 // canvas holds them; the cross-promotion SDK here has no games to show.
 public class MoreGamesTests : GameTest
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Job 15: the multiplayer round on "Fishing_multi", started as the host starts it, with the widgets
+// The multiplayer round on "Fishing_multi", started as the host starts it, with the widgets
 // and art its scene would hold: cast, bite, fight, land or fail, then "Multi_result".
 public class MultiTests : GameTest
 {

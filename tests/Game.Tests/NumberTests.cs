@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 23: the number textures and the rolling number effect.
+// The number textures and the rolling number effect.
 public class NumberTests : GameTest
 {
 	const byte RED = 1, WHITE = 3;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 16: the tips, ad, share and shortcut popups, set up as their scene objects are.
+// The tips, ad, share and shortcut popups, set up as their scene objects are.
 public class PopupTests : GameTest
 {
 	[Fact]

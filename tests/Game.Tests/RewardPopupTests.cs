@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Job 16: the daily reward, newcomer package and infinite hook popups, set up as their scene objects
+// The daily reward, newcomer package and infinite hook popups, set up as their scene objects
 // are, on a screen (its UIBase loads the tables and the save data, and takes the top-bar refresh).
 public class RewardPopupTests : GameTest
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 7's ad counter: RewardVideoTimes, as a map slot's prefab holds it and MapSelectUI wires it.
+// The map slot ad counter: RewardVideoTimes, as a map slot's prefab holds it and MapSelectUI wires it.
 public class RewardVideoTimesTests : GameTest
 {
 	// Fields are set before Awake, as the prefab's values are.

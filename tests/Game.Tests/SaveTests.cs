@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Job 19: the player's save data. Each value the game saves is read back by the next run: the
+// The player's save data. Each value the game saves is read back by the next run: the
 // PlayerPrefs file read again, and a new MyObject's Init, as UIBase.Awake calls it.
 public class SaveTests : GameTest
 {

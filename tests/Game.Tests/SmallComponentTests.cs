@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Job 24: the small components that have behaviour of their own.
+// The small components that have behaviour of their own.
 public class SmallComponentTests : GameTest
 {
 	[Fact]

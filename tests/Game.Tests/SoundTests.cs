@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Job 21: GlobalData's effect and loop sounds by id from Data/Sound, and the saved sound option.
+// GlobalData's effect and loop sounds by id from Data/Sound, and the saved sound option.
 public class SoundTests : GameTest
 {
 	public SoundTests() { GlobalData.LoadSoundTemplateData(); }

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 18: map and message rows, read from their tables as the template managers split them.
+// Map and message rows, read from their tables as the template managers split them.
 public class TemplateRowTests : GameTest
 {
 	static string[][] Rows(string table)

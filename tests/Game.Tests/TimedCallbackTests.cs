@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Job 20: NGuiMain's start callback and the timed callbacks of GlobalData.CreateTimeSchedule.
+// NGuiMain's start callback and the timed callbacks of GlobalData.CreateTimeSchedule.
 public class TimedCallbackTests : GameTest
 {
 	readonly List<(int, Object)> m_calls = new List<(int, Object)>();

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Jobs 3, 5 and 6: UIBase's top bar, its timers, the level-up popup, the hook video and the coin
+// UIBase's top bar, its timers, the level-up popup, the hook video and the coin
 // button, and what pause, resume and quit save; on the lobby's layout (the lobby belongs to the
 // larger game, so its start is a plain MainBase, which gives it a plain UIBase).
 public class TopBarTests : GameTest

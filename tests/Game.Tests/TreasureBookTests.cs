@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Job 8: the treasure book (TreasureBookMain, TreasureBookUI, TreasureBookCell) loaded as the host loads it.
+// The treasure book (TreasureBookMain, TreasureBookUI, TreasureBookCell) loaded as the host loads it.
 public class TreasureBookTests : GameTest
 {
 	// The scene's reuse grid and its cell prefab.
