@@ -2138,7 +2138,7 @@ public class UIBase : MonoBehaviour
         m_pGlobalPopup.transform.localScale = Vector3.one;
 
         m_pGlobalPopup.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<UILabel>().text = szMessage;
-        m_pGlobalPopup.transform.GetChild(0).GetChild(0).GetChild(1).GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)172, m_pMyChar.m_wLanguage);
+        m_pGlobalPopup.transform.GetChild(0).GetChild(0).GetChild(1).GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate(172, m_pMyChar.m_wLanguage);
         GameObject pMoney = m_pGlobalPopup.transform.Find("general pop-up").Find("Sprite_Money").gameObject;
         pMoney.SetActive(flagMoney);
         if (flagMoney == true)
@@ -2165,8 +2165,8 @@ public class UIBase : MonoBehaviour
         GameObject pSelectPopupChild = GetUIGameObject("Popup");
         pSelectPopupChild.GetComponent<TweenScale>().PlayForward();
         pSelectPopupChild.transform.localPosition = Vector3.zero;
-        GetUIGameObject("Label_OK").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)44).m_szDesc[(int)m_pMyChar.m_wLanguage];
-        GetUIGameObject("Label_Cancel").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)45).m_szDesc[(int)m_pMyChar.m_wLanguage];
+        GetUIGameObject("Label_OK").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate(44).m_szDesc[(int)m_pMyChar.m_wLanguage];
+        GetUIGameObject("Label_Cancel").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate(45).m_szDesc[(int)m_pMyChar.m_wLanguage];
     }
 
     /// <summary>
@@ -2196,8 +2196,8 @@ public class UIBase : MonoBehaviour
             pBuyPrice.text = "8";
             pBuyPrice.color = (m_pMyChar.m_dwMultiMoney >= 8) ? Color.white : Color.gray;
         }
-        GetUIGameObject("Buff_Label_OK").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)44, m_pMyChar.m_wLanguage);
-        GetUIGameObject("Buff_Label_Cancel").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)45, m_pMyChar.m_wLanguage);
+        GetUIGameObject("Buff_Label_OK").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate(44, m_pMyChar.m_wLanguage);
+        GetUIGameObject("Buff_Label_Cancel").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate(45, m_pMyChar.m_wLanguage);
 
         pBuffSelectPopup.SetActive(true);
         uiBaseOnBlur(2);
@@ -3099,7 +3099,7 @@ public class UIBase : MonoBehaviour
                 // 0 or below shows message 45 and credits nothing.
                 if (0 >= ResultValue)
                 {
-                    MessageTemplate pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)45);
+                    MessageTemplate pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(45);
                     if (from_scene == "Fishing")
                     {
                         FightingUI m_pFightingUI = (FightingUI)this;
@@ -3118,7 +3118,7 @@ public class UIBase : MonoBehaviour
                     m_pMyChar.m_dwMoney += (uint)ResultValue;
                     m_pMyChar.SaveMoney();
                     SetTopUI();
-                    MessageTemplate pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)46);
+                    MessageTemplate pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(46);
                     if (from_scene == "Fishing")
                     {
                         FightingUI m_pFightingUI = (FightingUI)this;
@@ -3145,7 +3145,7 @@ public class UIBase : MonoBehaviour
                     LobbyUI m_pLobbyUI = (LobbyUI)this;
                     m_pLobbyUI.OnPurchase(false);
                 }
-                MessageTemplate pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)43);
+                MessageTemplate pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(43);
                 if (from_scene == "Fishing")
                 {
                     FightingUI m_pFightingUI = (FightingUI)this;
@@ -3169,7 +3169,7 @@ public class UIBase : MonoBehaviour
                     LobbyUI m_pLobbyUI = (LobbyUI)this;
                     m_pLobbyUI.OnPurchase(false);
                 }
-                MessageTemplate pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)43);
+                MessageTemplate pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(43);
                 if (from_scene == "Fishing")
                 {
                     FightingUI m_pFightingUI = (FightingUI)this;
