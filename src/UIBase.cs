@@ -1330,7 +1330,7 @@ public class UIBase : MonoBehaviour
                 }
                 else
                 {
-                    this.uiBasePopup(GlobalData.g_MessageTemplateMgr.GetTemplate(7).m_szDesc[(int)m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
+                    this.uiBasePopup(GlobalData.g_MessageTemplateMgr.GetTemplate(7).m_szDesc[m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
                 }
 				
                 break;
@@ -2165,8 +2165,8 @@ public class UIBase : MonoBehaviour
         GameObject pSelectPopupChild = GetUIGameObject("Popup");
         pSelectPopupChild.GetComponent<TweenScale>().PlayForward();
         pSelectPopupChild.transform.localPosition = Vector3.zero;
-        GetUIGameObject("Label_OK").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate(44).m_szDesc[(int)m_pMyChar.m_wLanguage];
-        GetUIGameObject("Label_Cancel").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate(45).m_szDesc[(int)m_pMyChar.m_wLanguage];
+        GetUIGameObject("Label_OK").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate(44).m_szDesc[m_pMyChar.m_wLanguage];
+        GetUIGameObject("Label_Cancel").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate(45).m_szDesc[m_pMyChar.m_wLanguage];
     }
 
     /// <summary>
@@ -2350,7 +2350,7 @@ public class UIBase : MonoBehaviour
                 if (Singleton<FHADs>.Instance.m_AdCombine.m_isShowMiddleBanner == true)
                 {
                     MessageTemplate pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(10);
-                    this.uiBaseSelectPopup(pMessageTemplate.m_szDesc[(int)m_pMyChar.m_wLanguage], 2);
+                    this.uiBaseSelectPopup(pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], 2);
                 }
                 else if (Singleton<FHADs>.Instance.m_AdCombine.m_isShowFullBanner == false)
                 {
@@ -3104,11 +3104,11 @@ public class UIBase : MonoBehaviour
                     {
                         FightingUI m_pFightingUI = (FightingUI)this;
                         m_pFightingUI.CsPopup = true;
-                        this.uiBasePopup(pMessageTemplate.m_szDesc[(int)m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
+                        this.uiBasePopup(pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
                     }
                     else if (from_scene == "Lobby")
                     {
-                        this.uiBasePopup(pMessageTemplate.m_szDesc[(int)m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
+                        this.uiBasePopup(pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
                     }
 
                 }
@@ -3123,11 +3123,11 @@ public class UIBase : MonoBehaviour
                     {
                         FightingUI m_pFightingUI = (FightingUI)this;
                         m_pFightingUI.CsPopup = true;
-                        this.uiBasePopup(pMessageTemplate.m_szDesc[(int)m_pMyChar.m_wLanguage], true, ResultValue, false, false, false, false, false, false, false);
+                        this.uiBasePopup(pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], true, ResultValue, false, false, false, false, false, false, false);
                     }
                     else if (from_scene == "Lobby")
                     {
-                        this.uiBasePopup(pMessageTemplate.m_szDesc[(int)m_pMyChar.m_wLanguage], true, ResultValue, false, false, false, false, false, false, false);
+                        this.uiBasePopup(pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], true, ResultValue, false, false, false, false, false, false, false);
                     }
                     
                 }
@@ -3150,11 +3150,11 @@ public class UIBase : MonoBehaviour
                 {
                     FightingUI m_pFightingUI = (FightingUI)this;
                     m_pFightingUI.CsPopup = true;
-                    this.uiBasePopup(pMessageTemplate.m_szDesc[(int)m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
+                    this.uiBasePopup(pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
                 }
                 else if (from_scene == "Lobby")
                 {
-                    this.uiBasePopup(pMessageTemplate.m_szDesc[(int)m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
+                    this.uiBasePopup(pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
                 }
             });
             req.OnTimeOut(delegate (WWW thatWWW, HttpRequest thatHttpRequest)
@@ -3174,11 +3174,11 @@ public class UIBase : MonoBehaviour
                 {
                     FightingUI m_pFightingUI = (FightingUI)this;
                     m_pFightingUI.CsPopup = true;
-                    this.uiBasePopup(pMessageTemplate.m_szDesc[(int)m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
+                    this.uiBasePopup(pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
                 }
                 else if (from_scene == "Lobby")
                 {
-                    this.uiBasePopup(pMessageTemplate.m_szDesc[(int)m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
+                    this.uiBasePopup(pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
                 }
             });
             req.OnFinish(delegate (WWW thatWWW, HttpRequest thatHttpRequest)
