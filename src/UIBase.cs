@@ -2547,7 +2547,7 @@ public class UIBase : MonoBehaviour
             // state SetTopUI sets at the cap.
             if (m_pMyChar.m_wNeedle > GlobalData.Get_MaxNeedle(SingleTon.MyChar.m_wLevel))
             {
-                m_pMyChar.m_wNeedle = (ushort)GlobalData.Get_MaxNeedle(SingleTon.MyChar.m_wLevel);
+                m_pMyChar.m_wNeedle = GlobalData.Get_MaxNeedle(SingleTon.MyChar.m_wLevel);
                 m_pMyChar.m_wNeedleTime = 600;
 
                 // Moves the reference point to now, so the hooks just granted are not counted
