@@ -805,8 +805,7 @@ public class UIBase : MonoBehaviour
                 {
                     // Relies on the Shop scene always being driven by ShopUI; another subclass
                     // there throws InvalidCastException.
-                    ShopUI shopUI = (ShopUI)this;
-                    shopUI.SetFreeCoinTime();
+                    ((ShopUI)this).SetFreeCoinTime();
                 }
             }
         }
@@ -823,8 +822,7 @@ public class UIBase : MonoBehaviour
 
                 if (SceneName_Value == "Shop")
                 {
-                    ShopUI shopUI = (ShopUI)this;
-                    shopUI.SetAdCoinTime();
+                    ((ShopUI)this).SetAdCoinTime();
                 }
             }
         }
@@ -841,8 +839,7 @@ public class UIBase : MonoBehaviour
 
                 if (SceneName_Value == "Shop")
                 {
-                    ShopUI shopUI = (ShopUI)this;
-                    shopUI.SetAdNeedleTime();
+                    ((ShopUI)this).SetAdNeedleTime();
                 }
             }
         }
@@ -859,8 +856,7 @@ public class UIBase : MonoBehaviour
 
                 if (SceneName_Value == "Shop")
                 {
-                    ShopUI shopUI = (ShopUI)this;
-                    shopUI.SetAdFeedTime();
+                    ((ShopUI)this).SetAdFeedTime();
                 }
             }
         }
@@ -877,8 +873,7 @@ public class UIBase : MonoBehaviour
 
                 if (SceneName_Value == "Shop")
                 {
-                    ShopUI shopUI = (ShopUI)this;
-                    shopUI.SetAdStimeCapsuleTime();
+                    ((ShopUI)this).SetAdStimeCapsuleTime();
                 }
             }
         }
@@ -895,8 +890,7 @@ public class UIBase : MonoBehaviour
 
                 if (SceneName_Value == "Shop")
                 {
-                    ShopUI shopUI = (ShopUI)this;
-                    shopUI.SetAdXpCapsuleTime();
+                    ((ShopUI)this).SetAdXpCapsuleTime();
                 }
             }
         }
@@ -913,8 +907,7 @@ public class UIBase : MonoBehaviour
 
                 if (SceneName_Value == "Shop")
                 {
-                    ShopUI shopUI = (ShopUI)this;
-                    shopUI.SetAdCoinCapsuleTime();
+                    ((ShopUI)this).SetAdCoinCapsuleTime();
                 }
             }
         }
@@ -931,8 +924,7 @@ public class UIBase : MonoBehaviour
 
                 if (SceneName_Value == "Shop")
                 {
-                    ShopUI shopUI = (ShopUI)this;
-                    shopUI.SetAdMcoinTime();
+                    ((ShopUI)this).SetAdMcoinTime();
                 }
             }
         }
@@ -2631,8 +2623,7 @@ public class UIBase : MonoBehaviour
         }
         if (SceneName_Value == "Shop")
         {
-            ShopUI shopUI = (ShopUI)this;
-            shopUI.SetAdCoinTime();
+            ((ShopUI)this).SetAdCoinTime();
         }
     }
 
@@ -2658,8 +2649,7 @@ public class UIBase : MonoBehaviour
         }
         if (SceneName_Value == "Shop")
         {
-            ShopUI shopUI = (ShopUI)this;
-            shopUI.SetAdNeedleTime();
+            ((ShopUI)this).SetAdNeedleTime();
         }
     }
 
@@ -2686,8 +2676,7 @@ public class UIBase : MonoBehaviour
 
         if (SceneName_Value == "Shop")
         {
-            ShopUI shopUI = (ShopUI)this;
-            shopUI.SetAdFeedTime();
+            ((ShopUI)this).SetAdFeedTime();
         }
     }
 
@@ -2713,8 +2702,7 @@ public class UIBase : MonoBehaviour
         }
         if (SceneName_Value == "Shop")
         {
-            ShopUI shopUI = (ShopUI)this;
-            shopUI.SetAdStimeCapsuleTime();
+            ((ShopUI)this).SetAdStimeCapsuleTime();
         }
     }
 
@@ -2741,8 +2729,7 @@ public class UIBase : MonoBehaviour
 
         if (SceneName_Value == "Shop")
         {
-            ShopUI shopUI = (ShopUI)this;
-            shopUI.SetAdXpCapsuleTime();
+            ((ShopUI)this).SetAdXpCapsuleTime();
         }
     }
 
@@ -2767,8 +2754,7 @@ public class UIBase : MonoBehaviour
         }
         if (SceneName_Value == "Shop")
         {
-            ShopUI shopUI = (ShopUI)this;
-            shopUI.SetAdCoinCapsuleTime();
+            ((ShopUI)this).SetAdCoinCapsuleTime();
         }
     }
 
@@ -2795,8 +2781,7 @@ public class UIBase : MonoBehaviour
 
         if (SceneName_Value == "Shop")
         {
-            ShopUI shopUI = (ShopUI)this;
-            shopUI.SetAdMcoinTime();
+            ((ShopUI)this).SetAdMcoinTime();
         }
     }
 
@@ -2853,8 +2838,7 @@ public class UIBase : MonoBehaviour
 
         if (SceneName_Value == "Shop")
         {
-            ShopUI shopUI = (ShopUI)this;
-            shopUI.SetFreeCoinTime();
+            ((ShopUI)this).SetFreeCoinTime();
         }
     }
     /// <summary>
