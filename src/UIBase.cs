@@ -679,7 +679,7 @@ public class UIBase : MonoBehaviour
         {
             Destroy(m_pGlobalPopup);
             m_pGlobalPopup = null;
-            GlobalData.OnFXSoundPlay(6, this.gameObject, 1.0f);
+            GlobalData.OnFXSoundPlay((int)SOUND_TYPE.T_fish_clickopen, this.gameObject, 1.0f);
         }
 
         // Unity reports the Android back button as KeyCode.Escape. Subclasses handle it by
@@ -1116,7 +1116,7 @@ public class UIBase : MonoBehaviour
                 if (GlobalData.g_flagFXSound == true)
                 {
                     GlobalData.OnLoopFXAllStop();
-                    GlobalData.OnLoopFXPlay(0);
+                    GlobalData.OnLoopFXPlay((int)GlobalData.eLoopSound.Sea);
                 }
                 uiBaseOffMenu();
                 break;
@@ -1125,7 +1125,7 @@ public class UIBase : MonoBehaviour
                 if (GlobalData.g_flagFXSound == true)
                 {
                     GlobalData.OnLoopFXAllStop();
-                    GlobalData.OnLoopFXPlay(0);
+                    GlobalData.OnLoopFXPlay((int)GlobalData.eLoopSound.Sea);
                 }
                 uiBaseOffDailyReward();
                 break;
@@ -3243,7 +3243,7 @@ public class UIBase : MonoBehaviour
         // Resume time
         Time.timeScale = 1.0f;
         //sound
-        GlobalData.OnFXSoundPlay(29, this.gameObject, 1.0f);
+        GlobalData.OnFXSoundPlay((int)GlobalData.eFXSound.LevelUp, this.gameObject, 1.0f);
         GlobalData.OnFXSoundPlay(33, this.gameObject, 1.0f);
         // size & position
         m_pLevelUpPopup.transform.parent = m_pUICamera.transform.GetChild(0);
