@@ -3216,17 +3216,17 @@ public class UIBase : MonoBehaviour
         // Button
         GameObject pButton1 = m_pLevelUpPopup.transform.GetChild(0).GetChild(2).GetChild(0).gameObject;
         UIButton pUIButton1 = pButton1.GetComponent<UIButton>();
-        UILabel pText1 = m_pLevelUpPopup.transform.GetChild(0).GetChild(2).GetChild(0).GetChild(1).GetChild(0).GetComponent<UILabel>(); // coin
+        UILabel pCoinUILabel = m_pLevelUpPopup.transform.GetChild(0).GetChild(2).GetChild(0).GetChild(1).GetChild(0).GetComponent<UILabel>(); // coin
 
-        pText1.text = SingleTon.MyChar.GetLevelUpTemplate().m_dwMoney.ToString();
+        pCoinUILabel.text = SingleTon.MyChar.GetLevelUpTemplate().m_dwMoney.ToString();
         
         GameObject pButton2 = m_pLevelUpPopup.transform.GetChild(0).GetChild(2).GetChild(1).gameObject;
         UIButton pUIButton2 = pButton2.GetComponent<UIButton>();
-        UILabel pText3 = m_pLevelUpPopup.transform.GetChild(0).GetChild(2).GetChild(0).GetChild(2).GetComponent<UILabel>(); // text
+        UILabel pButtonTextUILabel = m_pLevelUpPopup.transform.GetChild(0).GetChild(2).GetChild(0).GetChild(2).GetComponent<UILabel>(); // text
         // Event Action
         pTextUILabel.text = GlobalData.g_TutorialTextTemplateMgr.GetTemplate(17).m_szDesc[m_pMyChar.m_wLanguage];
         pTextUILabel.SetDimensions(375, 118);
-        pText3.text = GlobalData.g_UITemplateMgr.GetTemplate(173, m_pMyChar.m_wLanguage);
+        pButtonTextUILabel.text = GlobalData.g_UITemplateMgr.GetTemplate(173, m_pMyChar.m_wLanguage);
 
         EventDelegate pAction = null;
 
