@@ -132,17 +132,17 @@ public partial class FightingUI : UIBase
                     if (uiBaseSyncSave == true)
                     {
                         m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)TEXT_TYPE.M_cloud_success);
-                        uiBasePopup(m_pMessageTemplate.m_szDesc[(int)m_pMyChar.m_wLanguage], false, 0);
+                        uiBasePopup(m_pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], false, 0);
                     }
                     else if (FHPlatform.Instance.mCloudLoad == true)
                     {
                         m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)TEXT_TYPE.M_cloud_load);
-                        uiBasePopup(m_pMessageTemplate.m_szDesc[(int)m_pMyChar.m_wLanguage], false, 0);
+                        uiBasePopup(m_pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], false, 0);
                     }
                     else
                     {
                         m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)TEXT_TYPE.M_cloud_err);
-                        uiBasePopup(m_pMessageTemplate.m_szDesc[(int)m_pMyChar.m_wLanguage], false, 0);
+                        uiBasePopup(m_pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], false, 0);
                     }
    
                     m_pMyChar.m_check = false;
@@ -159,7 +159,7 @@ public partial class FightingUI : UIBase
                         m_pMyChar.SaveLoadFinish();
                         //클라우드 세이브
                         m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)TEXT_TYPE.M_cloud_loadfail);
-                        uiBasePopup(m_pMessageTemplate.m_szDesc[(int)m_pMyChar.m_wLanguage], false, 0);
+                        uiBasePopup(m_pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], false, 0);
                         GlobalData.QuestCountUp((ushort)QuestType.CloudLoad);
                         QuestStateCheck();
                     }
@@ -172,7 +172,7 @@ public partial class FightingUI : UIBase
                     m_pMyChar.m_wLoadFinish = true;
                     m_pMyChar.SaveLoadFinish();
                     m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)TEXT_TYPE.M_Loadfailstart);
-                    uiBasePopup(m_pMessageTemplate.m_szDesc[(int)m_pMyChar.m_wLanguage], false, 0);
+                    uiBasePopup(m_pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], false, 0);
                 }
 
             }
@@ -1219,22 +1219,22 @@ public partial class FightingUI : UIBase
                                         if (m_nStrikingCount == 1)
                                         {
                                             m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)TEXT_TYPE.BUFF_STRIKE);
-                                            m_pUILabelStrikingBuff.text = string.Format(m_pUITemplate.m_szDesc[(int)m_pMyChar.m_wLanguage], 10);
+                                            m_pUILabelStrikingBuff.text = string.Format(m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage], 10);
                                         }
                                         else if (m_nStrikingCount == 2)
                                         {
                                             m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)TEXT_TYPE.BUFF_STRIKE);
-                                            m_pUILabelStrikingBuff.text = string.Format(m_pUITemplate.m_szDesc[(int)m_pMyChar.m_wLanguage], 20);
+                                            m_pUILabelStrikingBuff.text = string.Format(m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage], 20);
                                         }
                                         else if (m_nStrikingCount == 3)
                                         {
                                             m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)TEXT_TYPE.BUFF_STRIKE);
-                                            m_pUILabelStrikingBuff.text = string.Format(m_pUITemplate.m_szDesc[(int)m_pMyChar.m_wLanguage], 30);
+                                            m_pUILabelStrikingBuff.text = string.Format(m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage], 30);
                                         }
                                         else if (m_nStrikingCount == 4)
                                         {
                                             m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)TEXT_TYPE.BUFF_STRIKE);
-                                            m_pUILabelStrikingBuff.text = string.Format(m_pUITemplate.m_szDesc[(int)m_pMyChar.m_wLanguage], 50);
+                                            m_pUILabelStrikingBuff.text = string.Format(m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage], 50);
                                         }
 
 
