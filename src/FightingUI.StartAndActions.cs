@@ -190,7 +190,7 @@ public partial class FightingUI : UIBase
         {
             m_pChallengeTime.SetActive(true);
             m_pUILabelChallengeCount.text = "x" + m_pMyChar.m_wChallengeCount;
-            m_pUILabelChallengeCoin.text = Mathf.FloorToInt(Mathf.Pow(2.0f, (float)m_pMyChar.m_wChallengeCount) * 100.0f).ToString();
+            m_pUILabelChallengeCoin.text = Mathf.FloorToInt(Mathf.Pow(2.0f, m_pMyChar.m_wChallengeCount) * 100.0f).ToString();
             m_pUILabelChallengeHook.text = m_pMyChar.m_wChallengeCount.ToString();
             m_fChallengeTime = 300.0f;
         }
@@ -820,7 +820,7 @@ public partial class FightingUI : UIBase
         m_pPopup.transform.localScale = Vector3.one;
 
         m_pPopup.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<UILabel>().text = szMessage;
-        m_pPopup.transform.GetChild(0).GetChild(0).GetChild(1).GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)172, m_pMyChar.m_wLanguage);
+        m_pPopup.transform.GetChild(0).GetChild(0).GetChild(1).GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate(172, m_pMyChar.m_wLanguage);
 
         GameObject pMoney = m_pPopup.transform.Find("general pop-up").Find("Sprite_Money").gameObject;
         bool flagItem = flagMoney || isFood || isMCoin || isNeedle || isXPCapsule || isCoinCapsule || isStrikingCapsule;

@@ -460,7 +460,7 @@ public partial class FightingUI : UIBase
                 // 240. For example, 0.1 gives -112 and is clamped to 0, which counts as reeling,
                 // while 0.3 gives 144 and is clamped to the 135 rest position. Any touch below
                 // 240/1280 of the screen height reaches 0.
-                m_pUIButtonReel.transform.localPosition = new Vector3(m_pUIButtonReel.transform.localPosition.x, m_pUICamera.ScreenToViewportPoint((Vector3)Input.GetTouch(0).position).y * 1280.0f - 240, m_pUIButtonReel.transform.localPosition.z);
+                m_pUIButtonReel.transform.localPosition = new Vector3(m_pUIButtonReel.transform.localPosition.x, m_pUICamera.ScreenToViewportPoint(Input.GetTouch(0).position).y * 1280.0f - 240, m_pUIButtonReel.transform.localPosition.z);
             }
 
             if (m_pUIButtonReel.transform.localPosition.y > 135.0f)
