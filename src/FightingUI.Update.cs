@@ -384,10 +384,8 @@ public partial class FightingUI : UIBase
 
         if (m_pMyChar.m_flagChallenge == true)
         {
-            string szWork;
             // The challenge time in seconds is shown as m:ss. For example, 125 shows as "2:05".
-            szWork = m_pMyChar.m_wChallengeTime / 60 + ":" + (m_pMyChar.m_wChallengeTime % 60).ToString("00");
-            m_pUILabelChallengeTime.text = szWork.ToString();
+            m_pUILabelChallengeTime.text = m_pMyChar.m_wChallengeTime / 60 + ":" + (m_pMyChar.m_wChallengeTime % 60).ToString("00");
         }
 
         // 밤낮 바뀌는 부분
@@ -1108,9 +1106,7 @@ public partial class FightingUI : UIBase
                     // curve stays continuous at the upper edge.
                     if(m_fTensionGauge >= 0.5f && m_fTensionGauge <= 0.55f)
                     {
-                        float work;
-                        work = -146.66667f * m_fTensionGauge + (73.33f);
-                        standard = work + (20 * m_fTensionGauge - 10);  
+                        standard = -146.66667f * m_fTensionGauge + 73.33f + (20 * m_fTensionGauge - 10);  
                     }
 
                     float pos;
@@ -1188,9 +1184,7 @@ public partial class FightingUI : UIBase
 
                                 if (m_fTensionGauge >= 0.5f && m_fTensionGauge <= 0.55f)
                                 {
-                                    float work;
-                                    work = -146.66667f * m_fTensionGauge + (73.33f);
-                                    m_pStrikingDummy.transform.localEulerAngles = new Vector3(0.0f, 0.0f, work + (20 * m_fTensionGauge - 10)); 
+                                    m_pStrikingDummy.transform.localEulerAngles = new Vector3(0.0f, 0.0f, -146.66667f * m_fTensionGauge + 73.33f + (20 * m_fTensionGauge - 10)); 
                                 }
 
                                 // The dummy angle is stored in the same signed -180..180 form so
