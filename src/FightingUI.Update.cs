@@ -935,23 +935,23 @@ public partial class FightingUI : UIBase
                     m_pAdBuff_Icon.gameObject.SetActive(false);
                 }
 
-                string ss;
+                string szBuffSprite;
                 switch (m_pMyChar.m_SpecialBuffType)
                 {
                     case eSpecialBuff.FreeNeedle:
-                        ss = "IC_buff_hook";
+                        szBuffSprite = "IC_buff_hook";
                         break;
                     case eSpecialBuff.Rod:
-                        ss = "IC_buff_power";
+                        szBuffSprite = "IC_buff_power";
                         break;
                     case eSpecialBuff.Reel:
-                        ss = "IC_buff_speed";
+                        szBuffSprite = "IC_buff_speed";
                         break;
                     case eSpecialBuff.Line:
-                        ss = "IC_buff_line";
+                        szBuffSprite = "IC_buff_line";
                         break;
                     default:
-                        ss = "IC_buff_hook";
+                        szBuffSprite = "IC_buff_hook";
                         break;
                 }
 
@@ -959,7 +959,7 @@ public partial class FightingUI : UIBase
                 if (m_pMyChar.m_isSpecialBuff) // 특수 버프 표시
                 {
                     m_pSpecialBuff_Icon.gameObject.SetActive(true);
-                    m_pSpecialBuff_Icon.spriteName = ss;
+                    m_pSpecialBuff_Icon.spriteName = szBuffSprite;
                 }
                 else
                 {
