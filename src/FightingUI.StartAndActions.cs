@@ -220,7 +220,7 @@ public partial class FightingUI : UIBase
         //레벨업
         if (m_pMyChar.m_flagLevelUp)
         {
-            m_wTutorialPhase = 12;
+            m_wTutorialPhase = (ushort)TUTORIAL_PHASE.TUTORIAL_LEVEL_UP;
             OnTutorial(true, 17);
             m_pMyChar.m_flagLevelUp = false;
         }
@@ -977,8 +977,8 @@ public partial class FightingUI : UIBase
             m_pUITweenPositionArrow.gameObject.SetActive(m_wTutorialPhase >= 1 && m_wTutorialPhase <= 5);
 
             //레벨업
-            m_pLevelUp.SetActive(m_wTutorialPhase == 12);
-            if (m_wTutorialPhase == 12)
+            m_pLevelUp.SetActive(m_wTutorialPhase == (ushort)TUTORIAL_PHASE.TUTORIAL_LEVEL_UP);
+            if (m_wTutorialPhase == (ushort)TUTORIAL_PHASE.TUTORIAL_LEVEL_UP)
             {
                 m_pUILabelLevelUpCoin.text = m_pMyChar.GetLevelUpTemplate().m_dwMoney.ToString("#,0");
                 m_pLevelUp_Ads.SetActive(Application.internetReachability != NetworkReachability.NotReachable);

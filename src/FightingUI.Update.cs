@@ -587,7 +587,7 @@ public partial class FightingUI : UIBase
                             // 튜토리얼중 발생
                             if (m_pMyChar.m_flagLevelUp)
                             {
-                                m_wTutorialPhase = 12;
+                                m_wTutorialPhase = (ushort)TUTORIAL_PHASE.TUTORIAL_LEVEL_UP;
                                 OnTutorial(true, 17);
                                 m_pMyChar.m_flagLevelUp = false;
                             }
