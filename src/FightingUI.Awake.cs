@@ -427,7 +427,7 @@ public partial class FightingUI : UIBase
         m_pUILabelTutorialReward = GetUIGameObject("TutorialReward_Label").GetComponent<UILabel>();
         // UI template 173 is used for the tutorial reward label and also for the level-up reward
         // label further down.
-        m_pUILabelTutorialReward.text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)173, SingleTon.MyChar.m_wLanguage);
+        m_pUILabelTutorialReward.text = GlobalData.g_UITemplateMgr.GetTemplate(173, SingleTon.MyChar.m_wLanguage);
         m_pUILabelTutorialEndCoin = GetUIGameObject("Label_TutorialEndCoin").GetComponent<UILabel>();
         m_pUISpriteNPC = GetUIGameObject("Sprite_NPC").GetComponent<UISprite>();
         m_pUITweenPositionArrow = GetUIGameObject("Label_Arrow").GetComponent<TweenPosition>();
@@ -455,8 +455,8 @@ public partial class FightingUI : UIBase
         m_pBuffAd = GetUIGameObject("Buff_Label_AD").GetComponent<UILabel>();
         m_pBuffCancel = GetUIGameObject("Buff_Label_Cancel").GetComponent<UILabel>();
 
-        m_pBuffOk.text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)44, m_pMyChar.m_wLanguage);
-        m_pBuffCancel.text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)45, m_pMyChar.m_wLanguage);
+        m_pBuffOk.text = GlobalData.g_UITemplateMgr.GetTemplate(44, m_pMyChar.m_wLanguage);
+        m_pBuffCancel.text = GlobalData.g_UITemplateMgr.GetTemplate(45, m_pMyChar.m_wLanguage);
 
         m_pBuffBuyGroup.SetActive(false);
 
@@ -464,7 +464,7 @@ public partial class FightingUI : UIBase
         
 
         m_pLevelUp_Reward_Label = GetUIGameObject("CoinReward_Label").GetComponent<UILabel>();
-        m_pLevelUp_Reward_Label.text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)173, m_pMyChar.m_wLanguage);
+        m_pLevelUp_Reward_Label.text = GlobalData.g_UITemplateMgr.GetTemplate(173, m_pMyChar.m_wLanguage);
 
         m_pBuffIconGroup = GetUIGameObject("Sprite_Buff");
         
@@ -487,44 +487,44 @@ public partial class FightingUI : UIBase
         m_pUILabelRelease = GetUIGameObject("Label_Release").GetComponent<UILabel>();
         // These labels read m_szDesc directly by language index. The labels below use the
         // GetTemplate(id, language) overload for the same templates 44 and 45.
-        m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)40);
+        m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate(40);
         m_pUILabelRelease.text = m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage];
         m_pUILabelSell = GetUIGameObject("Label_Sell").GetComponent<UILabel>();
-        m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)41);
+        m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate(41);
         m_pUILabelSell.text = m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage];
         m_pUILabelAdd = GetUIGameObject("Label_Add").GetComponent<UILabel>();
-        m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)56);
+        m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate(56);
         m_pUILabelAdd.text = m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage];
         m_pUILabelRetry = GetUIGameObject("Label_Retry").GetComponent<UILabel>();
-        m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)42);
+        m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate(42);
         m_pUILabelRetry.text = m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage];
         m_pUILabelGiveUp = GetUIGameObject("Label_GiveUp").GetComponent<UILabel>();
-        m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)43);
+        m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate(43);
         m_pUILabelGiveUp.text = m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage];
         m_pUILabelOK = GetUIGameObject("Label_OK").GetComponent<UILabel>();
-        m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)44);
+        m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate(44);
         m_pUILabelOK.text = m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage];
         m_pUILabelCancel = GetUIGameObject("Label_Cancel").GetComponent<UILabel>();
-        m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)45);
+        m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate(45);
         m_pUILabelCancel.text = m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage];
 
         UILabel temp1 = GetUIGameObject("Select_Label_OK").GetComponent<UILabel>();
-        temp1.text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)44, m_pMyChar.m_wLanguage);
+        temp1.text = GlobalData.g_UITemplateMgr.GetTemplate(44, m_pMyChar.m_wLanguage);
         UILabel temp2 = GetUIGameObject("Label_CsCancel").GetComponent<UILabel>();
-        temp2.text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)45, m_pMyChar.m_wLanguage);
+        temp2.text = GlobalData.g_UITemplateMgr.GetTemplate(45, m_pMyChar.m_wLanguage);
 
         UILabel temp3 = GetUIGameObject("MyInfo_Label").GetComponent<UILabel>();
-        temp3.text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)106, m_pMyChar.m_wLanguage);
+        temp3.text = GlobalData.g_UITemplateMgr.GetTemplate(106, m_pMyChar.m_wLanguage);
 
         UILabel temp4 = GetUIGameObject("Package01_Label_Buy").GetComponent<UILabel>();
-        temp4.text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)48, m_pMyChar.m_wLanguage);
+        temp4.text = GlobalData.g_UITemplateMgr.GetTemplate(48, m_pMyChar.m_wLanguage);
         UILabel temp5 = GetUIGameObject("Package02_Label_Buy").GetComponent<UILabel>();
-        temp5.text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)48, m_pMyChar.m_wLanguage);
+        temp5.text = GlobalData.g_UITemplateMgr.GetTemplate(48, m_pMyChar.m_wLanguage);
         UILabel temp6 = GetUIGameObject("Package03_Label_Buy").GetComponent<UILabel>();
-        temp6.text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)48, m_pMyChar.m_wLanguage);
+        temp6.text = GlobalData.g_UITemplateMgr.GetTemplate(48, m_pMyChar.m_wLanguage);
 
         UILabel temp7 = GetUIGameObject("Close_Label_Buy").GetComponent<UILabel>();
-        temp7.text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)170, m_pMyChar.m_wLanguage);
+        temp7.text = GlobalData.g_UITemplateMgr.GetTemplate(170, m_pMyChar.m_wLanguage);
 
 
 
@@ -565,7 +565,7 @@ public partial class FightingUI : UIBase
 
         UILabel continue_Label = GetUIGameObject("continue_Label").GetComponent<UILabel>();
 
-        continue_Label.text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)167, SingleTon.MyChar.m_wLanguage);
+        continue_Label.text = GlobalData.g_UITemplateMgr.GetTemplate(167, SingleTon.MyChar.m_wLanguage);
 
 
         m_pPurchaseBack = GetUIGameObject("Purchase_Back");
