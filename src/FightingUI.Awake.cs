@@ -508,23 +508,16 @@ public partial class FightingUI : UIBase
         m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate(45);
         m_pUILabelCancel.text = m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage];
 
-        UILabel temp1 = GetUIGameObject("Select_Label_OK").GetComponent<UILabel>();
-        temp1.text = GlobalData.g_UITemplateMgr.GetTemplate(44, m_pMyChar.m_wLanguage);
-        UILabel temp2 = GetUIGameObject("Label_CsCancel").GetComponent<UILabel>();
-        temp2.text = GlobalData.g_UITemplateMgr.GetTemplate(45, m_pMyChar.m_wLanguage);
+        GetUIGameObject("Select_Label_OK").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate(44, m_pMyChar.m_wLanguage);
+        GetUIGameObject("Label_CsCancel").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate(45, m_pMyChar.m_wLanguage);
 
-        UILabel temp3 = GetUIGameObject("MyInfo_Label").GetComponent<UILabel>();
-        temp3.text = GlobalData.g_UITemplateMgr.GetTemplate(106, m_pMyChar.m_wLanguage);
+        GetUIGameObject("MyInfo_Label").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate(106, m_pMyChar.m_wLanguage);
 
-        UILabel temp4 = GetUIGameObject("Package01_Label_Buy").GetComponent<UILabel>();
-        temp4.text = GlobalData.g_UITemplateMgr.GetTemplate(48, m_pMyChar.m_wLanguage);
-        UILabel temp5 = GetUIGameObject("Package02_Label_Buy").GetComponent<UILabel>();
-        temp5.text = GlobalData.g_UITemplateMgr.GetTemplate(48, m_pMyChar.m_wLanguage);
-        UILabel temp6 = GetUIGameObject("Package03_Label_Buy").GetComponent<UILabel>();
-        temp6.text = GlobalData.g_UITemplateMgr.GetTemplate(48, m_pMyChar.m_wLanguage);
+        GetUIGameObject("Package01_Label_Buy").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate(48, m_pMyChar.m_wLanguage);
+        GetUIGameObject("Package02_Label_Buy").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate(48, m_pMyChar.m_wLanguage);
+        GetUIGameObject("Package03_Label_Buy").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate(48, m_pMyChar.m_wLanguage);
 
-        UILabel temp7 = GetUIGameObject("Close_Label_Buy").GetComponent<UILabel>();
-        temp7.text = GlobalData.g_UITemplateMgr.GetTemplate(170, m_pMyChar.m_wLanguage);
+        GetUIGameObject("Close_Label_Buy").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate(170, m_pMyChar.m_wLanguage);
 
 
 
@@ -563,9 +556,7 @@ public partial class FightingUI : UIBase
 
         m_pContinuity_reward.SetActive(false);
 
-        UILabel continue_Label = GetUIGameObject("continue_Label").GetComponent<UILabel>();
-
-        continue_Label.text = GlobalData.g_UITemplateMgr.GetTemplate(167, SingleTon.MyChar.m_wLanguage);
+        GetUIGameObject("continue_Label").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate(167, SingleTon.MyChar.m_wLanguage);
 
 
         m_pPurchaseBack = GetUIGameObject("Purchase_Back");
