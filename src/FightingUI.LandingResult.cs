@@ -8,7 +8,7 @@ public partial class FightingUI : UIBase
     {
         if (m_pMyChar.SecretMode)
         {
-            m_pUILabelFishName.text = m_pFish.GetFishTemplate().m_szName[(int)m_pMyChar.m_wLanguage];
+            m_pUILabelFishName.text = m_pFish.GetFishTemplate().m_szName[m_pMyChar.m_wLanguage];
 
             int nFishMoney = m_pFish.GetFishTemplate().m_nCoin;
             m_nFishMoney = nFishMoney;
@@ -153,7 +153,7 @@ public partial class FightingUI : UIBase
 
             m_pEventMark.SetActive(false);
 
-            m_pUILabelFishName.text = m_pFish.GetFishTemplate().m_szName[(int)m_pMyChar.m_wLanguage];
+            m_pUILabelFishName.text = m_pFish.GetFishTemplate().m_szName[m_pMyChar.m_wLanguage];
 
             // Same size roll and tiers as the secret-mode branch.
             float fTotalRate = UnityEngine.Random.Range(1, 10000 + 1);

@@ -285,7 +285,7 @@ public partial class FightingUI : UIBase
 						this.m_pMyChar.SaveFlagOpenSecret();
 						this.SetSecretButton();
 						this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(48);
-						this.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], 7);
+						this.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], 7);
 						GlobalData.QuestCountUp(6, 0);
 						this.QuestStateCheck();
 					}
@@ -301,7 +301,7 @@ public partial class FightingUI : UIBase
 							this.m_pMyChar.SaveMoney();
 							this.SetTopUI();
 							this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(4);
-							this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num, false, false, false, false, false, false, false);
+							this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, num, false, false, false, false, false, false, false);
 						}
 						else
 						{
@@ -323,7 +323,7 @@ public partial class FightingUI : UIBase
 							GlobalData.g_AquaSlotTemplateMgr.m_FishFood += num2;
 							GlobalData.g_AquaSlotTemplateMgr.OnDataSave();
 							this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(27);
-							this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num2, true, false, false, false, false, false, false);
+							this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, num2, true, false, false, false, false, false, false);
 						}
 					}
 				}
@@ -334,7 +334,7 @@ public partial class FightingUI : UIBase
 					this.m_pMyChar.SaveMoney();
 					this.SetTopUI();
 					this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(4);
-					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num3, false, false, false, false, false, false, false);
+					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, num3, false, false, false, false, false, false, false);
 				}
 				else
 				{
@@ -354,7 +354,7 @@ public partial class FightingUI : UIBase
 					GlobalData.g_AquaSlotTemplateMgr.m_FishFood += num4;
 					GlobalData.g_AquaSlotTemplateMgr.OnDataSave();
 					this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(27);
-					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num4, true, false, false, false, false, false, false);
+					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, num4, true, false, false, false, false, false, false);
 				}
 				// The reward button is greyed and disabled after claiming; the click counter is
 				// saved so the growing secret chance survives restarts.
@@ -390,7 +390,7 @@ public partial class FightingUI : UIBase
 						this.m_pMyChar.SaveFlagOpenSecret();
 						this.SetSecretButton();
 						this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(48);
-						this.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], 7);
+						this.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], 7);
 						GlobalData.QuestCountUp(6, 0);
 						this.QuestStateCheck();
 					}
@@ -405,7 +405,7 @@ public partial class FightingUI : UIBase
 							this.m_pMyChar.SaveMoney();
 							this.SetTopUI();
 							this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(4);
-							this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num6, false, false, false, false, false, false, false);
+							this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, num6, false, false, false, false, false, false, false);
 						}
 						else
 						{
@@ -426,7 +426,7 @@ public partial class FightingUI : UIBase
 							GlobalData.g_AquaSlotTemplateMgr.m_FishFood += num7;
 							GlobalData.g_AquaSlotTemplateMgr.OnDataSave();
 							this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(27);
-							this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num7, true, false, false, false, false, false, false);
+							this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, num7, true, false, false, false, false, false, false);
 						}
 					}
 				}
@@ -438,7 +438,7 @@ public partial class FightingUI : UIBase
 					this.m_pMyChar.SaveMoney();
 					this.SetTopUI();
 					this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(4);
-					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num8, false, false, false, false, false, false, false);
+					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, num8, false, false, false, false, false, false, false);
 				}
 				else
 				{
@@ -459,7 +459,7 @@ public partial class FightingUI : UIBase
 					GlobalData.g_AquaSlotTemplateMgr.m_FishFood += num9;
 					GlobalData.g_AquaSlotTemplateMgr.OnDataSave();
 					this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(27);
-					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], true, num9, true, false, false, false, false, false, false);
+					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, num9, true, false, false, false, false, false, false);
 				}
 				this.m_pRewardButtonOff.SetActive(true);
 				this.m_pRewardButtonSpriteCoin.SetActive(false);
@@ -496,7 +496,7 @@ public partial class FightingUI : UIBase
 			if (this.m_nPhase > 0)
 			{
 				this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(8);
-				this.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], 1);
+				this.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], 1);
 			}
 			else
 			{
@@ -516,7 +516,7 @@ public partial class FightingUI : UIBase
 			if (this.m_nPhase > 0)
 			{
 				this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(8);
-				this.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], 1);
+				this.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], 1);
 			}
 			else
 			{
@@ -680,7 +680,7 @@ public partial class FightingUI : UIBase
 				{
 					this.CloseSelectPopup();
 					this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(9);
-					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
+					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
 				}
 			}
 			else if (this.m_wSelectType == 99UL)
@@ -1010,7 +1010,7 @@ public partial class FightingUI : UIBase
 			case 0:
 				this.uiBasePopup(string.Concat(new object[]
 				{
-					this.m_pQuestTemplate.szName[(int)this.m_pMyChar.m_wLanguage],
+					this.m_pQuestTemplate.szName[this.m_pMyChar.m_wLanguage],
 					" (",
 					this.m_pMyChar.m_QuestCount,
 					"/",
@@ -1021,7 +1021,7 @@ public partial class FightingUI : UIBase
 			case 1:
 				this.uiBasePopup(string.Concat(new object[]
 				{
-					this.m_pQuestTemplate.szName[(int)this.m_pMyChar.m_wLanguage],
+					this.m_pQuestTemplate.szName[this.m_pMyChar.m_wLanguage],
 					" (",
 					this.m_pMyChar.m_QuestCount,
 					"/",
@@ -1032,7 +1032,7 @@ public partial class FightingUI : UIBase
 			case 2:
 				this.uiBasePopup(string.Concat(new object[]
 				{
-					this.m_pQuestTemplate.szName[(int)this.m_pMyChar.m_wLanguage],
+					this.m_pQuestTemplate.szName[this.m_pMyChar.m_wLanguage],
 					" (",
 					this.m_pMyChar.m_QuestCount,
 					"/",
@@ -1043,7 +1043,7 @@ public partial class FightingUI : UIBase
 			case 3:
 				this.uiBasePopup(string.Concat(new object[]
 				{
-					this.m_pQuestTemplate.szName[(int)this.m_pMyChar.m_wLanguage],
+					this.m_pQuestTemplate.szName[this.m_pMyChar.m_wLanguage],
 					" (",
 					this.m_pMyChar.m_QuestCount,
 					"/",
@@ -1054,7 +1054,7 @@ public partial class FightingUI : UIBase
 			case 4:
 				this.uiBasePopup(string.Concat(new object[]
 				{
-					this.m_pQuestTemplate.szName[(int)this.m_pMyChar.m_wLanguage],
+					this.m_pQuestTemplate.szName[this.m_pMyChar.m_wLanguage],
 					" (",
 					this.m_pMyChar.m_QuestCount,
 					"/",
@@ -1065,7 +1065,7 @@ public partial class FightingUI : UIBase
 			case 5:
 				this.uiBasePopup(string.Concat(new object[]
 				{
-					this.m_pQuestTemplate.szName[(int)this.m_pMyChar.m_wLanguage],
+					this.m_pQuestTemplate.szName[this.m_pMyChar.m_wLanguage],
 					" (",
 					this.m_pMyChar.m_QuestCount,
 					"/",
@@ -1076,7 +1076,7 @@ public partial class FightingUI : UIBase
 			case 6:
 				this.uiBasePopup(string.Concat(new object[]
 				{
-					this.m_pQuestTemplate.szName[(int)this.m_pMyChar.m_wLanguage],
+					this.m_pQuestTemplate.szName[this.m_pMyChar.m_wLanguage],
 					" (",
 					this.m_pMyChar.m_QuestCount,
 					"/",
@@ -1113,13 +1113,13 @@ public partial class FightingUI : UIBase
 				else
 				{
 					this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(9);
-					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)SingleTon.MyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
+					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[SingleTon.MyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
 				}
 			}
 			else
 			{
 				this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(41);
-				this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)SingleTon.MyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
+				this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[SingleTon.MyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
 			}
 			break;
 		case "Secret_btn":
@@ -1141,7 +1141,7 @@ public partial class FightingUI : UIBase
 				else
 				{
 					this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(71);
-					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
+					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
 				}
 			}
 			break;
@@ -1152,7 +1152,7 @@ public partial class FightingUI : UIBase
 			if (this.m_nPhase > 0)
 			{
 				this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(8);
-				this.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], 1);
+				this.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], 1);
 				GlobalData.g_IsLobbyMenu = false;
 			}
 			else
@@ -1173,7 +1173,7 @@ public partial class FightingUI : UIBase
 			if (this.m_nPhase > 0)
 			{
 				this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(8);
-				this.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], 1);
+				this.uiBaseSelectPopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], 1);
 			}
 			else
 			{
@@ -1280,7 +1280,7 @@ public partial class FightingUI : UIBase
 				else
 				{
 					this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(7);
-					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[(int)this.m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
+					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
 				}
 			}
 			break;
