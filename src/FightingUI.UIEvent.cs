@@ -259,13 +259,13 @@ public partial class FightingUI : UIBase
 			// full-screen ad.
 			if (this.m_pMyChar.m_flagOnePunch)
 			{
-				UISprite component = this.m_pTweenRewardIcon.GetComponent<UISprite>();
+				UISprite pUISpriteRewardIcon = this.m_pTweenRewardIcon.GetComponent<UISprite>();
 				// Incremented before the roll so the secret-area chance grows with each claim:
 				// Range(0, 90) yields 0..89, and the test is <= 30 * n. At n=1 that is 31/90
 				// (about 34%), at n=2 61/90 (about 68%), and n>=3 always succeeds.
 				this.m_pMyChar.m_rewardClickNum++;
 				this.m_pUILabelRewardFishCount.text = this.m_pMyChar.m_wRewardFishCount.ToString() + "/5";
-				component.alpha = 0f;
+				pUISpriteRewardIcon.alpha = 0f;
 				this.m_pTweenRewardIcon.enabled = false;
 				this.m_pTweenRewardCount.transform.localScale = Vector3.one;
 				this.m_pTweenRewardCount.enabled = false;
@@ -296,65 +296,65 @@ public partial class FightingUI : UIBase
 						{
 							// Range with int arguments excludes the upper bound, so the coin
 							// reward is 200..500 inclusive.
-							ushort num = (ushort)UnityEngine.Random.Range(200, 501);
-							this.m_pMyChar.m_dwMoney += num;
+							ushort wCoin = (ushort)UnityEngine.Random.Range(200, 501);
+							this.m_pMyChar.m_dwMoney += wCoin;
 							this.m_pMyChar.SaveMoney();
 							this.SetTopUI();
 							this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(4);
-							this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, num, false, false, false, false, false, false, false);
+							this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, wCoin, false, false, false, false, false, false, false);
 						}
 						else
 						{
 							// Food amount distribution from 0..99: below 60 gives 1 (60%), 60..94
 							// gives 2 (35%), 95..99 gives 3 (5%).
-							ushort num2 = (ushort)UnityEngine.Random.Range(0, 100);
-							if (num2 < 60)
+							ushort wFood = (ushort)UnityEngine.Random.Range(0, 100);
+							if (wFood < 60)
 							{
-								num2 = 1;
+								wFood = 1;
 							}
-							else if (num2 < 95)
+							else if (wFood < 95)
 							{
-								num2 = 2;
+								wFood = 2;
 							}
 							else
 							{
-								num2 = 3;
+								wFood = 3;
 							}
-							GlobalData.g_AquaSlotTemplateMgr.m_FishFood += num2;
+							GlobalData.g_AquaSlotTemplateMgr.m_FishFood += wFood;
 							GlobalData.g_AquaSlotTemplateMgr.OnDataSave();
 							this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(27);
-							this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, num2, true, false, false, false, false, false, false);
+							this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, wFood, true, false, false, false, false, false, false);
 						}
 					}
 				}
 				else if (UnityEngine.Random.Range(0, 100) < 50)
 				{
-					ushort num3 = (ushort)UnityEngine.Random.Range(200, 501);
-					this.m_pMyChar.m_dwMoney += num3;
+					ushort wCoin = (ushort)UnityEngine.Random.Range(200, 501);
+					this.m_pMyChar.m_dwMoney += wCoin;
 					this.m_pMyChar.SaveMoney();
 					this.SetTopUI();
 					this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(4);
-					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, num3, false, false, false, false, false, false, false);
+					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, wCoin, false, false, false, false, false, false, false);
 				}
 				else
 				{
-					ushort num4 = (ushort)UnityEngine.Random.Range(0, 100);
-					if (num4 < 60)
+					ushort wFood = (ushort)UnityEngine.Random.Range(0, 100);
+					if (wFood < 60)
 					{
-						num4 = 1;
+						wFood = 1;
 					}
-					else if (num4 < 95)
+					else if (wFood < 95)
 					{
-						num4 = 2;
+						wFood = 2;
 					}
 					else
 					{
-						num4 = 3;
+						wFood = 3;
 					}
-					GlobalData.g_AquaSlotTemplateMgr.m_FishFood += num4;
+					GlobalData.g_AquaSlotTemplateMgr.m_FishFood += wFood;
 					GlobalData.g_AquaSlotTemplateMgr.OnDataSave();
 					this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(27);
-					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, num4, true, false, false, false, false, false, false);
+					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, wFood, true, false, false, false, false, false, false);
 				}
 				// The reward button is greyed and disabled after claiming; the click counter is
 				// saved so the growing secret chance survives restarts.
@@ -366,13 +366,13 @@ public partial class FightingUI : UIBase
 			}
 			else if (this.m_pMyChar.m_wRewardFishCount == 5)
 			{
-				UISprite component2 = this.m_pTweenRewardIcon.GetComponent<UISprite>();
+				UISprite pUISpriteRewardIcon = this.m_pTweenRewardIcon.GetComponent<UISprite>();
 				this.m_pMyChar.m_rewardClickNum++;
 				// Subtracts exactly five; with the == 5 check above, this always leaves zero.
 				this.m_pMyChar.m_wRewardFishCount -= 5;
 				this.m_pMyChar.SaveRewardFishCount();
 				this.m_pUILabelRewardFishCount.text = this.m_pMyChar.m_wRewardFishCount.ToString() + "/5";
-				component2.alpha = 0f;
+				pUISpriteRewardIcon.alpha = 0f;
 				this.m_pTweenRewardIcon.enabled = false;
 				this.m_pTweenRewardCount.transform.localScale = Vector3.one;
 				this.m_pTweenRewardCount.enabled = false;
@@ -400,66 +400,66 @@ public partial class FightingUI : UIBase
 						// when changing amounts or odds.
 						if (UnityEngine.Random.Range(0, 100) < 50)
 						{
-							ushort num6 = (ushort)UnityEngine.Random.Range(200, 501);
-							this.m_pMyChar.m_dwMoney += num6;
+							ushort wCoin = (ushort)UnityEngine.Random.Range(200, 501);
+							this.m_pMyChar.m_dwMoney += wCoin;
 							this.m_pMyChar.SaveMoney();
 							this.SetTopUI();
 							this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(4);
-							this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, num6, false, false, false, false, false, false, false);
+							this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, wCoin, false, false, false, false, false, false, false);
 						}
 						else
 						{
 							// Food split: 60% give 1, 35% give 2, 5% give 3.
-							ushort num7 = (ushort)UnityEngine.Random.Range(0, 100);
-							if (num7 < 60)
+							ushort wFood = (ushort)UnityEngine.Random.Range(0, 100);
+							if (wFood < 60)
 							{
-								num7 = 1;
+								wFood = 1;
 							}
-							else if (num7 < 95)
+							else if (wFood < 95)
 							{
-								num7 = 2;
+								wFood = 2;
 							}
 							else
 							{
-								num7 = 3;
+								wFood = 3;
 							}
-							GlobalData.g_AquaSlotTemplateMgr.m_FishFood += num7;
+							GlobalData.g_AquaSlotTemplateMgr.m_FishFood += wFood;
 							GlobalData.g_AquaSlotTemplateMgr.OnDataSave();
 							this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(27);
-							this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, num7, true, false, false, false, false, false, false);
+							this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, wFood, true, false, false, false, false, false, false);
 						}
 					}
 				}
 				else if (UnityEngine.Random.Range(0, 100) < 50)
 				{
 					// Coins are 200..500 because the int Range upper bound is exclusive.
-					ushort num8 = (ushort)UnityEngine.Random.Range(200, 501);
-					this.m_pMyChar.m_dwMoney += num8;
+					ushort wCoin = (ushort)UnityEngine.Random.Range(200, 501);
+					this.m_pMyChar.m_dwMoney += wCoin;
 					this.m_pMyChar.SaveMoney();
 					this.SetTopUI();
 					this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(4);
-					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, num8, false, false, false, false, false, false, false);
+					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, wCoin, false, false, false, false, false, false, false);
 				}
 				else
 				{
 					// Same 60/35/5 food split.
-					ushort num9 = (ushort)UnityEngine.Random.Range(0, 100);
-					if (num9 < 60)
+					ushort wFood = (ushort)UnityEngine.Random.Range(0, 100);
+					if (wFood < 60)
 					{
-						num9 = 1;
+						wFood = 1;
 					}
-					else if (num9 < 95)
+					else if (wFood < 95)
 					{
-						num9 = 2;
+						wFood = 2;
 					}
 					else
 					{
-						num9 = 3;
+						wFood = 3;
 					}
-					GlobalData.g_AquaSlotTemplateMgr.m_FishFood += num9;
+					GlobalData.g_AquaSlotTemplateMgr.m_FishFood += wFood;
 					GlobalData.g_AquaSlotTemplateMgr.OnDataSave();
 					this.m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(27);
-					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, num9, true, false, false, false, false, false, false);
+					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], true, wFood, true, false, false, false, false, false, false);
 				}
 				this.m_pRewardButtonOff.SetActive(true);
 				this.m_pRewardButtonSpriteCoin.SetActive(false);
@@ -958,14 +958,14 @@ public partial class FightingUI : UIBase
 			{
 				// Remaining time converted to whole minutes. Under 60 units the less-than-a-minute
 				// text is shown; for example 150 gives 2.5, which prints as 2.
-				float num10 = (float)this.m_pMyChar.m_wLureEffectTime / 60f;
-				if (num10 < 1f)
+				float fLureMinutes = (float)this.m_pMyChar.m_wLureEffectTime / 60f;
+				if (fLureMinutes < 1f)
 				{
 					this.OpenTextPopup(GlobalData.g_UITemplateMgr.GetTemplate(58, this.m_pMyChar.m_wLanguage) + "50%", GlobalData.g_UITemplateMgr.GetTemplate(146, this.m_pMyChar.m_wLanguage) + " : " + GlobalData.g_UITemplateMgr.GetTemplate(148, this.m_pMyChar.m_wLanguage), 0, true);
 				}
 				else
 				{
-					this.OpenTextPopup(GlobalData.g_UITemplateMgr.GetTemplate(58, this.m_pMyChar.m_wLanguage) + "50%", string.Format(GlobalData.g_UITemplateMgr.GetTemplate(146, this.m_pMyChar.m_wLanguage) + " : " + GlobalData.g_UITemplateMgr.GetTemplate(147, this.m_pMyChar.m_wLanguage), (int)num10), 0, true);
+					this.OpenTextPopup(GlobalData.g_UITemplateMgr.GetTemplate(58, this.m_pMyChar.m_wLanguage) + "50%", string.Format(GlobalData.g_UITemplateMgr.GetTemplate(146, this.m_pMyChar.m_wLanguage) + " : " + GlobalData.g_UITemplateMgr.GetTemplate(147, this.m_pMyChar.m_wLanguage), (int)fLureMinutes), 0, true);
 				}
 			}
 			break;
