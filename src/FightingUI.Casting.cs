@@ -319,7 +319,7 @@ public partial class FightingUI : UIBase
 
 			m_pUILabelChallengeCount.text = "x" + m_pMyChar.m_wChallengeCount;
 			// Challenge coin reward is 2^count × 100; count 3 shows 800.
-			m_pUILabelChallengeCoin.text = Mathf.FloorToInt(Mathf.Pow(2.0f, (float)m_pMyChar.m_wChallengeCount) * 100.0f).ToString();
+			m_pUILabelChallengeCoin.text = Mathf.FloorToInt(Mathf.Pow(2.0f, m_pMyChar.m_wChallengeCount) * 100.0f).ToString();
 			m_pUILabelChallengeHook.text = m_pMyChar.m_wChallengeCount.ToString() + "";
 
 			m_fChallengeTime = 300.0f;

@@ -958,7 +958,7 @@ public partial class FightingUI : UIBase
 			{
 				// Remaining time converted to whole minutes. Under 60 units the less-than-a-minute
 				// text is shown; for example 150 gives 2.5, which prints as 2.
-				float fLureMinutes = (float)this.m_pMyChar.m_wLureEffectTime / 60f;
+				float fLureMinutes = this.m_pMyChar.m_wLureEffectTime / 60f;
 				if (fLureMinutes < 1f)
 				{
 					this.OpenTextPopup(GlobalData.g_UITemplateMgr.GetTemplate(58, this.m_pMyChar.m_wLanguage) + "50%", GlobalData.g_UITemplateMgr.GetTemplate(146, this.m_pMyChar.m_wLanguage) + " : " + GlobalData.g_UITemplateMgr.GetTemplate(148, this.m_pMyChar.m_wLanguage), 0, true);
@@ -1246,7 +1246,7 @@ public partial class FightingUI : UIBase
 				if (this.m_pMyChar.m_flagUSAUnit)
 				{
 					// Converts metres to yards and truncates: 100 m gives 109 yd.
-					text += (int)((float)this.m_pMyChar.m_SpecialBuffItem[3] * 1.0936133f);
+					text += (int)(this.m_pMyChar.m_SpecialBuffItem[3] * 1.0936133f);
 					text += "yd";
 				}
 				else
