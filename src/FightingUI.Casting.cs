@@ -20,8 +20,8 @@ public partial class FightingUI : UIBase
 
 		m_pFish.FishFailJump();
 
-		GlobalData.OnLoopFXStop(1);
-		GlobalData.OnLoopFXStop(2);
+		GlobalData.OnLoopFXStop((int)GlobalData.eLoopSound.WaterRandom);
+		GlobalData.OnLoopFXStop((int)GlobalData.eLoopSound.WaterMove);
 		m_pRod.DestroyLine();
 		m_pFishIcon.SetActive(false);
 		m_pTensionUI.SetActive(false);
@@ -66,8 +66,8 @@ public partial class FightingUI : UIBase
 
 		m_pFish.FishFailJump();
 		
-		GlobalData.OnLoopFXStop(1);
-		GlobalData.OnLoopFXStop(2);
+		GlobalData.OnLoopFXStop((int)GlobalData.eLoopSound.WaterRandom);
+		GlobalData.OnLoopFXStop((int)GlobalData.eLoopSound.WaterMove);
 		m_pRod.DestroyLine();
 		m_pFishIcon.SetActive(false);
 		m_pTensionUI.SetActive(false);
@@ -198,7 +198,7 @@ public partial class FightingUI : UIBase
 		m_pReel.SetActive(false);
 
 		GlobalData.OnLoopFXAllStop();
-		GlobalData.OnLoopFXPlay(0);
+		GlobalData.OnLoopFXPlay((int)GlobalData.eLoopSound.Sea);
 
 		m_pBGM.Stop();
 
@@ -349,7 +349,7 @@ public partial class FightingUI : UIBase
 		m_wBigFishRate = 0;
 		if (m_pMyChar.m_flagLevelUp)
 		{
-			m_wTutorialPhase = 12;
+			m_wTutorialPhase = (ushort)TUTORIAL_PHASE.TUTORIAL_LEVEL_UP;
 			OnTutorial(true, 17);
 			
 			m_pMyChar.m_flagLevelUp = false;
