@@ -3,7 +3,7 @@ using UnityEngine;
 
 /*
 *********************************************************************************************************
-*	함 수 명 : FightingMultiUI (4)
+*	함 수 명 : FightingMultiUI
 *	함수설명 : 멀티 낚시 UI: the set-up of the screen, the round it drives (cast, bite, fight, land,
 *	           fail, time over) and the members the other pieces call, after FightingUI's
 *********************************************************************************************************
