@@ -27,15 +27,15 @@ public partial class FightingMultiUI : UIBase
                     string str = m_pFish.GetFishTemplate().m_nExp.ToString();
                     if (m_pMyChar.isApplyCapsuleItemXP == true)
                     {
-                        str += (" + ( " + ((int)((float)m_pFish.GetFishTemplate().m_nExp * 0.2f)).ToString() + " )");
+                        str += (" + ( " + ((int)(m_pFish.GetFishTemplate().m_nExp * 0.2f)).ToString() + " )");
                         // Releasing pays more XP than selling or keeping. With a template XP of
                         // 100 this grants 140 with the capsule item and 120 without it. The uint
                         // cast truncates any fraction.
-                        m_pMyChar.ExpUp((uint)((float)m_pFish.GetFishTemplate().m_nExp * 1.4f));
+                        m_pMyChar.ExpUp((uint)(m_pFish.GetFishTemplate().m_nExp * 1.4f));
                     }
                     else
                     {
-                        m_pMyChar.ExpUp((uint)((float)m_pFish.GetFishTemplate().m_nExp * 1.2f));
+                        m_pMyChar.ExpUp((uint)(m_pFish.GetFishTemplate().m_nExp * 1.2f));
                     }
                     SetTopUI();
 
@@ -47,7 +47,7 @@ public partial class FightingMultiUI : UIBase
                     m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(5);
                     // The popup text is built from the template XP and a fixed 20% figure. It is
                     // worked out separately from the amount passed to ExpUp above.
-                    OnPopup(m_pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage] + "\n\n" + str + " + ( "+ (int)((float)m_pFish.GetFishTemplate().m_nExp * 0.2f) + " ) XP", false, 0);
+                    OnPopup(m_pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage] + "\n\n" + str + " + ( "+ (int)(m_pFish.GetFishTemplate().m_nExp * 0.2f) + " ) XP", false, 0);
                     
                     // The catch is saved before the ranking, achievement and book-new checks, so
                     // those checks see the updated counts.
@@ -65,12 +65,12 @@ public partial class FightingMultiUI : UIBase
                     string str = m_pFish.GetFishTemplate().m_nExp.ToString();
                     if (m_pMyChar.isApplyCapsuleItemXP == true)
                     {
-                        str += (" + ( " + ((int)((float)m_pFish.GetFishTemplate().m_nExp * 0.2f)).ToString() + " )");
-                        m_pMyChar.ExpUp((uint)((float)m_pFish.GetFishTemplate().m_nExp * 1.4f));
+                        str += (" + ( " + ((int)(m_pFish.GetFishTemplate().m_nExp * 0.2f)).ToString() + " )");
+                        m_pMyChar.ExpUp((uint)(m_pFish.GetFishTemplate().m_nExp * 1.4f));
                     }
                     else
                     {
-                        m_pMyChar.ExpUp((uint)((float)m_pFish.GetFishTemplate().m_nExp * 1.2f));
+                        m_pMyChar.ExpUp((uint)(m_pFish.GetFishTemplate().m_nExp * 1.2f));
                     }
                     SetTopUI();
                     // Outside a challenge, the full-screen banner decision is refreshed here. The
@@ -80,7 +80,7 @@ public partial class FightingMultiUI : UIBase
                     m_pMyChar.m_wChallengeCount = 1;
                     m_pMyChar.m_flagChallenge = false;
                     m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(5);
-                    OnPopup(m_pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage] + "\n\n" + str + " + ( " + (int)((float)m_pFish.GetFishTemplate().m_nExp * 0.2f) + " ) XP", false, 0);
+                    OnPopup(m_pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage] + "\n\n" + str + " + ( " + (int)(m_pFish.GetFishTemplate().m_nExp * 0.2f) + " ) XP", false, 0);
 
                     m_pMyChar.SaveFishCount(m_wFishID, true);
                     m_pMyChar.SaveFishData(m_wFishID);
@@ -111,7 +111,7 @@ public partial class FightingMultiUI : UIBase
                 m_pMyChar.m_dwMoney += (uint)(m_nFishMoney);
                 if (m_pMyChar.isApplyCapsuleItemXP == true)
                 {
-                    m_pMyChar.ExpUp((uint)((float)m_pFish.GetFishTemplate().m_nExp * 1.2f));
+                    m_pMyChar.ExpUp((uint)(m_pFish.GetFishTemplate().m_nExp * 1.2f));
                 }
                 else
                 {
@@ -164,7 +164,7 @@ public partial class FightingMultiUI : UIBase
                     {
                         if (m_pMyChar.isApplyCapsuleItemXP == true)
                         {
-                            m_pMyChar.ExpUp((uint)((float)m_pFish.GetFishTemplate().m_nExp * 1.2f));
+                            m_pMyChar.ExpUp((uint)(m_pFish.GetFishTemplate().m_nExp * 1.2f));
                         }
                         else
                         {
