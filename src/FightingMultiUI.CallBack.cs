@@ -712,7 +712,7 @@ public partial class FightingMultiUI : UIBase
 		{
 			// The map's name is the UI template MapSelectUI names its slot with.
 			m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)MapSelectUI.m_MapNameDescIndex[m_wMapID - 1]);
-			m_pUILabelMapName.text = m_pUITemplate.m_szDesc[(int)(m_pMyChar.m_wLanguage)];
+			m_pUILabelMapName.text = m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage];
 			m_pMapName.SetActive(true);
 			m_pCameraAni.Play("Start");
 			GlobalData.CreateTimeSchedule(100, null, OnCallBackResult, 1.7f, "TimeScheduleDelegate");

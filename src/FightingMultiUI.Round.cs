@@ -364,7 +364,7 @@ public partial class FightingMultiUI : UIBase
 		if (m_pMyChar.m_flagFightingCameraAni)
 		{
 			m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)MapSelectUI.m_MapNameDescIndex[m_wMapID - 1]);
-			m_pUILabelMapName.text = m_pUITemplate.m_szDesc[(int)(m_pMyChar.m_wLanguage)];
+			m_pUILabelMapName.text = m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage];
 			m_pMapName.SetActive(true);
 			m_pCameraAni.Play("Start");
 			GlobalData.CreateTimeSchedule(100, null, OnCallBackResult, 1.7f, "TimeScheduleDelegate");
@@ -863,7 +863,7 @@ public partial class FightingMultiUI : UIBase
 
 						int nRate = (m_nStrikingCount == 4) ? 50 : m_nStrikingCount * 10;
 						m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)TEXT_TYPE.BUFF_STRIKE);
-						m_pUILabelStrikingBuff.text = string.Format(m_pUITemplate.m_szDesc[(int)m_pMyChar.m_wLanguage], nRate);
+						m_pUILabelStrikingBuff.text = string.Format(m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage], nRate);
 
 						if (m_nStrikingCount >= 4)
 						{
