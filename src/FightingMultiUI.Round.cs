@@ -471,7 +471,7 @@ public partial class FightingMultiUI : UIBase
 
 			if (Input.touchCount > 0)
 			{
-				m_pUIButtonReel.transform.localPosition = new Vector3(m_pUIButtonReel.transform.localPosition.x, m_pUICamera.ScreenToViewportPoint((Vector3)Input.GetTouch(0).position).y * 1280.0f - 240, m_pUIButtonReel.transform.localPosition.z);
+				m_pUIButtonReel.transform.localPosition = new Vector3(m_pUIButtonReel.transform.localPosition.x, m_pUICamera.ScreenToViewportPoint(Input.GetTouch(0).position).y * 1280.0f - 240, m_pUIButtonReel.transform.localPosition.z);
 			}
 
 			if (m_pUIButtonReel.transform.localPosition.y > 135.0f)
