@@ -525,7 +525,7 @@ public partial class FightingMultiUI : UIBase
 		m_pUISpriteReelArrow.gameObject.SetActive(true);
 
 		//ドラッグリールの長さリセット
-		UpdateTensionUIPosEffect(0);
+		UpdateTensionUIPosEffect((ushort)TENSIONUI_EFFECT.OFF);
 
 		m_pUITweenRotationReelSpin.transform.localEulerAngles = Vector3.zero;
 		m_pUITweenRotationReelSpin.ResetToBeginning();

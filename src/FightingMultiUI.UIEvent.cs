@@ -212,7 +212,7 @@ public partial class FightingMultiUI : UIBase
                 break;
             //물고기 공유
             case "Button_Share":
-                GlobalData.QuestCountUp(11);
+                GlobalData.QuestCountUp((ushort)QuestType.Share);
                 ViewScreenShotLogo();
                 break;
             //메뉴 버튼
@@ -551,7 +551,7 @@ public partial class FightingMultiUI : UIBase
                 break;
             case "Select_Cancel_btn":
                 CloseSelectPopup();
-                GlobalData.OnFXSoundPlay(6, this.gameObject);
+                GlobalData.OnFXSoundPlay((ushort)SOUND_TYPE.T_fish_clickopen, this.gameObject);
                 // Cancelling the sign-in popup signs out of the platform again.
                 if (m_wSelectType == 5)
                 {
