@@ -24,10 +24,10 @@ public partial class FightingMultiUI : UIBase
                 // challenge count and resets the challenge timer instead of ending the run.
                 if (m_pMyChar.m_flagChallenge == true)
                 {
-                    string str = m_pFish.GetFishTemplate().m_nExp.ToString();
+                    string szExp = m_pFish.GetFishTemplate().m_nExp.ToString();
                     if (m_pMyChar.isApplyCapsuleItemXP == true)
                     {
-                        str += (" + ( " + ((int)(m_pFish.GetFishTemplate().m_nExp * 0.2f)).ToString() + " )");
+                        szExp += (" + ( " + ((int)(m_pFish.GetFishTemplate().m_nExp * 0.2f)).ToString() + " )");
                         // Releasing pays more XP than selling or keeping. With a template XP of
                         // 100 this grants 140 with the capsule item and 120 without it. The uint
                         // cast truncates any fraction.
@@ -47,7 +47,7 @@ public partial class FightingMultiUI : UIBase
                     m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(5);
                     // The popup text is built from the template XP and a fixed 20% figure. It is
                     // worked out separately from the amount passed to ExpUp above.
-                    OnPopup(m_pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage] + "\n\n" + str + " + ( "+ (int)(m_pFish.GetFishTemplate().m_nExp * 0.2f) + " ) XP", false, 0);
+                    OnPopup(m_pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage] + "\n\n" + szExp + " + ( "+ (int)(m_pFish.GetFishTemplate().m_nExp * 0.2f) + " ) XP", false, 0);
                     
                     // The catch is saved before the ranking, achievement and book-new checks, so
                     // those checks see the updated counts.
@@ -62,10 +62,10 @@ public partial class FightingMultiUI : UIBase
                 }
                 else
                 {
-                    string str = m_pFish.GetFishTemplate().m_nExp.ToString();
+                    string szExp = m_pFish.GetFishTemplate().m_nExp.ToString();
                     if (m_pMyChar.isApplyCapsuleItemXP == true)
                     {
-                        str += (" + ( " + ((int)(m_pFish.GetFishTemplate().m_nExp * 0.2f)).ToString() + " )");
+                        szExp += (" + ( " + ((int)(m_pFish.GetFishTemplate().m_nExp * 0.2f)).ToString() + " )");
                         m_pMyChar.ExpUp((uint)(m_pFish.GetFishTemplate().m_nExp * 1.4f));
                     }
                     else
@@ -80,7 +80,7 @@ public partial class FightingMultiUI : UIBase
                     m_pMyChar.m_wChallengeCount = 1;
                     m_pMyChar.m_flagChallenge = false;
                     m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate(5);
-                    OnPopup(m_pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage] + "\n\n" + str + " + ( " + (int)(m_pFish.GetFishTemplate().m_nExp * 0.2f) + " ) XP", false, 0);
+                    OnPopup(m_pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage] + "\n\n" + szExp + " + ( " + (int)(m_pFish.GetFishTemplate().m_nExp * 0.2f) + " ) XP", false, 0);
 
                     m_pMyChar.SaveFishCount(m_wFishID, true);
                     m_pMyChar.SaveFishData(m_wFishID);
@@ -442,25 +442,25 @@ public partial class FightingMultiUI : UIBase
             //다시하기
             case "Button_Retry":
                 {
-                    int nValue;
+                    int nCost;
                     // The retry cost is 10 up to level 10 and 50 times the map ID after that, so
                     // map 3 costs 150. The player must have strictly more money than the cost, so
                     // an exact balance is refused.
                     if(m_pMyChar.m_wLevel <= 10)
                     {
-                        nValue = 10;
+                        nCost = 10;
                     }
                     else
                     {
-                        nValue = m_wMapID * 50;
+                        nCost = m_wMapID * 50;
                     }
 
                     // The fish ID is stored even when the retry is refused for lack of money.
                     m_pMyChar.m_wRetryFishID = m_wFishID;
-                    if (m_pMyChar.m_dwMoney > nValue)
+                    if (m_pMyChar.m_dwMoney > nCost)
                     {
                         //다시하기 애니메이션
-                        m_pMyChar.m_dwMoney -= (uint)nValue;
+                        m_pMyChar.m_dwMoney -= (uint)nCost;
                         m_pMyChar.SaveMoney();
                         SetTopUI();
 
