@@ -144,7 +144,7 @@ public class LogoUI : UIBase
         base.Awake();
         SetupNGuiMain();
         Loading_Label = GetUIGameObject("Label_LoadingText").GetComponent<UILabel>();
-        Loading_Label.text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)175, SingleTon.MyChar.m_wLanguage);
+        Loading_Label.text = GlobalData.g_UITemplateMgr.GetTemplate(175, SingleTon.MyChar.m_wLanguage);
 
         Page_Permission = GetUIGameObject("Permission_Page");
         Page_Movie = GetUIGameObject("company_logo");
@@ -184,7 +184,7 @@ public class LogoUI : UIBase
 
         LogoEffect_Complete = false;
 
-        GetUIGameObject("Tocuh Screen_text").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)133, SingleTon.MyChar.m_wLanguage);
+        GetUIGameObject("Tocuh Screen_text").GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate(133, SingleTon.MyChar.m_wLanguage);
                 
         m_pDistort.gameObject.SetActive(true);
         m_pSelectPopup.SetActive(false);
@@ -273,15 +273,15 @@ public class LogoUI : UIBase
     {
         if (_Type == ePermissionType.WRITE_EXTERNAL_STORAGE)
         {
-            Permission_Title_Label.text = GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)64, SingleTon.MyChar.m_wLanguage);
-            Permission_Discription_Label.text = GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)65, SingleTon.MyChar.m_wLanguage);
-            Permission_Button_Label.text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)44, SingleTon.MyChar.m_wLanguage);
+            Permission_Title_Label.text = GlobalData.g_MessageTemplateMgr.GetTemplate(64, SingleTon.MyChar.m_wLanguage);
+            Permission_Discription_Label.text = GlobalData.g_MessageTemplateMgr.GetTemplate(65, SingleTon.MyChar.m_wLanguage);
+            Permission_Button_Label.text = GlobalData.g_UITemplateMgr.GetTemplate(44, SingleTon.MyChar.m_wLanguage);
         }
         else if (Permission_Storage == false)
         {
             Permission_Title_Label.text = string.Empty;
-            Permission_Discription_Label.text = GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)66, SingleTon.MyChar.m_wLanguage);
-            Permission_Button_Label.text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)90, SingleTon.MyChar.m_wLanguage);
+            Permission_Discription_Label.text = GlobalData.g_MessageTemplateMgr.GetTemplate(66, SingleTon.MyChar.m_wLanguage);
+            Permission_Button_Label.text = GlobalData.g_UITemplateMgr.GetTemplate(90, SingleTon.MyChar.m_wLanguage);
         }
         else
         {
@@ -594,7 +594,7 @@ public class LogoUI : UIBase
                     }
                     else
                     {
-                        OnPopup(GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)34, SingleTon.MyChar.m_wLanguage));
+                        OnPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(34, SingleTon.MyChar.m_wLanguage));
                     }
                 }
                 else if (Singleton<FHPlatform>.Instance.mCloudLoad == true)
@@ -602,7 +602,7 @@ public class LogoUI : UIBase
                     OnPurchase(false);
                     SingleTon.MyChar.m_wLoadFinish = true;
                     SingleTon.MyChar.SaveLoadFinish();
-                    OnPopup(GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)32, SingleTon.MyChar.m_wLanguage));
+                    OnPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(32, SingleTon.MyChar.m_wLanguage));
                 }
 
 
@@ -619,7 +619,7 @@ public class LogoUI : UIBase
                 m_pUIButtonTitle.enabled = false;
                 m_title_bar_touch.SetActive(false);
                 m_FishingHookLogo.SetActive(false);
-                OnSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)11, SingleTon.MyChar.m_wLanguage), 6);
+                OnSelectPopup(GlobalData.g_MessageTemplateMgr.GetTemplate(11, SingleTon.MyChar.m_wLanguage), 6);
             }
         }
 
@@ -878,7 +878,7 @@ public class LogoUI : UIBase
         // Relies on the prefab layout: the message and button labels are the first and second
         // children two levels down.
         m_pPopup.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<UILabel>().text = szMessage;
-        m_pPopup.transform.GetChild(0).GetChild(0).GetChild(1).GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)172, SingleTon.MyChar.m_wLanguage);
+        m_pPopup.transform.GetChild(0).GetChild(0).GetChild(1).GetComponent<UILabel>().text = GlobalData.g_UITemplateMgr.GetTemplate(172, SingleTon.MyChar.m_wLanguage);
         m_pPopup.transform.Find("general pop-up").Find("Sprite_Money").gameObject.SetActive(false);
         m_pPopup.transform.Find("Serect_reward_popup").gameObject.SetActive(false);
         
@@ -901,8 +901,8 @@ public class LogoUI : UIBase
         m_pSelectPopupChild.transform.localPosition = Vector3.zero;
         // Reads m_szDesc by language index directly, unlike the GetTemplate(id, language) calls
         // elsewhere.
-        m_pUILabelOk.text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)44).m_szDesc[(int)SingleTon.MyChar.m_wLanguage];
-        m_pUILabelCancle.text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)45).m_szDesc[(int)SingleTon.MyChar.m_wLanguage];
+        m_pUILabelOk.text = GlobalData.g_UITemplateMgr.GetTemplate(44).m_szDesc[SingleTon.MyChar.m_wLanguage];
+        m_pUILabelCancle.text = GlobalData.g_UITemplateMgr.GetTemplate(45).m_szDesc[SingleTon.MyChar.m_wLanguage];
 
     }
 
