@@ -140,7 +140,7 @@ public class MapSelectUI : UIBase
                         m_pUIButtonMap[index].enabled = true;
                         var map_level = GetUIGameObject("Map_Level_Label_" + (index + 1));
                         m_pUILabelMapLevel[index] = map_level.GetComponent<UILabel>();
-                        m_pUILabelMapLevel[index].text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)171, m_pMyChar.m_wLanguage) + "  "+
+                        m_pUILabelMapLevel[index].text = GlobalData.g_UITemplateMgr.GetTemplate(171, m_pMyChar.m_wLanguage) + "  "+
                             "Lv." + m_RecommendLevel[index];
                         AdPopup.Instance.Show(false);
                         if(rewardVideoTimes[index] != null)
@@ -161,7 +161,7 @@ public class MapSelectUI : UIBase
 				m_pUIButtonMap[i].enabled = true;
                 var map_level = GetUIGameObject("Map_Level_Label_" + (i + 1));
                 m_pUILabelMapLevel[i] = map_level.GetComponent<UILabel>();
-                m_pUILabelMapLevel[i].text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)171, m_pMyChar.m_wLanguage) + "  " + 
+                m_pUILabelMapLevel[i].text = GlobalData.g_UITemplateMgr.GetTemplate(171, m_pMyChar.m_wLanguage) + "  " + 
 												"Lv." + m_RecommendLevel[i];
                 //광고영상 어떠한 사유로 해금하기를 생각해야함
                 if (rewardVideoTimes[i] != null)
@@ -184,7 +184,7 @@ public class MapSelectUI : UIBase
 		{
 			var pObj = GetUIGameObject("map select_text");
 			m_pUILabelMapSelect = pObj.GetComponent<UILabel>();
-			m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)1);
+			m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate(1);
 			m_pUILabelMapSelect.text = m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage];
 		}
 
