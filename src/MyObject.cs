@@ -283,7 +283,7 @@ public class MyObject
 		}
 
 		//바늘
-		m_wNeedle = GetUShort("Needle", (ushort)GlobalData.Get_MaxNeedle(m_wLevel));
+		m_wNeedle = GetUShort("Needle", GlobalData.Get_MaxNeedle(m_wLevel));
 		m_wNeedleTime = LoadNeedleTime();
 		m_wNeedleEndTimestamp = GetDate("NeedleEndTimestamp", UnbiasedTime.Instance.Now());
 		m_szNowDate = LoadNowDate();
