@@ -475,7 +475,7 @@ public class LogoUI : UIBase
         // This flag gates both Update and the AUDIO_LOAD callback. Nothing past the loading hint
         // runs before it is set.
         LogoEffect_Complete = true;
-        GlobalData.CreateTimeSchedule((int)DELEGATE_SCHEDULE.DELEGATE_SCHEDULE_REQ_SERVER_INFO, null, (OnCallBack)this.OnCallBackResult, 0.2f, "TimeScheduleDelegate");
+        GlobalData.CreateTimeSchedule((int)DELEGATE_SCHEDULE.DELEGATE_SCHEDULE_REQ_SERVER_INFO, null, this.OnCallBackResult, 0.2f, "TimeScheduleDelegate");
     }
     protected override void Update()
     {
@@ -725,7 +725,7 @@ public class LogoUI : UIBase
                     m_pGoogleLogo.SetActive(false);
                     // This is the same server-info schedule that Background_Effect creates at its
                     // end.
-                    GlobalData.CreateTimeSchedule((int)DELEGATE_SCHEDULE.DELEGATE_SCHEDULE_REQ_SERVER_INFO, null, (OnCallBack)this.OnCallBackResult, 0.2f, "TimeScheduleDelegate");
+                    GlobalData.CreateTimeSchedule((int)DELEGATE_SCHEDULE.DELEGATE_SCHEDULE_REQ_SERVER_INFO, null, this.OnCallBackResult, 0.2f, "TimeScheduleDelegate");
                 }
                 break;
             case "Select_OK_btn":
@@ -831,7 +831,7 @@ public class LogoUI : UIBase
 
 
                     // REVIVE_RIDE is scheduled even after NextScene has been requested.
-                    GlobalData.CreateTimeSchedule((int)DELEGATE_SCHEDULE.DELEGATE_SCHEDULE_REVIVE_RIDE, null, (OnCallBack)this.OnCallBackResult, 0.12f, "TimeScheduleDelegate");
+                    GlobalData.CreateTimeSchedule((int)DELEGATE_SCHEDULE.DELEGATE_SCHEDULE_REVIVE_RIDE, null, this.OnCallBackResult, 0.12f, "TimeScheduleDelegate");
 
                     break;
                 }
@@ -839,14 +839,14 @@ public class LogoUI : UIBase
             case (int)eCallBack.CallBack_TimeSchedule_OnPurchase:
                 {
                     // Retries the audio-load tick 3 s later.
-                    GlobalData.CreateTimeSchedule((int)DELEGATE_SCHEDULE.DELEGATE_SCHEDULE_AUDIO_LOAD, null, (OnCallBack)this.OnCallBackResult, 3.0f, "TimeScheduleDelegate");
+                    GlobalData.CreateTimeSchedule((int)DELEGATE_SCHEDULE.DELEGATE_SCHEDULE_AUDIO_LOAD, null, this.OnCallBackResult, 3.0f, "TimeScheduleDelegate");
 
                     break;
                 }
             
             case (int)eCallBack.CallBack_OnAwake:
                 {
-                    GlobalData.CreateTimeSchedule((int)DELEGATE_SCHEDULE.DELEGATE_SCHEDULE_AUDIO_LOAD, null, (OnCallBack)this.OnCallBackResult, 0.1f, "TimeScheduleDelegate");
+                    GlobalData.CreateTimeSchedule((int)DELEGATE_SCHEDULE.DELEGATE_SCHEDULE_AUDIO_LOAD, null, this.OnCallBackResult, 0.1f, "TimeScheduleDelegate");
                     break;
                 }
 
