@@ -491,8 +491,7 @@ public class LogoUI : UIBase
             if (Loading_Time >= 1.5f)
             {
                 Loading_Time = 0;
-                int _Value = UnityEngine.Random.Range(175, 178);
-                Loading_Label.text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)_Value, SingleTon.MyChar.m_wLanguage);
+                Loading_Label.text = GlobalData.g_UITemplateMgr.GetTemplate((ushort)UnityEngine.Random.Range(175, 178), SingleTon.MyChar.m_wLanguage);
             }
         }
         
@@ -867,8 +866,7 @@ public class LogoUI : UIBase
 
     public void OnPopup(string szMessage)
     {
-        var Prefab = Resources.Load("Prefabs/Panel_GlobalPopup");
-        m_pPopup = (GameObject)Instantiate(Prefab);
+        m_pPopup = (GameObject)Instantiate(Resources.Load("Prefabs/Panel_GlobalPopup"));
         // GameObject.Find returns null if "touch screen" is absent, and the access then throws. A
         // z of -1000 puts the popup in front.
         m_pPopup.transform.parent = GameObject.Find("touch screen").transform;
