@@ -72,8 +72,7 @@ public class MapSelectUI : UIBase
             rewardVideoTimes[i] = pMapButton.GetComponentInChildren<RewardVideoTimes>();
 
 			//맵 이름
-			var map_name = GetUIGameObject("Map_Name_Label_" + (i + 1));
-			m_pUILabelMapName[i] = map_name.GetComponent<UILabel>();
+			m_pUILabelMapName[i] = GetUIGameObject("Map_Name_Label_" + (i + 1)).GetComponent<UILabel>();
 			m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate((ushort)m_MapNameDescIndex[i]);
 			// m_wLanguage indexes the template's 16 descriptions, so it must be below 16.
 			m_pUILabelMapName[i].text = m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage];
@@ -82,10 +81,9 @@ public class MapSelectUI : UIBase
             if (i < 10)
             {
                 //레벨
-                var map_level = GetUIGameObject("Map_Level_Label_" + (i + 1));
                 // Only slots 1 to 10 get level text here. Slot 11 (i == 10) has its label fetched
                 // only once it opens.
-                m_pUILabelMapLevel[i] = map_level.GetComponent<UILabel>();
+                m_pUILabelMapLevel[i] = GetUIGameObject("Map_Level_Label_" + (i + 1)).GetComponent<UILabel>();
                 m_pUILabelMapLevel[i].text = "Lv." + m_RequiredLevel[i];
             }
 
@@ -138,8 +136,7 @@ public class MapSelectUI : UIBase
                         m_pLock[index].SetActive(false);
                         m_pButtonScale[index].enabled = true;
                         m_pUIButtonMap[index].enabled = true;
-                        var map_level = GetUIGameObject("Map_Level_Label_" + (index + 1));
-                        m_pUILabelMapLevel[index] = map_level.GetComponent<UILabel>();
+                        m_pUILabelMapLevel[index] = GetUIGameObject("Map_Level_Label_" + (index + 1)).GetComponent<UILabel>();
                         m_pUILabelMapLevel[index].text = GlobalData.g_UITemplateMgr.GetTemplate(171, m_pMyChar.m_wLanguage) + "  "+
                             "Lv." + m_RecommendLevel[index];
                         AdPopup.Instance.Show(false);
@@ -159,8 +156,7 @@ public class MapSelectUI : UIBase
 				m_pLock[i].SetActive(false);
 				m_pButtonScale[i].enabled = true;
 				m_pUIButtonMap[i].enabled = true;
-                var map_level = GetUIGameObject("Map_Level_Label_" + (i + 1));
-                m_pUILabelMapLevel[i] = map_level.GetComponent<UILabel>();
+                m_pUILabelMapLevel[i] = GetUIGameObject("Map_Level_Label_" + (i + 1)).GetComponent<UILabel>();
                 m_pUILabelMapLevel[i].text = GlobalData.g_UITemplateMgr.GetTemplate(171, m_pMyChar.m_wLanguage) + "  " + 
 												"Lv." + m_RecommendLevel[i];
                 //광고영상 어떠한 사유로 해금하기를 생각해야함
@@ -182,8 +178,7 @@ public class MapSelectUI : UIBase
 
 		//맵 선택
 		{
-			var pObj = GetUIGameObject("map select_text");
-			m_pUILabelMapSelect = pObj.GetComponent<UILabel>();
+			m_pUILabelMapSelect = GetUIGameObject("map select_text").GetComponent<UILabel>();
 			m_pUITemplate = GlobalData.g_UITemplateMgr.GetTemplate(1);
 			m_pUILabelMapSelect.text = m_pUITemplate.m_szDesc[m_pMyChar.m_wLanguage];
 		}
