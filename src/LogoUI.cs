@@ -210,14 +210,14 @@ public class LogoUI : UIBase
     {
         if (m_pUIGameObject != null)
         {
-            NGuiMain script = m_pUIGameObject.GetComponent<NGuiMain>();
-            if (script == null)
+            NGuiMain pNGuiMain = m_pUIGameObject.GetComponent<NGuiMain>();
+            if (pNGuiMain == null)
             {
-                script = m_pUIGameObject.AddComponent<NGuiMain>();
+                pNGuiMain = m_pUIGameObject.AddComponent<NGuiMain>();
             }
             // The OnAwake callback schedules the first AUDIO_LOAD tick 0.1 s later (see
             // OnCallBackResult).
-            script.SetUpCallBack((int)eCallBack.CallBack_OnAwake, new OnCallBack(this.OnCallBackResult));
+            pNGuiMain.SetUpCallBack((int)eCallBack.CallBack_OnAwake, new OnCallBack(this.OnCallBackResult));
         }
     }
 
@@ -392,10 +392,10 @@ public class LogoUI : UIBase
             // Position-based: the title is the first child and the body is the fourth. An extra
             // element or XML comment in the file shifts which node is read.
             XmlNode _Title = _Root.FirstChild;
-            XmlNode _Text2 = _Title.NextSibling.NextSibling.NextSibling;
+            XmlNode _Body = _Title.NextSibling.NextSibling.NextSibling;
 
             Agreed_Title_Label.text = _Title.InnerText;
-            Agreed_Discription_Label.text = _Text2.InnerText;
+            Agreed_Discription_Label.text = _Body.InnerText;
 
             Agreed_ScrollView.ResetPosition();
         }
