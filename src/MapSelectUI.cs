@@ -15,8 +15,8 @@ public class MapSelectUI : UIBase
 	/// level order (5, 15). RecommendLevel also picks the ad unlock tier, and m_MapNameDescIndex
 	/// holds the UI template ID of each slot's name.
 	/// </summary>
-	private static int[] m_RequiredLevel    = new int[11] { 1, 10, 20, 30, 40, 50, 60, 70, 5, 15, 80};
-    private static int[] m_RecommendLevel   = new int[11] { 1, 10, 20, 30, 40, 50, 60, 70, 5, 15, 80};
+	private static int[] m_RequiredLevel    = new int[MyObject.MAX_MAP] { 1, 10, 20, 30, 40, 50, 60, 70, 5, 15, 80};
+    private static int[] m_RecommendLevel   = new int[MyObject.MAX_MAP] { 1, 10, 20, 30, 40, 50, 60, 70, 5, 15, 80};
     //맵 이름 인덱스
 	public static int[] m_MapNameDescIndex = {2,3,4,5,6,54,80,134,163,164, 142};
 	//게임 세이브 데이타	
@@ -41,20 +41,20 @@ public class MapSelectUI : UIBase
 		m_pMyChar = SingleTon.MyChar;
 
 		//맵 버튼 사이즈
-		m_pButtonScale = new UIButtonScale[11];
+		m_pButtonScale = new UIButtonScale[MyObject.MAX_MAP];
 		//맵 버튼
-		m_pUIButtonMap = new UIButton[11];
+		m_pUIButtonMap = new UIButton[MyObject.MAX_MAP];
 		//맵 잠금장치 게임 오브젝트
-		m_pLock = new GameObject[11];
+		m_pLock = new GameObject[MyObject.MAX_MAP];
         //광고보고 해금하기
-        rewardVideoTimes = new RewardVideoTimes[11];
+        rewardVideoTimes = new RewardVideoTimes[MyObject.MAX_MAP];
 		//맵 이름 유아이
-		m_pUILabelMapName = new UILabel[11];
+		m_pUILabelMapName = new UILabel[MyObject.MAX_MAP];
 		//맵 레벨 유아이
-		m_pUILabelMapLevel = new UILabel[11];
+		m_pUILabelMapLevel = new UILabel[MyObject.MAX_MAP];
 
 		//데이터 초기화
-		for (int i = 0; i < 11; ++i)
+		for (int i = 0; i < MyObject.MAX_MAP; ++i)
 		{
 			//UI 데이터 얻기
 			GameObject pMapButton = GetUIGameObject("Map Select_Slot" + (i + 1));
