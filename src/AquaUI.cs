@@ -24,7 +24,7 @@ public class AquaUI : UIBase
 		base.Awake();
 
 		// The first aquarium (template 1, slot list 0 in UIBase.UpdateGrowTime).
-		m_pAquaTemplate = GlobalData.g_AquaTemplateMgr.GetTemplate((ushort)1);
+		m_pAquaTemplate = GlobalData.g_AquaTemplateMgr.GetTemplate(1);
 		m_pScreenShotLogo = GetUIGameObject("ScreenShotLogo");
 	}
 

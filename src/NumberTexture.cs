@@ -251,7 +251,7 @@ public class NumberTexture
                         dwDiv *= 10;
                     }
 
-                    uint dwParsing = (uint)(dwNumber / dwDiv);
+                    uint dwParsing = dwNumber / dwDiv;
                     arrayNumberList[i] = m_Texture[dwParsing];
                     dwNumber = dwNumber - dwParsing * dwDiv;
                 }

@@ -26,7 +26,7 @@ public class UIMoregames : MonoBehaviour
 		int h = Screen.height;
 		// Reference resolution is set to the real screen size, so canvas units equal pixels and
 		// the pixel positions below land as computed.
-		Vector2	refResolution = new Vector2((float)Screen.width,(float)Screen.height);
+		Vector2	refResolution = new Vector2(Screen.width,Screen.height);
 		scaler.referenceResolution = refResolution;
 		float[] fBgPosx		= {0.03f	,0.047f		};
 		float[] fMorePosx	= {0.03f	,0.047f		};
@@ -158,7 +158,7 @@ public class UIMoregames : MonoBehaviour
 					m_Readtexture.filterMode = FilterMode.Bilinear;
 					
 					image.sprite = Sprite.Create(	m_Readtexture,  
-													new Rect(0f, 0f, (float)m_Readtexture.width, (float)m_Readtexture.height),  
+													new Rect(0f, 0f, m_Readtexture.width, m_Readtexture.height),  
 													new Vector2(0.5f, 0.5f));
 					return true;
 				}else{
