@@ -65,8 +65,7 @@ public class AquaSlotTemplate
 		m_CatchTime = szCatchTime;
 		m_nCoin = nCoin;
 
-		AquaTemplate pTemplate = GlobalData.g_AquaTemplateMgr.GetTemplate((ushort)((int)SlotType + 1));
-		m_GrowTime = pTemplate.m_wGrothTime;
+		m_GrowTime = GlobalData.g_AquaTemplateMgr.GetTemplate((ushort)((int)SlotType + 1)).m_wGrothTime;
 		m_MaxMark = false;
 	}
 

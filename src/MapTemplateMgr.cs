@@ -69,10 +69,8 @@ public class MapTemplateMgr : MUIBase<MapTemplate>
 
 				if (listField.Length != 0)
 				{	
-					MapTemplate pData = new MapTemplate(listField);
-
 					//템플릿에 적용
-					AddTItem(pData);
+					AddTItem(new MapTemplate(listField));
 				}
 			}
 	    }

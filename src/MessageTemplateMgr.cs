@@ -65,8 +65,7 @@ public class MessageTemplateMgr : MUIBase<MessageTemplate>
 					continue;
 				}
 				
-				MessageTemplate	val		= new MessageTemplate(pszData);
-				AddTItem(val);
+				AddTItem(new MessageTemplate(pszData));
 			}
 		}
 		

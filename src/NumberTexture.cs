@@ -238,8 +238,7 @@ public class NumberTexture
                 // units digit.
                 if (i == 0)
                 {
-                    uint dwTemp = dwNumber;
-                    arrayNumberList[i] = m_Texture[dwTemp];
+                    arrayNumberList[i] = m_Texture[dwNumber];
                 }
                 else
                 {

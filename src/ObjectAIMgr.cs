@@ -28,8 +28,7 @@ public class ObjectAIMgr
 
     public void AddObjectAI(int nID, byte bType, byte bKind, float fAITime)
     {
-        ObjectAI pAI = new ObjectAI(nID, bType, bKind, fAITime);
-        m_mapData.Add(pAI);
+        m_mapData.Add(new ObjectAI(nID, bType, bKind, fAITime));
     }
 
     /// <summary>

@@ -208,14 +208,12 @@ public class RodObject : MonoBehaviour
                 m_pReadyLure.SetActive(false);
 
                 // 루어 생성
-                Object pLureObject = Resources.Load("Prefabs/L00A");
-                m_pLure = (GameObject)Instantiate(pLureObject);
+                m_pLure = (GameObject)Instantiate(Resources.Load("Prefabs/L00A"));
 
                 // 루어 이펙트
                 if(SingleTon.MyChar.m_wLureEffect)
                 {
-                    Object pLureEff = Resources.Load("Effect/Prefabs/Lure_effect_fighting_temp");
-                    m_pEffect = (GameObject)Instantiate(pLureEff);
+                    m_pEffect = (GameObject)Instantiate(Resources.Load("Effect/Prefabs/Lure_effect_fighting_temp"));
                     // Parented so the effect follows the lure and is destroyed along with it.
                     m_pEffect.transform.SetParent(m_pLure.transform);
                 }
@@ -382,8 +380,7 @@ public class RodObject : MonoBehaviour
         m_flagLanding = true;
 
         // 재질 변경
-        Material pMaterial = Resources.Load("Item/FishLine") as Material;
-        m_pLandingLine.material =  pMaterial;
+        m_pLandingLine.material = Resources.Load("Item/FishLine") as Material;
 
         // 색 변경 (그라데이션)
         m_pLandingLine.SetColors(Color.white, new Color(0.4f, 1f, 1f));
@@ -410,17 +407,14 @@ public class RodObject : MonoBehaviour
     {
         // rod
         ItemTemplate pTempalet = GlobalData.g_ItemTemplateMgr.GetTemplate(SingleTon.MyChar.m_wRod);
-        Texture pTexture = Resources.Load("Item/Texture/" + pTempalet.m_szItemTexturePath) as Texture;
-        m_pRodMaterial.mainTexture = pTexture;
+        m_pRodMaterial.mainTexture = Resources.Load("Item/Texture/" + pTempalet.m_szItemTexturePath) as Texture;
 
         // reel
         pTempalet = GlobalData.g_ItemTemplateMgr.GetTemplate(SingleTon.MyChar.m_wReel);
-        pTexture = Resources.Load("Item/Texture/" + pTempalet.m_szItemTexturePath) as Texture;
-        m_pReelMaterial.mainTexture = pTexture;
+        m_pReelMaterial.mainTexture = Resources.Load("Item/Texture/" + pTempalet.m_szItemTexturePath) as Texture;
 
         // lure
         pTempalet = GlobalData.g_ItemTemplateMgr.GetTemplate(SingleTon.MyChar.m_wLure);
-        pTexture = Resources.Load("Item/Texture/" + pTempalet.m_szItemTexturePath) as Texture;
-        m_pLureMaterial.mainTexture = pTexture;
+        m_pLureMaterial.mainTexture = Resources.Load("Item/Texture/" + pTempalet.m_szItemTexturePath) as Texture;
     }
 }

@@ -115,8 +115,7 @@ public class UIMoregames : MonoBehaviour
 		_imgMore.SetNativeSize();
 		_size	= _imgMore.rectTransform.sizeDelta;
 		_imgMore.rectTransform.sizeDelta	= new Vector2(_size.x*fmaxdiv - 0.5f,_size.y*fmaxdiv - 0.5f);
-		Vector2 _MorePos = new Vector2(w*fMorePosx[nScreenSize],h*fMorePosy[nScreenSize]);
-		_imgMore.rectTransform.anchoredPosition	= _MorePos;
+		_imgMore.rectTransform.anchoredPosition	= new Vector2(w*fMorePosx[nScreenSize],h*fMorePosy[nScreenSize]);
 
 		loadTextureFromFile(ref _imgStart,_Etcimginfo.strStartbtnfile);
 		_imgStart.SetNativeSize();
