@@ -125,12 +125,12 @@ public class RodObject : MonoBehaviour
     }
 
     // 애니메이션 변경
-    public void ChangeAnimation(int num)
+    public void ChangeAnimation(int nAniNum)
     {
         // Set first because OnCallBackResult case 0 checks it.
-        m_nAniNum = num;
+        m_nAniNum = nAniNum;
 
-        switch (num)
+        switch (nAniNum)
         {
             case 0: // 제자리
                 m_flagFight = false;
@@ -272,9 +272,9 @@ public class RodObject : MonoBehaviour
             m_flagFly = false;
 
             // 랜딩 이펙트
-            GameObject obj = (GameObject)Instantiate(m_pPlopEffect);
+            GameObject pPlop = (GameObject)Instantiate(m_pPlopEffect);
             // The splash is offset 0.5 up and 2 toward negative z from where the lure landed.
-            obj.transform.position = new Vector3(m_pLure.transform.position.x, m_pLure.transform.position.y + 0.5f, m_pLure.transform.position.z -2);
+            pPlop.transform.position = new Vector3(m_pLure.transform.position.x, m_pLure.transform.position.y + 0.5f, m_pLure.transform.position.z -2);
 
             GlobalData.OnFXSoundPlay(11, m_pUI.gameObject, 1f);
 

@@ -151,17 +151,17 @@ public class UIMoregames : MonoBehaviour
 			
 			if(textureBytes.Length > 0)
 			{
-				Texture2D m_Readtexture = new Texture2D(2,2);
-				if(m_Readtexture.LoadImage(textureBytes))
+				Texture2D readTexture = new Texture2D(2,2);
+				if(readTexture.LoadImage(textureBytes))
 				{
-					m_Readtexture.filterMode = FilterMode.Bilinear;
+					readTexture.filterMode = FilterMode.Bilinear;
 					
-					image.sprite = Sprite.Create(	m_Readtexture,  
-													new Rect(0f, 0f, m_Readtexture.width, m_Readtexture.height),  
+					image.sprite = Sprite.Create(	readTexture,  
+													new Rect(0f, 0f, readTexture.width, readTexture.height),  
 													new Vector2(0.5f, 0.5f));
 					return true;
 				}else{
-					Destroy(m_Readtexture);
+					Destroy(readTexture);
 					return false;
 				}
 			}
