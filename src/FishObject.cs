@@ -199,9 +199,9 @@ public class FishObject : MonoBehaviour
 		// The line lets out as far as the equipped line reaches, the same sum the fighting screen shows;
 		// the rod's power and the reel's speed are summed the same way.
 		MyObject pMyChar = SingleTon.MyChar;
-		m_fMaxDistance = pMyChar.GetLineTemplate().m_wData[3] + pMyChar.m_wULine + GlobalData.g_AquaSlotTemplateMgr.m_AquaBuff[(int)eSpecialBuff.Line] + pMyChar.m_wTreasureBuff[(int)eTreasure.Line] * 50 + pMyChar.m_LineUpCounter * 1.0f;
-		m_fPower = pMyChar.m_wItemData[0] + GlobalData.g_AquaSlotTemplateMgr.m_AquaBuff[(int)eSpecialBuff.Rod] + pMyChar.m_wTreasureBuff[(int)eTreasure.Rod] * 50;
-		m_fSpeed = pMyChar.m_wItemData[1] + GlobalData.g_AquaSlotTemplateMgr.m_AquaBuff[(int)eSpecialBuff.Reel] + pMyChar.m_wTreasureBuff[(int)eTreasure.Reel] * 50;
+		m_fMaxDistance = pMyChar.GetLineTemplate().m_wData[3] + pMyChar.m_wULine + GlobalData.g_AquaSlotTemplateMgr.m_AquaBuff[3] + pMyChar.m_wTreasureBuff[(int)eTreasure.Line] * 50 + pMyChar.m_LineUpCounter * 1.0f;
+		m_fPower = pMyChar.m_wItemData[0] + GlobalData.g_AquaSlotTemplateMgr.m_AquaBuff[1] + pMyChar.m_wTreasureBuff[(int)eTreasure.Rod] * 50;
+		m_fSpeed = pMyChar.m_wItemData[1] + GlobalData.g_AquaSlotTemplateMgr.m_AquaBuff[2] + pMyChar.m_wTreasureBuff[(int)eTreasure.Reel] * 50;
 		if (pMyChar.m_isSpecialBuff && !pMyChar.SecretMode)
 		{
 			m_fMaxDistance += pMyChar.m_SpecialBuffItem[3];
