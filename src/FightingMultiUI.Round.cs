@@ -393,8 +393,8 @@ public partial class FightingMultiUI : UIBase
 		FHPlatform pPlatform = Singleton<FHPlatform>.Instance;
 		if (m_pMyChar.m_flagPurchase && (pPlatform.mCloudSave || pPlatform.mCloudLoad))
 		{
-			TEXT_TYPE eText = pPlatform.mCloudFail ? (m_isCloudeSave ? TEXT_TYPE.M_cloud_success : TEXT_TYPE.M_cloud_load)
-				: (m_isCloudeSave ? TEXT_TYPE.M_cloud_loadfail : TEXT_TYPE.M_Loadfailstart);
+			TEXT_TYPE eText = pPlatform.mCloudFail ? (m_isCloudeSave ? TEXT_TYPE.M_cloud_savefail : TEXT_TYPE.M_cloud_loadfail)
+				: (m_isCloudeSave ? TEXT_TYPE.M_cloud_saved : TEXT_TYPE.M_cloud_loaded);
 			OnPopup(GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)eText).m_szDesc[m_pMyChar.m_wLanguage], false, 0);
 			m_pMyChar.m_flagPurchase = pPlatform.mCloudSave = pPlatform.mCloudLoad = pPlatform.mCloudFail = false;
 		}

@@ -131,12 +131,12 @@ public partial class FightingUI : UIBase
                     OnPurchase(false);
                     if (uiBaseSyncSave == true)
                     {
-                        m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)TEXT_TYPE.M_cloud_success);
+                        m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)TEXT_TYPE.M_cloud_savefail);
                         uiBasePopup(m_pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], false, 0);
                     }
                     else if (FHPlatform.Instance.mCloudLoad == true)
                     {
-                        m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)TEXT_TYPE.M_cloud_load);
+                        m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)TEXT_TYPE.M_cloud_loadfail);
                         uiBasePopup(m_pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], false, 0);
                     }
                     else
@@ -158,7 +158,7 @@ public partial class FightingUI : UIBase
                         m_pMyChar.m_wLoadFinish = false;
                         m_pMyChar.SaveLoadFinish();
                         //클라우드 세이브
-                        m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)TEXT_TYPE.M_cloud_loadfail);
+                        m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)TEXT_TYPE.M_cloud_saved);
                         uiBasePopup(m_pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], false, 0);
                         GlobalData.QuestCountUp((ushort)QuestType.CloudLoad);
                         QuestStateCheck();
@@ -171,7 +171,7 @@ public partial class FightingUI : UIBase
                     OnPurchase(false);
                     m_pMyChar.m_wLoadFinish = true;
                     m_pMyChar.SaveLoadFinish();
-                    m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)TEXT_TYPE.M_Loadfailstart);
+                    m_pMessageTemplate = GlobalData.g_MessageTemplateMgr.GetTemplate((ushort)TEXT_TYPE.M_cloud_loaded);
                     uiBasePopup(m_pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], false, 0);
                 }
 
