@@ -11,7 +11,7 @@ public class TreasureBookCell : UIReuseScrollViewCell
 
     public ItemTemplate m_pItemTemplate;
 
-    int m_pTreasuneNum;
+    int m_nTreasureNum;
 
     public override void UpdateData(IReuseCellData CellData)
     {
@@ -27,12 +27,12 @@ public class TreasureBookCell : UIReuseScrollViewCell
         // Maps RefID to a treasure slot. Example: 6003 gives index 2.
         if (m_pItemTemplate.m_wRefID > 6000)
         {
-            m_pTreasuneNum = m_pItemTemplate.m_wRefID % 6000 -1;
+            m_nTreasureNum = m_pItemTemplate.m_wRefID % 6000 -1;
             m_pTreasure.GetComponent<UITexture>().mainTexture = Resources.Load("Item_Model/03_Treasure/" + m_pItemTemplate.m_szItemIconPath) as Texture;
         }
         
         // The treasure picture is shown only when at least one is owned.
-        if (SingleTon.MyChar.m_wTreasureCount[m_pTreasuneNum] == 0) //보물이 없으면
+        if (SingleTon.MyChar.m_wTreasureCount[m_nTreasureNum] == 0) //보물이 없으면
         {
             m_pTreasure.SetActive(false);
         }
@@ -41,7 +41,7 @@ public class TreasureBookCell : UIReuseScrollViewCell
             m_pTreasure.SetActive(true);
         }
 
-        if (SingleTon.MyChar.m_wTreasureFirstGet[m_pTreasuneNum])
+        if (SingleTon.MyChar.m_wTreasureFirstGet[m_nTreasureNum])
         {
             m_pNewMark.SetActive(true);
         }
@@ -51,7 +51,7 @@ public class TreasureBookCell : UIReuseScrollViewCell
         }
 
         // The count is shown out of 5.
-        m_pUILabelCount.text = SingleTon.MyChar.m_wTreasureCount[m_pTreasuneNum] + "/5";
+        m_pUILabelCount.text = SingleTon.MyChar.m_wTreasureCount[m_nTreasureNum] + "/5";
         
         // The object is named after the RefID, and OnClick passes this object on.
         gameObject.name = m_pItemTemplate.m_wRefID.ToString();
