@@ -115,11 +115,11 @@ public partial class FightingUI : UIBase
         m_plistStrikeBuffLight = new List<GameObject>();
 
 
-        m_pRandomMcion = GetUIGameObject("Button_RandomAds");
+        m_pRandomAds = GetUIGameObject("Button_RandomAds");
         // The random-ads button scale tween is turned off before the button is hidden, so it does
         // not play on its own when the button is shown again.
-        m_pRandomMcion.GetComponent<TweenScale>().enabled = false;
-        m_pRandomMcion.SetActive(false);
+        m_pRandomAds.GetComponent<TweenScale>().enabled = false;
+        m_pRandomAds.SetActive(false);
 
         m_pPackagePopup = GetUIGameObject("PackageShop_Popup");
         m_pPackagePopup.SetActive(false);

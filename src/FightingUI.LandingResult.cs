@@ -137,8 +137,8 @@ public partial class FightingUI : UIBase
             m_pContinuity_reward.SetActive(false);
             m_pContinuity_reward.GetComponent<TweenPosition>().enabled = false;
             m_pMark[3].SetActive(false);
-            m_pRandomMcion.SetActive(false);
-            m_pRandomMcion.GetComponent<TweenScale>().enabled = false;
+            m_pRandomAds.SetActive(false);
+            m_pRandomAds.GetComponent<TweenScale>().enabled = false;
 
             // SelectEmptySlot returns -1 when no aquarium slot is free, and then the "full" button
             // is shown.
@@ -542,21 +542,21 @@ public partial class FightingUI : UIBase
                         m_pContinuity_reward.GetComponent<TweenPosition>().enabled = false;
                     }
 
-                    m_pRandomMcion.SetActive(false);
-                    m_pRandomMcion.GetComponent<TweenScale>().enabled = false;
+                    m_pRandomAds.SetActive(false);
+                    m_pRandomAds.GetComponent<TweenScale>().enabled = false;
 
                     // Both outcomes of this roll leave the random icon hidden.
                     int icon = UnityEngine.Random.Range(1, 10);
 
                     if (icon == 1 || icon == 8)
                     {
-                        m_pRandomMcion.SetActive(false);
-                        m_pRandomMcion.GetComponent<TweenScale>().enabled = false;
+                        m_pRandomAds.SetActive(false);
+                        m_pRandomAds.GetComponent<TweenScale>().enabled = false;
                     }
                     else
                     {
-                        m_pRandomMcion.SetActive(false);
-                        m_pRandomMcion.GetComponent<TweenScale>().enabled = false;
+                        m_pRandomAds.SetActive(false);
+                        m_pRandomAds.GetComponent<TweenScale>().enabled = false;
                     }
 
                     GlobalData.g_SuccessFish++;

@@ -1424,8 +1424,8 @@ public partial class FightingUI : UIBase
                     {
                         m_flagRandomAds = false;
                         m_flagPopup = false;
-                        m_pRandomMcion.SetActive(false);
-                        m_pRandomMcion.GetComponent<TweenScale>().enabled = false;
+                        m_pRandomAds.SetActive(false);
+                        m_pRandomAds.GetComponent<TweenScale>().enabled = false;
                         Destroy(m_pPopup);
                         uiBaseOffBlur();
                         GlobalData.OnFXSoundPlay((ushort)SOUND_TYPE.T_fish_clickopen);
@@ -1492,8 +1492,8 @@ public partial class FightingUI : UIBase
                         if (m_flagRandomAds)
                         {
                             m_flagRandomAds = false;
-                            m_pRandomMcion.SetActive(false);
-                            m_pRandomMcion.GetComponent<TweenScale>().enabled = false;
+                            m_pRandomAds.SetActive(false);
+                            m_pRandomAds.GetComponent<TweenScale>().enabled = false;
                             return;
                         }
 

@@ -605,7 +605,7 @@ public partial class FightingUI : UIBase
     private GameObject m_pADBuffIcon;
     #endregion
 
-    private GameObject m_pRandomMcion;
+    private GameObject m_pRandomAds;
 
     public GameObject m_pHoticon;
 
