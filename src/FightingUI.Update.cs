@@ -145,14 +145,14 @@ public partial class FightingUI : UIBase
                         uiBasePopup(m_pMessageTemplate.m_szDesc[m_pMyChar.m_wLanguage], false, 0);
                     }
    
-                    m_pMyChar.m_check = false;
+                    m_pMyChar.m_flagVersionSave = false;
                 }
                 else if (FHPlatform.Instance.mCloudSave == true)//세이브
                 {
                     // The save success message, the quest count and the load-finish reset happen
-                    // only while m_check is false. Both the save flag and m_check are then
+                    // only while m_flagVersionSave is false. Both the save flag and m_flagVersionSave are then
                     // cleared.
-                    if (m_pMyChar.m_check == false)
+                    if (m_pMyChar.m_flagVersionSave == false)
                     {
                         OnPurchase(false);
                         m_pMyChar.m_wLoadFinish = false;
@@ -164,7 +164,7 @@ public partial class FightingUI : UIBase
                         QuestStateCheck();
                     }
                     FHPlatform.Instance.mCloudSave = false;
-                    m_pMyChar.m_check = false;
+                    m_pMyChar.m_flagVersionSave = false;
                 }
                 else if (FHPlatform.Instance.mCloudLoad == true)// 로드
                 {

@@ -632,7 +632,7 @@ public class LogoUI : UIBase
                 SingleTon.MyChar.m_NowVer = SingleTon.MyChar.m_CurrentVer;
                 SingleTon.MyChar.SaveHotItemAmount();
                 SingleTon.MyChar.SaveCurrentVersion();
-                SingleTon.MyChar.m_check = true;
+                SingleTon.MyChar.m_flagVersionSave = true;
                 SingleTon.MyChar.m_flagPurchase = true;
                 Singleton<FHPlatform>.Instance.AutoSave();
             }

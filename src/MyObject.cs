@@ -81,7 +81,7 @@ public class MyObject
 	public int			m_isPlatformLogin;			//플랫폼 로그인 상태
 	public bool			m_isauthenticated;			//인증
 	public bool			isoneCheck;					//다른 계정 팝업 표시
-	public bool			m_check;					//버전 변경 후 자동 저장
+	public bool			m_flagVersionSave;			//버전 변경 후 자동 저장
 	public bool			m_wLoadFinish;				//클라우드 로드 완료
 	public bool			m_flagPurchase;				//구매/클라우드 처리 중
 	public bool			m_isCrossPromotion;			//크로스 프로모션
