@@ -558,7 +558,7 @@ public class LogoUI : UIBase
                         m_flagPopup = false;
 
                         Destroy(m_pPopup);
-                        GlobalData.OnFXSoundPlay(6, this.gameObject, 1.0f);
+                        GlobalData.OnFXSoundPlay((ushort)SOUND_TYPE.T_fish_clickopen, this.gameObject, 1.0f);
                         // A successful load reloads the Logo scene so startup runs again. After a
                         // failure, OnStartTouch goes on to the next scene after 0.3 s.
                         if (Singleton<FHPlatform>.Instance.mCloudLoad == true && Singleton<FHPlatform>.Instance.mCloudFail == false)
@@ -696,7 +696,7 @@ public class LogoUI : UIBase
             case "Agreed_popup_ok":
 
                 m_pPushCheckPopup.SetActive(false);
-                GlobalData.OnFXSoundPlay(6, this.gameObject, 1.0f);
+                GlobalData.OnFXSoundPlay((ushort)SOUND_TYPE.T_fish_clickopen, this.gameObject, 1.0f);
 
                 Set_LogoPage();
                 break;
@@ -755,7 +755,7 @@ public class LogoUI : UIBase
                 {
                     
                     CloseSelectPopup();
-                    GlobalData.OnFXSoundPlay(6, this.gameObject, 1.0f);
+                    GlobalData.OnFXSoundPlay((ushort)SOUND_TYPE.T_fish_clickopen, this.gameObject, 1.0f);
                     if (m_wSelectType == 5)
                     {
                         Singleton<FHPlatform>.Instance.SignOut();
