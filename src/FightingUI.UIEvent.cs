@@ -849,7 +849,7 @@ public partial class FightingUI : UIBase
 			if (this.m_flagCsPopup)
 			{
 				this.CloseCsPopup();
-				GlobalData.OnFXSoundPlay((int)SOUND_TYPE.T_fish_clickopen, base.gameObject, 1f);
+				GlobalData.OnFXSoundPlay((ushort)SOUND_TYPE.T_fish_clickopen, base.gameObject, 1f);
 				this.VelrovoCs2();
 			}
 			break;
@@ -857,7 +857,7 @@ public partial class FightingUI : UIBase
 			if (this.m_flagCsPopup)
 			{
 				this.CloseCsPopup();
-				GlobalData.OnFXSoundPlay((int)SOUND_TYPE.T_fish_clickopen, base.gameObject, 1f);
+				GlobalData.OnFXSoundPlay((ushort)SOUND_TYPE.T_fish_clickopen, base.gameObject, 1f);
 			}
 			else
 			{
@@ -873,7 +873,7 @@ public partial class FightingUI : UIBase
 					this.m_pBuffOk.color = Color.white;
 				}
 				this.CloseSelectPopup();
-				GlobalData.OnFXSoundPlay((int)SOUND_TYPE.T_fish_clickopen, base.gameObject, 1f);
+				GlobalData.OnFXSoundPlay((ushort)SOUND_TYPE.T_fish_clickopen, base.gameObject, 1f);
 				// Cancelling the account-switch prompt signs the social user out.
 				if (this.m_wSelectType == 5UL)
 				{

@@ -679,7 +679,7 @@ public class UIBase : MonoBehaviour
         {
             Destroy(m_pGlobalPopup);
             m_pGlobalPopup = null;
-            GlobalData.OnFXSoundPlay((int)SOUND_TYPE.T_fish_clickopen, this.gameObject, 1.0f);
+            GlobalData.OnFXSoundPlay((ushort)SOUND_TYPE.T_fish_clickopen, this.gameObject, 1.0f);
         }
 
         // Unity reports the Android back button as KeyCode.Escape. Subclasses handle it by
