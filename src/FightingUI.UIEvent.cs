@@ -117,7 +117,7 @@ public partial class FightingUI : UIBase
 			this.GetUIGameObject("CoolingOff_Btn").SetActive(false);
 			// The extra button is hidden first and re-shown only when the language index is zero,
 			// so every other language leaves it hidden.
-			if (SingleTon.MyChar.m_wLanguage == 0UL)
+			if (SingleTon.MyChar.m_wLanguage == 0)
 			{
 				this.GetUIGameObject("CoolingOff_Btn").SetActive(true);
 			}
@@ -574,49 +574,49 @@ public partial class FightingUI : UIBase
 			// Select types are set by whichever popup opened the dialog; this OK handler branches
 			// on them. Type 1 is the leave-fight confirmation, using the scene number stored
 			// earlier.
-			if (this.m_wSelectType == 1UL)
+			if (this.m_wSelectType == 1)
 			{
 				Singleton<FHADs>.Instance.m_AdCombine.Combine_Show(AD_TYPE.BANNER, ADMOB_TYPE.BAND, false);
 				this.m_pMyChar.SecretMode = false;
 				// Mapping: 1 MapSelect, 2 and 5 Shop, 3 FishBook, 4 Aqua_select, 6 Treasure_Book,
 				// 7 Language, 8 Lobby. Any other value changes no scene but still resets the
 				// challenge state below.
-				if (base.uiBaseChangeSceneNumber == 1UL)
+				if (base.uiBaseChangeSceneNumber == 1)
 				{
 					GlobalData.OnNextScene("MapSelect", false, "Fishing");
 				}
-				else if (base.uiBaseChangeSceneNumber == 2UL)
+				else if (base.uiBaseChangeSceneNumber == 2)
 				{
 					GlobalData.OnNextScene("Shop", false, "Fishing");
 				}
-				else if (base.uiBaseChangeSceneNumber == 3UL)
+				else if (base.uiBaseChangeSceneNumber == 3)
 				{
 					GlobalData.OnNextScene("FishBook", false, "Fishing");
 				}
-				else if (base.uiBaseChangeSceneNumber == 4UL)
+				else if (base.uiBaseChangeSceneNumber == 4)
 				{
 					GlobalData.OnNextScene("Aqua_select", false, "Fishing");
 				}
-				else if (base.uiBaseChangeSceneNumber == 5UL)
+				else if (base.uiBaseChangeSceneNumber == 5)
 				{
 					GlobalData.OnNextScene("Shop", false, "Fishing");
 				}
-				else if (base.uiBaseChangeSceneNumber == 6UL)
+				else if (base.uiBaseChangeSceneNumber == 6)
 				{
 					GlobalData.OnNextScene("Treasure_Book", false, "Fishing");
 				}
-				else if (base.uiBaseChangeSceneNumber == 7UL)
+				else if (base.uiBaseChangeSceneNumber == 7)
 				{
 					GlobalData.OnNextScene("Language", false, "Fishing");
 				}
-				else if (base.uiBaseChangeSceneNumber == 8UL)
+				else if (base.uiBaseChangeSceneNumber == 8)
 				{
 					GlobalData.OnNextScene("Lobby", false, string.Empty);
 				}
 				this.m_pMyChar.m_flagChallenge = false;
 				this.m_pMyChar.m_wChallengeCount = 1;
 			}
-			else if (this.m_wSelectType == 2UL)
+			else if (this.m_wSelectType == 2)
 			{
 				if (Singleton<FHADs>.Instance.m_AdCombine.m_isShowBandBanner)
 				{
@@ -627,19 +627,19 @@ public partial class FightingUI : UIBase
 				this.OnApplicationQuit();
 				System.Diagnostics.Process.GetCurrentProcess().Kill();
 			}
-			else if (this.m_wSelectType == 3UL)
+			else if (this.m_wSelectType == 3)
 			{
 				this.CloseSelectPopup();
 				Application.OpenURL(this._appMarketUrl);
 			}
-			else if (this.m_wSelectType == 4UL)
+			else if (this.m_wSelectType == 4)
 			{
 				this.CloseSelectPopup();
 				this.uiBaseSyncSave = false;
 				this.m_pMyChar.m_flagPurchase = true;
 				Singleton<FHPlatform>.Instance.AutoLoad();
 			}
-			else if (this.m_wSelectType == 5UL)
+			else if (this.m_wSelectType == 5)
 			{
 				this.CloseSelectPopup();
 				// Type 5 copies the signed-in social account into stored prefs and restarts from
@@ -655,12 +655,12 @@ public partial class FightingUI : UIBase
 				GlobalData.g_IsOnMenu = false;
 				SceneManager.LoadScene("Logo");
 			}
-			else if (this.m_wSelectType == 6UL)
+			else if (this.m_wSelectType == 6)
 			{
 				this.CloseCsPopup();
 				this.VelrovoCS("Fishing");
 			}
-			else if (this.m_wSelectType == 7UL)
+			else if (this.m_wSelectType == 7)
 			{
 				// Type 7 confirms entering the secret area opened by the reward roll, reloading
 				// Fishing in secret mode.
@@ -669,7 +669,7 @@ public partial class FightingUI : UIBase
 				this.m_pMyChar.m_flagRetry = false;
 				GlobalData.OnNextScene("Fishing", false, string.Empty);
 			}
-			else if (this.m_wSelectType == 8UL)
+			else if (this.m_wSelectType == 8)
 			{
 				if (Application.internetReachability != NetworkReachability.NotReachable)
 				{
@@ -683,7 +683,7 @@ public partial class FightingUI : UIBase
 					this.uiBasePopup(this.m_pMessageTemplate.m_szDesc[this.m_pMyChar.m_wLanguage], false, 0, false, false, false, false, false, false, false);
 				}
 			}
-			else if (this.m_wSelectType == 99UL)
+			else if (this.m_wSelectType == 99)
 			{
 				this.CloseOpenOneChancePopup();
 				this.CloseSelectPopup();
@@ -692,30 +692,30 @@ public partial class FightingUI : UIBase
 				this.m_pMyChar.OneChanceBuyCoin = true;
 				GlobalData.OnNextScene("Shop", false, "Fishing");
 			}
-			else if (this.m_wSelectType == 100UL)
+			else if (this.m_wSelectType == 100)
 			{
 				this.CloseSelectPopup();
 				this.CloseOpenOneChancePopup();
 			}
-			else if (this.m_wSelectType == 502UL)
+			else if (this.m_wSelectType == 502)
 			{
 				// Type 502 turns a buff off: fill 1 with no particle means inactive. Buff types
 				// 101, 102 and 103 are the STK, XP and coin buffs.
-				if (this.m_wBuffType == 101UL)
+				if (this.m_wBuffType == 101)
 				{
 					this.m_pSpriteSTKBuff.fillAmount = 1f;
 					this.m_pSTKBuffParticle.SetActive(false);
 					this.m_pMyChar.isShowCapsuleItemSTime = false;
 					this.m_pMyChar.SaveCapsuleItemSTime();
 				}
-				if (this.m_wBuffType == 102UL)
+				if (this.m_wBuffType == 102)
 				{
 					this.m_pSpriteXPBuff.fillAmount = 1f;
 					this.m_pXPBuffParticle.SetActive(false);
 					this.m_pMyChar.isShowCapsuleItemXP = false;
 					this.m_pMyChar.SaveCapsuleItemXP();
 				}
-				if (this.m_wBuffType == 103UL)
+				if (this.m_wBuffType == 103)
 				{
 					this.m_pSpriteCoinBuff.fillAmount = 1f;
 					this.m_pCoinBuffParticle.SetActive(false);
@@ -728,25 +728,25 @@ public partial class FightingUI : UIBase
 					base.uiBaseOffBlur();
 				}
 			}
-			else if (this.m_wSelectType == 501UL)
+			else if (this.m_wSelectType == 501)
 			{
 				// Type 501 turns a buff on: fill 0 with the particle active. The fillAmount == 0
 				// test in the buff buttons reads this same state.
-				if (this.m_wBuffType == 101UL)
+				if (this.m_wBuffType == 101)
 				{
 					this.m_pSpriteSTKBuff.fillAmount = 0f;
 					this.m_pSTKBuffParticle.SetActive(true);
 					this.m_pMyChar.isShowCapsuleItemSTime = true;
 					this.m_pMyChar.SaveCapsuleItemSTime();
 				}
-				if (this.m_wBuffType == 102UL)
+				if (this.m_wBuffType == 102)
 				{
 					this.m_pSpriteXPBuff.fillAmount = 0f;
 					this.m_pXPBuffParticle.SetActive(true);
 					this.m_pMyChar.isShowCapsuleItemXP = true;
 					this.m_pMyChar.SaveCapsuleItemXP();
 				}
-				if (this.m_wBuffType == 103UL)
+				if (this.m_wBuffType == 103)
 				{
 					this.m_pSpriteCoinBuff.fillAmount = 0f;
 					this.m_pCoinBuffParticle.SetActive(true);
@@ -759,7 +759,7 @@ public partial class FightingUI : UIBase
 					base.uiBaseOffBlur();
 				}
 			}
-			else if (this.m_wSelectType == 500UL)
+			else if (this.m_wSelectType == 500)
 			{
 				// Buying a buff costs 8 multi-money and only when the price label is white.
 				// Otherwise a rewarded video grants the same 10 charges for free.
@@ -768,7 +768,7 @@ public partial class FightingUI : UIBase
 					this.m_pMyChar.m_dwMultiMoney -= 8U;
 					this.m_pMyChar.SaveMultiMoney();
 					this.SetTopUI();
-					if (this.m_wBuffType == 101UL)
+					if (this.m_wBuffType == 101)
 					{
 						// Each purchase sets the charges to exactly 10 rather than adding, and
 						// leaves the buff switched off.
@@ -777,14 +777,14 @@ public partial class FightingUI : UIBase
 						this.m_pMyChar.isShowCapsuleItemSTime = false;
 						this.m_pMyChar.SaveCapsuleItemSTime();
 					}
-					if (this.m_wBuffType == 102UL)
+					if (this.m_wBuffType == 102)
 					{
 						this.m_pMyChar.CapsuleItemXP = 10U;
 						this.m_pUILabelXPBuff.text = this.m_pMyChar.CapsuleItemXP.ToString();
 						this.m_pMyChar.isShowCapsuleItemXP = false;
 						this.m_pMyChar.SaveCapsuleItemXP();
 					}
-					if (this.m_wBuffType == 103UL)
+					if (this.m_wBuffType == 103)
 					{
 						this.m_pMyChar.CapsuleItemCoin = 10U;
 						this.m_pUILabelCoinBuff.text = this.m_pMyChar.CapsuleItemCoin.ToString();
@@ -801,21 +801,21 @@ public partial class FightingUI : UIBase
 					CytarenSdk.PlayVideo(new Action(delegate()
 					{
 						this.SetTopUI();
-						if (this.m_wBuffType == 101UL)
+						if (this.m_wBuffType == 101)
 						{
 							this.m_pMyChar.CapsuleItemSTime = 10U;
 							this.m_pUILabelSTKBuff.text = this.m_pMyChar.CapsuleItemSTime.ToString();
 							this.m_pMyChar.isShowCapsuleItemSTime = false;
 							this.m_pMyChar.SaveCapsuleItemSTime();
 						}
-						if (this.m_wBuffType == 102UL)
+						if (this.m_wBuffType == 102)
 						{
 							this.m_pMyChar.CapsuleItemXP = 10U;
 							this.m_pUILabelXPBuff.text = this.m_pMyChar.CapsuleItemXP.ToString();
 							this.m_pMyChar.isShowCapsuleItemXP = false;
 							this.m_pMyChar.SaveCapsuleItemXP();
 						}
-						if (this.m_wBuffType == 103UL)
+						if (this.m_wBuffType == 103)
 						{
 							this.m_pMyChar.CapsuleItemCoin = 10U;
 							this.m_pUILabelCoinBuff.text = this.m_pMyChar.CapsuleItemCoin.ToString();
@@ -833,14 +833,14 @@ public partial class FightingUI : UIBase
 					base.uiBaseOffBlur();
 				}
 			}
-			else if (this.m_wSelectType == 300UL)
+			else if (this.m_wSelectType == 300)
 			{
 				this.CloseSelectPopup();
 				SingleTon.MyChar.BigSaleShopMove = true;
 				SingleTon.MyChar.m_szSceneName = "Fishing";
 				GlobalData.OnNextScene("Shop", false, "Fishing");
 			}
-			else if (this.m_wSelectType == 400UL)
+			else if (this.m_wSelectType == 400)
 			{
 				this.CloseSettingPopup();
 			}
@@ -863,7 +863,7 @@ public partial class FightingUI : UIBase
 			{
 				// The buff popup uses select types 500..502, so cancelling those also closes its
 				// own panel and resets the OK colour.
-				if (this.m_wSelectType == 500UL || this.m_wSelectType == 501UL || this.m_wSelectType == 502UL)
+				if (this.m_wSelectType == 500 || this.m_wSelectType == 501 || this.m_wSelectType == 502)
 				{
 					if (this.m_pBuffSelectPopup.activeSelf)
 					{
@@ -875,7 +875,7 @@ public partial class FightingUI : UIBase
 				this.CloseSelectPopup();
 				GlobalData.OnFXSoundPlay((ushort)SOUND_TYPE.T_fish_clickopen, base.gameObject, 1f);
 				// Cancelling the account-switch prompt signs the social user out.
-				if (this.m_wSelectType == 5UL)
+				if (this.m_wSelectType == 5)
 				{
 					Singleton<FHPlatform>.Instance.SignOut();
 				}
